@@ -1,0 +1,70 @@
+using Syvidor.Views;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using Plugin.Connectivity;
+using Fendelor.Helper;
+using Akavache;
+using Fendelor.Views;
+
+using System.Net.Http;
+using static Fendelor.Helper.Constants;
+
+namespace Fendelor
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class App : Xamarin.Forms.Application
+    {
+
+        public App()
+        {
+
+            InitializeComponent();
+           // The database connection is opened before choosing a start page, so the dashboard or
+           // login page can use it as soon as it is built.
+           DependencyService.Get<Syvidor.Interface.ISQLite>().dbConnection();
+            if (CrossConnectivity.Current.IsConnected)
+            {
+                // All four saved values must be non-empty; if any one is missing the user goes to
+                // the login page instead of getting a half-restored session.
+                if (!string.IsNullOrEmpty(Fendelor.Helper.SaveSettings.FirstName)
+                    && !string.IsNullOrEmpty(Fendelor.Helper.SaveSettings.LastName)
+                    && !string.IsNullOrEmpty(Fendelor.Helper.SaveSettings.API_KEY)
+                    && !string.IsNullOrEmpty(Fendelor.Helper.SaveSettings.USER_ID))
+                {
+         
+                   // Copies the saved login into Constants so the rest of the app reads the
+                   // session from there.
+                   Fendelor.Helper.Constants.firstName = Fendelor.Helper.SaveSettings.FirstName;
+                   Fendelor.Helper.Constants.lastName = Fendelor.Helper.SaveSettings.LastName;
+                   Fendelor.Helper.Constants.api_key = Fendelor.Helper.SaveSettings.API_KEY;
+                   Fendelor.Helper.Constants.userId = Fendelor.Helper.SaveSettings.USER_ID;
+                   MainPage = new NavigationPage(new Dashboard());
+                }
+                else {
+                    
+                    MainPage = new NavigationPage(new LoginPage());
+                }
+                }
+                else
+            {
+                // When the device is offline, the login page is shown even if a full login is
+                // saved.
+                MainPage = new NavigationPage(new LoginPage());
+            }
+
+        }
+
+        protected override void OnStart()
+        {
+
+        }
+
+        protected override void OnSleep()
+        {
+        }
+
+        protected override void OnResume()
+        {
+        }
+    }
+}

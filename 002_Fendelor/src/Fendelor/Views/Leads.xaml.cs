@@ -1,0 +1,127 @@
+using Akavache;
+using Fendelor.Helper;
+using Fendelor.Model;
+using Fendelor.Views;
+using Syvidor.Model;
+using Syvidor.Views;
+using Newtonsoft.Json;
+using Plugin.Calendars;
+using Plugin.Connectivity;
+using Rg.Plugins.Popup.Services;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Fendelor.Views
+{
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class Leads : ContentPage
+	{
+		private readonly HttpClient _clientHttp = new HttpClient();
+		public Leads()
+		{
+			InitializeComponent();
+			// Runs before toDay is set, so anything GetLeadList reads from toDay during this call
+			// sees null.
+			ConnectAndFetch();
+			DateTime.Now.ToString(" dd MMM yyyy hh:mm tt");
+			toDay = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+			TapGestureRecognizer tap = new TapGestureRecognizer();
+			tap.Tapped += TapBackDashboard_Tapped;
+			BackDashboard.GestureRecognizers.Add(tap);
+		}
+		#region On Start
+		private void ConnectAndFetch()
+		{
+			UrlRepository urlRepository = new UrlRepository();
+			var url =urlRepository.GetLeadsList(SaveSettings.API_KEY, SaveSettings.USER_ID);
+			// The fetch only starts when the device reports a connection; otherwise a toast is
+			// shown and the list stays as it is until the page is built again.
+			if (CrossConnectivity.Current.IsConnected)
+			{ GetLeadList(url); }
+			else { Acr.UserDialogs.UserDialogs.Instance.Toast("Please check internet connection"); }
+		}
+		private string reg_date = "2019-09-09 06:22:37";
+		public async void TapBackDashboard_Tapped(object sender, EventArgs e)
+		{
+			await Navigation.PushAsync(new Dashboard());
+		}
+
+		private void Lstleads_ItemTapped(object sender, ItemTappedEventArgs e)
+		{
+			// The cast gives null for an item of another type, and reading CustomerId then throws.
+			var data = e.Item as LeadsDetailss;
+			Navigation.PushAsync(new CusromerDetailPage(data.CustomerId));
+		}
+
+		private void SearchBar_TextChanged(object sender, TextChangedEventArgs e)
+		{
+			if (string.IsNullOrEmpty(e.NewTextValue))
+			{
+				// An empty or cleared search box restores the full list instead of filtering on an
+				// empty string.
+				lstleads.ItemsSource = lstLeads;
+			}
+			else
+			{
+				// A null FirstName on any lead throws here; the filter is lazy and runs when the
+				// list view enumerates it, against whatever lstLeads holds at that moment.
+				lstleads.ItemsSource = lstLeads.Where(x => x.FirstName.ToLower().Contains(e.NewTextValue.ToLower()));
+			}
+		}
+
+		public bool IsEmpty
+		{
+			get { return isEmpty; }
+			set
+			{
+				isEmpty = value;
+				OnPropertyChanged("IsEmpty");
+			}
+		}
+		public bool IsNotEmpty
+		{
+			get
+			{
+				// Derived from IsEmpty, and no change notification is raised for IsNotEmpty
+				// itself.
+				return !IsEmpty;
+			}
+		}
+		private bool isEmpty;
+		public int MyProperty { get; set; }
+		private Dictionary<string, string> statusValus;
+		private string toDay;
+		public List<LeadsDetailss> lstLeads;
+		public List<LabelList> labelLists;
+		private string leadTypeIDs;
+		#endregion
+		private async void pipline_Clicked(object sender, EventArgs e)
+		{
+			await PopupNavigation.Instance.PushAsync(new PiplineListPopupPage(), true);
+		}
+
+		private async void Labels_Clicked(object sender, EventArgs e)
+		{
+			await PopupNavigation.Instance.PushAsync(new LabelPopupPages(), true);
+		}
+
+		private async void Fillter_Clicked(object sender, EventArgs e)
+		{
+			await PopupNavigation.Instance.PushAsync(new FilterPagePopup(), true);
+		}
+
+		private async void domain_Clicked(object sender, EventArgs e)
+		{
+			await PopupNavigation.Instance.PushAsync(new DomainPopupPage(), true);
+		}
+
+		private async void TapGestureRecognizer_Tapped(object sender, EventArgs e)
+		{
+		
+		}
+	}
+}
