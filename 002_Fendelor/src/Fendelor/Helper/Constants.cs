@@ -6,7 +6,7 @@ namespace Fendelor.Helper
         /// Instance fields, read through a Constants object. CONNECT_URL ends with a slash and
         /// CONNECT_URL_EMAIL does not, so paths join onto them differently.
         /// </summary>
-        public string CONNECT_URL = "https://api.fendelor.com/";
+        public string CONNECT_URL = System.Environment.GetEnvironmentVariable("FENDELOR_API_URL") ?? "https://api.fendelor.com/";
         public string CONNECT_URL_EMAIL = "https://www.listings-portal.example/apicustomer/leadgen";
         /// <summary>
         /// Static and held in memory only; SaveSettings keeps the persisted copies.

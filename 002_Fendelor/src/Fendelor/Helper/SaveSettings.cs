@@ -1,5 +1,7 @@
 using Plugin.Settings;
 using Plugin.Settings.Abstractions;
+using System.Collections.Generic;
+using Fendelor.Model;
 
 namespace Fendelor.Helper
 {
@@ -26,6 +28,7 @@ namespace Fendelor.Helper
         private static readonly string userId = string.Empty;
 
         private const string UserId = "userid";
+        private const string CompanyId = "companyid";
 
         private static ISettings AppSettings => CrossSettings.Current;
 
@@ -51,5 +54,19 @@ namespace Fendelor.Helper
             get { return AppSettings.GetValueOrDefault(UserId, userId); }
             set { AppSettings.AddOrUpdateValue(UserId, value); }
         }
+    
+        /// <summary>
+        /// The agent's company, the key of the activity feed reply.
+        /// </summary>
+        public static string COMPANY_ID
+        {
+            get { return AppSettings.GetValueOrDefault(CompanyId, string.Empty); }
+            set { AppSettings.AddOrUpdateValue(CompanyId, value); }
+        }
+
+        /// <summary>
+        /// The label terms a lead's label ids are matched against; empty until terms are loaded.
+        /// </summary>
+        public static List<TermsListData2> termListGetData = new List<TermsListData2>();
     }
 }

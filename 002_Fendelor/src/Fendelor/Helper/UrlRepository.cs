@@ -69,7 +69,7 @@ namespace Fendelor.Helper
         public string GetActivityFeedList(string apikey, string Userid)
         {
 
-            return "Buyer/USER/GetLogs?apikey=" + apikey + "&userId=" + Userid + "&period=" + "All";
+            return ApiUrl("GetLogs") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(Userid) + "&period=" + "All";
 
         }
 
@@ -117,7 +117,7 @@ namespace Fendelor.Helper
 
         public string GetActivityFeedListIndividual(string apikey, string customerId, string userId)
         {
-            return "Buyer/USER/GetCustomerLogs?apikey=" + apikey + "&userId=" + userId + "&customerId=" + customerId + "&period=" + "All";
+            return ApiUrl("GetCustomerLogs") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId) + "&customerId=" + Escape(customerId) + "&period=" + "All";
         }
 
         public string filteractivitycategoryIndivdual(string apikey, string userId,string customerId, string fromDate, string toDate, string LogCatId)
@@ -228,6 +228,209 @@ namespace Fendelor.Helper
         public string GetFeatures(string url)
         {
             return url + "QuickStart_Page12/27145878/MobileApp/BuyerIndex.html";
+        }
+    
+        /// <summary>
+        /// The calls of this app go to the Fendelor API named by Constants.CONNECT_URL.
+        /// </summary>
+        private static string ApiUrl(string method)
+        {
+            return new Constants().CONNECT_URL + "Buyer/USER/" + method;
+        }
+
+        private static string Escape(string value)
+        {
+            return Uri.EscapeDataString(value ?? string.Empty);
+        }
+
+        public string ValidationUrl(string email, string password)
+        {
+            return ApiUrl("ValidationUrl") + "?email=" + Escape(email) + "&password=" + Escape(password);
+        }
+
+        public string fcmIDStored(string apikey, string userId, string fcmToken)
+        {
+            return ApiUrl("fcmIDStored") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId) + "&fcmToken=" + Escape(fcmToken);
+        }
+
+        public string GetDashboard(string apikey, string userId)
+        {
+            return ApiUrl("GetDashboard") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId);
+        }
+
+        public string moreDetails(string apikey, string userId)
+        {
+            return ApiUrl("moreDetails") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId);
+        }
+
+        public string feedbackSubmit(string apikey, string userId, string feedback)
+        {
+            return ApiUrl("feedbackSubmit") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId) + "&feedback=" + Escape(feedback);
+        }
+
+        public string GetLeadsList(string apikey, string userId)
+        {
+            return ApiUrl("GetLeadsList") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId);
+        }
+
+        public string agentList(string apikey, string userId)
+        {
+            return ApiUrl("agentList") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId);
+        }
+
+        public string leads_details(string apikey, string userId, string customerId)
+        {
+            return ApiUrl("leads_details") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId) + "&customerId=" + Escape(customerId);
+        }
+
+        public string StatusUpdated(string apikey, string customerId, string statusId, string updatedOn)
+        {
+            return ApiUrl("StatusUpdated") + "?apikey=" + Escape(apikey) + "&customerId=" + Escape(customerId) + "&statusId=" + Escape(statusId) + "&updatedOn=" + Escape(updatedOn);
+        }
+
+        public string attemptCallDetailsupdated(string apikey, string userId, string customerId)
+        {
+            return ApiUrl("attemptCallDetailsupdated") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId) + "&customerId=" + Escape(customerId);
+        }
+
+        public string SMSsent(string apikey, string customerId, string mobileNo, string message, string userId)
+        {
+            return ApiUrl("SMSsent") + "?apikey=" + Escape(apikey) + "&customerId=" + Escape(customerId) + "&mobileNo=" + Escape(mobileNo) + "&message=" + Escape(message) + "&userId=" + Escape(userId);
+        }
+
+        public string leadsDetailsUpdate(string apikey, string customerId, string firstName, string lastName, string phoneNo, string emailId)
+        {
+            return ApiUrl("leadsDetailsUpdate") + "?apikey=" + Escape(apikey) + "&customerId=" + Escape(customerId) + "&firstName=" + Escape(firstName) + "&lastName=" + Escape(lastName) + "&phoneNo=" + Escape(phoneNo) + "&emailId=" + Escape(emailId);
+        }
+
+        public string labelListDisplay(string apikey, string userId, string customerId)
+        {
+            return ApiUrl("labelListDisplay") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId) + "&customerId=" + Escape(customerId);
+        }
+
+        public string updateCustomerLabel(string apikey, string labelIds, string customerId)
+        {
+            return ApiUrl("updateCustomerLabel") + "?apikey=" + Escape(apikey) + "&labelIds=" + Escape(labelIds) + "&customerId=" + Escape(customerId);
+        }
+
+        public string reAssignLeads(string apikey, string customerId, string brokerIds)
+        {
+            return ApiUrl("reAssignLeads") + "?apikey=" + Escape(apikey) + "&customerId=" + Escape(customerId) + "&brokerIds=" + Escape(brokerIds);
+        }
+
+        public string addNotedata(string apikey, string userId, string customerId, string notes, string noteDate, string noteTime, string noteCategory, string brokerIds)
+        {
+            return ApiUrl("addNotedata") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId) + "&customerId=" + Escape(customerId) + "&notes=" + Escape(notes) + "&noteDate=" + Escape(noteDate) + "&noteTime=" + Escape(noteTime) + "&noteCategory=" + Escape(noteCategory) + "&brokerIds=" + Escape(brokerIds);
+        }
+
+        public string addNotedataUpdate(string apikey, string userId, string customerId, string notes, string noteDate, string noteTime, string noteCategory, string brokerIds, string customerNoteId)
+        {
+            return ApiUrl("addNotedataUpdate") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId) + "&customerId=" + Escape(customerId) + "&notes=" + Escape(notes) + "&noteDate=" + Escape(noteDate) + "&noteTime=" + Escape(noteTime) + "&noteCategory=" + Escape(noteCategory) + "&brokerIds=" + Escape(brokerIds) + "&customerNoteId=" + Escape(customerNoteId);
+        }
+
+        public string LeadIndivdualDetails(string apikey, string customerNoteId)
+        {
+            return ApiUrl("LeadIndivdualDetails") + "?apikey=" + Escape(apikey) + "&customerNoteId=" + Escape(customerNoteId);
+        }
+
+        public string addRemainderData(string apikey, string customerId, string userId, string remType, string remTypeName, string remDetails, string remDateTime, string agentId, string setAnytime, string interval)
+        {
+            return ApiUrl("addRemainderData") + "?apikey=" + Escape(apikey) + "&customerId=" + Escape(customerId) + "&userId=" + Escape(userId) + "&remType=" + Escape(remType) + "&remTypeName=" + Escape(remTypeName) + "&remDetails=" + Escape(remDetails) + "&remDateTime=" + Escape(remDateTime) + "&agentId=" + Escape(agentId) + "&setAnytime=" + Escape(setAnytime) + "&interval=" + Escape(interval);
+        }
+
+        public string deleteRemiderDetails(string apikey, string reminderId)
+        {
+            return ApiUrl("deleteRemiderDetails") + "?apikey=" + Escape(apikey) + "&reminderId=" + Escape(reminderId);
+        }
+
+        public string agentReminderList(string apikey, string userId)
+        {
+            return ApiUrl("agentReminderList") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId);
+        }
+
+        public string reminderListAgent(string apikey, string userId, string date)
+        {
+            return ApiUrl("reminderListAgent") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId) + "&date=" + Escape(date);
+        }
+
+        public string eventStored(string apikey, string customerId, string userId, string name, string location, string description, string startDate, string endDate)
+        {
+            return ApiUrl("eventStored") + "?apikey=" + Escape(apikey) + "&customerId=" + Escape(customerId) + "&userId=" + Escape(userId) + "&name=" + Escape(name) + "&location=" + Escape(location) + "&description=" + Escape(description) + "&startDate=" + Escape(startDate) + "&endDate=" + Escape(endDate);
+        }
+
+        public string newFilteroptionDetails(string apikey, string leadType, string userId)
+        {
+            return ApiUrl("newFilteroptionDetails") + "?apikey=" + Escape(apikey) + "&leadType=" + Escape(leadType) + "&userId=" + Escape(userId);
+        }
+
+        public string domainList(string apikey, string userId)
+        {
+            return ApiUrl("domainList") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId);
+        }
+
+        public string DomainList(string apikey, string userId, string domain)
+        {
+            return ApiUrl("DomainList") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId) + "&domain=" + Escape(domain);
+        }
+
+        public string LeadsListDisplay(string apikey, string labelId, string userId)
+        {
+            return ApiUrl("LeadsListDisplay") + "?apikey=" + Escape(apikey) + "&labelId=" + Escape(labelId) + "&userId=" + Escape(userId);
+        }
+
+        public string onlineuserList(string apikey, string userId)
+        {
+            return ApiUrl("onlineuserList") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId);
+        }
+
+        public string monthlywiseGraphData(string apikey, string userId)
+        {
+            return ApiUrl("monthlywiseGraphData") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId);
+        }
+
+        public string leadWiseGraphData(string apikey, string userId, string fromDate, string toDate)
+        {
+            return ApiUrl("leadWiseGraphData") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId) + "&fromDate=" + Escape(fromDate) + "&toDate=" + Escape(toDate);
+        }
+
+        public string savedPropertiesList(string apikey, string customerId)
+        {
+            return ApiUrl("savedPropertiesList") + "?apikey=" + Escape(apikey) + "&customerId=" + Escape(customerId);
+        }
+
+        public string viewPropertityList(string apikey, string customerId)
+        {
+            return ApiUrl("viewPropertityList") + "?apikey=" + Escape(apikey) + "&customerId=" + Escape(customerId);
+        }
+
+        public string inboxList(string apikey, string userId)
+        {
+            return ApiUrl("inboxList") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId);
+        }
+
+        public string inboxDetails(string apikey, string userId, string uid)
+        {
+            return ApiUrl("inboxDetails") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId) + "&uid=" + Escape(uid);
+        }
+
+        public string emailPassword(string apikey, string userId)
+        {
+            return ApiUrl("emailPassword") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId);
+        }
+
+        public string emailSentNew(string apikey, string userId, string customerId, string password, string to, string subject, string message)
+        {
+            return ApiUrl("emailSentNew") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId) + "&customerId=" + Escape(customerId) + "&password=" + Escape(password) + "&to=" + Escape(to) + "&subject=" + Escape(subject) + "&message=" + Escape(message);
+        }
+
+        public string emailUnknownCustomerNew(string apikey, string userId, string password, string to, string subject, string message)
+        {
+            return ApiUrl("emailUnknownCustomerNew") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId) + "&password=" + Escape(password) + "&to=" + Escape(to) + "&subject=" + Escape(subject) + "&message=" + Escape(message);
+        }
+
+        public string composeMail(string apikey, string userId, string to, string subject, string message)
+        {
+            return ApiUrl("composeMail") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId) + "&to=" + Escape(to) + "&subject=" + Escape(subject) + "&message=" + Escape(message);
         }
     }
 }

@@ -54,7 +54,7 @@ namespace Fendelor.Model
     public class LeadsDetails
     {
 
-        public int status { get; set; }
+        public bool status { get; set; }
 
         public string message { get; set; }
 
@@ -98,6 +98,8 @@ namespace Fendelor.Model
         /// </summary>
         public List<LeadLabelName> lead_label_name { get; set; }
         public List<LeadLabelCode> lead_label_code { get; set; }
+        public List<LeadsDetailss> leadsDetailss { get; set; }
+        public List<Syvidor.Model.LabelList> labelLists { get; set; }
 
     }
     public class LeadLabelCode
@@ -130,5 +132,7 @@ namespace Fendelor.Model
         public string Calculation { get; set; }
         public string On_Off_message { get; set; }
         public string LeadStatusId { get; set; }
+        public string LabelIds { get; set; }
+        public IEnumerable<TermsListData2> ListOfLabels { get; set; }
     }
 }
