@@ -66,5 +66,16 @@ namespace Fendelor
         protected override void OnResume()
         {
         }
+
+        /// <summary>
+        /// App-wide settings; Default.TimeDiffrence is the clock offset in minutes.
+        /// </summary>
+        public static AppSettings Settings { get; } = new AppSettings();
+
+        /// <summary>
+        /// What pages share while the app runs: the selected tab and the last property of the
+        /// history.
+        /// </summary>
+        public static AppDetails Details { get; } = new AppDetails();
     }
 }

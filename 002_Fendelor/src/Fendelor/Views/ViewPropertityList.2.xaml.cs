@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Fendelor.Controls;
-using Fendelor.Enums;
 using Fendelor.Models;
-using Fendelor.Models.Details;
 using Fendelor.Services;
 using Fendelor.Utills;
 using Rg.Plugins.Popup.Contracts;
@@ -18,7 +16,6 @@ using PropertyModel = Fendelor.Models.PropertyModel;
 
 namespace Fendelor.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ViewPropertityList : ContentPage
     {
         LocalService _localservice = new LocalService();
@@ -28,8 +25,11 @@ namespace Fendelor.Views
         private Span CurrentTime;
         private ListView propertyViewList;
         private ListView lstsavedSearch;
+        private Label lblChangeSaveSearchText;
+        private Fendelor.Controls.CheckboxControl chkCheckBox;
+        private IsSaveSearch objPopup;
 
-        public ViewPropertityList()
+        public void ViewPropertityList_ctor2()
         {
             InitializeComponent();
             // The list is loaded off the UI thread; the list only gets a new ItemsSource when the
@@ -68,7 +68,7 @@ namespace Fendelor.Views
                 HorizontalOptions = LayoutOptions.End,
                 VerticalOptions = LayoutOptions.Center,
                 Style = (Style)Application.Current.Resources["lable-lg-2"],
-                FontFamily = (string)Application.Current.Resources["FontRobotoMedium"],
+                FontFamily = (OnPlatform<string>)Application.Current.Resources["FontRobotoMedium"],
                 Text = ""
             };
             Grid.SetColumn(BackDashboard, 0);
@@ -78,7 +78,7 @@ namespace Fendelor.Views
                 HorizontalOptions = LayoutOptions.Center,
                 VerticalOptions = LayoutOptions.Center,
                 Style = (Style)Application.Current.Resources["lable-lg-2"],
-                FontFamily = (string)Application.Current.Resources["FontRobotoBold"],
+                FontFamily = (OnPlatform<string>)Application.Current.Resources["FontRobotoBold"],
                 Text = "View Property"
             };
             Grid.SetColumn(titleLabel, 1);
@@ -101,7 +101,7 @@ namespace Fendelor.Views
                 HorizontalOptions = LayoutOptions.Center,
                 VerticalOptions = LayoutOptions.Center,
                 Style = (Style)Application.Current.Resources["lable-lg-4"],
-                FontFamily = (string)Application.Current.Resources["FontRobotoRegular"],
+                FontFamily = (OnPlatform<string>)Application.Current.Resources["FontRobotoRegular"],
                 FormattedText = lastUpdatedText
             };
             Grid.SetColumn(lastUpdatedLabel, 1);
@@ -159,7 +159,7 @@ namespace Fendelor.Views
                 HorizontalOptions = LayoutOptions.StartAndExpand,
                 VerticalOptions = LayoutOptions.CenterAndExpand,
                 Style = (Style)Application.Current.Resources["lable-lg-2"],
-                FontFamily = (string)Application.Current.Resources["FontRobotoBold"],
+                FontFamily = (OnPlatform<string>)Application.Current.Resources["FontRobotoBold"],
                 Text = "Saved Search"
             };
             var savedSearchTitleLayout = new StackLayout
@@ -223,12 +223,12 @@ namespace Fendelor.Views
             Content = outerLayout;
         }
 
-        private void TapBackDashboard_Tapped(object sender, EventArgs e)
+        private void TapBackDashboard_Tapped2(object sender, EventArgs e)
         {
             Navigation.PopAsync();
         }
 
-        private void propertyViewList_ItemTapped(object sender, ItemTappedEventArgs e)
+        private void propertyViewList_ItemTapped2(object sender, ItemTappedEventArgs e)
         {
             INavigation nav = App.Current.MainPage.Navigation;
             Page p = new propertydetails((PropertyModel)e.Item);
@@ -257,7 +257,7 @@ namespace Fendelor.Views
             }
             lblChangeSaveSearchText.Text = value;
         }
-        protected override void OnAppearing()
+        protected void OnAppearing2()
         {
             try
         {

@@ -18,7 +18,6 @@ namespace Fendelor.Views
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
 
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ViewPropertityList : ContentPage
     {
         public static ViewPropertityList viewSelectedPropertity;
@@ -51,7 +50,7 @@ namespace Fendelor.Views
             {
                 // Pushes a new dashboard page instead of popping this one, so the navigation stack
                 // grows with every tap.
-                Navigation.PushAsync(new HomeDashBoard());
+                Navigation.PushAsync(new Dashboard());
             };
 
             this.BackDashboard.GestureRecognizers.Add(tapGestureRecognizerBack);

@@ -6,7 +6,6 @@ using Akavache;
 using Newtonsoft.Json;
 
 using Fendelor.Views.NavBar;
-using Fendelor.Views.Modules;
 using Fendelor.Services;
 using Fendelor.Models;
 using Fendelor.Helpers;
@@ -14,9 +13,16 @@ using XamForms.Controls;
 
 namespace Fendelor.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ViewPropertityList : ContentPage
     {
+        /// <summary>
+        /// Row template of propertyViewList: one property cell per row.
+        /// </summary>
+        private object LoadPropertyTemplate()
+        {
+            return CreatePropertityCell();
+        }
+
         /// <summary>
         /// Builds one list cell. Its text comes from bindings, so each item's data reaches the
         /// labels through the cell's BindingContext.
@@ -122,7 +128,7 @@ namespace Fendelor.Views
             // its default style.
             label.Style = (Style)GetStaticResource("lable-lg-4");
             label.HorizontalTextAlignment = TextAlignment.Start;
-            label.FontFamily = (string)GetStaticResource("FontRobotoLight");
+            label.FontFamily = (OnPlatform<string>)GetStaticResource("FontRobotoLight");
             label.Text = text;
             label.Margin = margin;
             label.MinimumHeightRequest = 50d;
@@ -150,7 +156,7 @@ namespace Fendelor.Views
             label.Style = (Style)GetStaticResource("lable-lg-4");
             label.HorizontalTextAlignment = TextAlignment.Start;
             label.Margin = margin;
-            label.FontFamily = (string)GetStaticResource("FontRobotoLight");
+            label.FontFamily = (OnPlatform<string>)GetStaticResource("FontRobotoLight");
             // The binding path is resolved against the list item. If the item has no such
             // property, the label shows no text.
             label.SetBinding(Label.TextProperty, path);

@@ -7,7 +7,22 @@ namespace Fendelor.Views {
     
     
     public partial class ViewPropertityList : Xamarin.Forms.ContentPage {
+        /// <summary>
+        /// Row template of lstsavedSearch: one saved-search cell per row, its resources looked up
+        /// from this page outward.
+        /// </summary>
+        private object LoadSavedSearchTemplate()
+        {
+            return new js { parentValues = new object[] { this } }.LoadDataTemplate();
+        }
+
         private sealed partial class js {
+            /// <summary>
+            /// The objects that hold the template, nearest first; ProvideResource searches them
+            /// after the cell's own elements.
+            /// </summary>
+            internal object[] parentValues;
+
             /// <summary>
             /// Builds one row cell; each call returns a new ViewCell tree with its own name scope,
             /// so "Box2" is registered once per row rather than clashing across rows.

@@ -1,0 +1,19 @@
+using System;
+using System.IO;
+
+namespace Fendelor.Services
+{
+    /// <summary>
+    /// The local error log: each message is appended as one line to SystemError.log in the app's
+    /// data folder.
+    /// </summary>
+    public class LocalService
+    {
+        public void Add_System_Error(string message)
+        {
+            string folder = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            Directory.CreateDirectory(folder);
+            File.AppendAllText(Path.Combine(folder, "SystemError.log"), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + message + Environment.NewLine);
+        }
+    }
+}

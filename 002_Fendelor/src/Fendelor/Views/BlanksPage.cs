@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace FendeLor.Views
+{
+    /// <summary>
+    /// An empty page.
+    /// </summary>
+    public class BlanksPage : ContentPage
+    {
+    }
+}
