@@ -54,6 +54,15 @@ namespace Fendelor
 
         }
 
+        /// <summary>
+        /// The leads the lead list took from the lead cache, kept while the app runs.
+        /// </summary>
+        public static System.Collections.Generic.List<Fendelor.Api.DataModels.DataObjects.LeadModel> Leads { get; set; } = new System.Collections.Generic.List<Fendelor.Api.DataModels.DataObjects.LeadModel>();
+        /// <summary>
+        /// Whether the dashboard has loaded and need not load again.
+        /// </summary>
+        public static bool DashboardLoaded { get; set; }
+
         protected override void OnStart()
         {
 

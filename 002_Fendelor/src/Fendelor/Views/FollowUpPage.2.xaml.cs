@@ -1,14 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
 using Akavache;
 using Fendelor.Controls;
-using Fendelor.Interfaces;
 using Fendelor.Models;
-using Fendelor.ServiceClient;
 using Fendelor.Services;
-using Fendelor.Utilities;
 using Fendelor.ViewModels;
 using Newtonsoft.Json;
 using Plugin.Connectivity;
@@ -17,7 +15,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Fendelor.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class FollowUpPage : ContentPage
     {
         private Label BackDashboard;
@@ -27,8 +24,23 @@ namespace Fendelor.Views
         private BorderlessEntry serachLeads;
         private Label ZeroRecord;
         private ListView lstleads;
+        private StackLayout lablesFilter;
+        private ListView LabelsListview;
+        private ListView PiplineListview;
+        private ProgressBar progressbar;
+        private string ItemTapIndex;
+        private FollowUpsMaster ItemTapRecordModel;
+        private bool Pipeline_Selected;
+        private bool Labels_Selected;
+        private bool Filter_Selected;
+        private List<FollowUpsMaster> DataList = new List<FollowUpsMaster>();
+        private Dictionary<string, string> headers;
+        private string DataHeader = "application/json";
+        private FollowUps[] Async_response;
+        private LABELS[] Async_response_Labels;
+        private CustomScanResults myCustomScanResults;
 
-        public FollowUpPage()
+        public void FollowUpPage_ctor2()
         {
             InitializeComponent();
             // The page and its later handlers depend on this view model. Several handlers replace
@@ -145,7 +157,7 @@ namespace Fendelor.Views
                 HorizontalOptions = LayoutOptions.End,
                 VerticalOptions = LayoutOptions.Center,
                 Style = (Style)Application.Current.Resources["lable-lg-2"],
-                FontFamily = (string)Application.Current.Resources["FontRobotoMedium"],
+                FontFamily = (OnPlatform<string>)Application.Current.Resources["FontRobotoMedium"],
                 Text = ""
             };
             Grid.SetColumn(BackDashboard, 0);
@@ -156,7 +168,7 @@ namespace Fendelor.Views
                 HorizontalOptions = LayoutOptions.Center,
                 VerticalOptions = LayoutOptions.Center,
                 Style = (Style)Application.Current.Resources["lable-lg-2"],
-                FontFamily = (string)Application.Current.Resources["FontRobotoBold"],
+                FontFamily = (OnPlatform<string>)Application.Current.Resources["FontRobotoBold"],
                 Text = "Follow Up"
             };
             Grid.SetColumn(titleLabel, 1);
@@ -283,7 +295,7 @@ namespace Fendelor.Views
                 HorizontalOptions = LayoutOptions.Center,
                 VerticalOptions = LayoutOptions.Center,
                 Style = (Style)Application.Current.Resources["lable-lg-2"],
-                FontFamily = (string)Application.Current.Resources["FontRobotoRegular"],
+                FontFamily = (OnPlatform<string>)Application.Current.Resources["FontRobotoRegular"],
                 Text = "No Follow Up Found"
             };
             listStack.Children.Add(ZeroRecord);
@@ -291,7 +303,8 @@ namespace Fendelor.Views
             lstleads = new ListView
             {
                 SeparatorVisibility = SeparatorVisibility.None,
-                HasUnevenRows = true
+                HasUnevenRows = true,
+                ItemTemplate = new DataTemplate(CreateFollowUpCell)
             };
             lstleads.ItemTapped += lstleads_ItemTapped;
             listStack.Children.Add(lstleads);
@@ -312,7 +325,7 @@ namespace Fendelor.Views
             Content = rootStack;
         }
 
-        protected override void OnAppearing()
+        protected void OnAppearing_2()
         {
             base.OnAppearing();
             FollowUpViewModel VM = (FollowUpViewModel)BindingContext;
@@ -357,7 +370,7 @@ namespace Fendelor.Views
         /// Back closes one open panel per press, checked in a fixed order: filter, then labels,
         /// then pipeline. The page is popped only when all three are closed.
         /// </summary>
-        protected override bool OnBackButtonPressed()
+        protected bool OnBackButtonPressed_2()
         {
             if (lablesFilter.IsVisible != false)
             {
@@ -405,7 +418,7 @@ namespace Fendelor.Views
         /// The arrow image in the header works as a second back control and pops the page right
         /// away, without closing any open panels.
         /// </summary>
-        private async void TapBackDashboard_Tapped(object sender, EventArgs e)
+        private async void TapBackDashboard_Tapped_2(object sender, EventArgs e)
         {
             await Navigation.PopAsync();
         }
@@ -413,7 +426,7 @@ namespace Fendelor.Views
         /// This toggles the filter panel. Opening it highlights its own button with inverted
         /// colours and closes the other two panels, so at most one panel is ever shown.
         /// </summary>
-        private void Fillter_Clicked(object sender, EventArgs e)
+        private void Fillter_Clicked_2(object sender, EventArgs e)
         {
             FollowUpViewModel VM = new FollowUpViewModel();
             BindingContext = VM;
@@ -462,7 +475,7 @@ namespace Fendelor.Views
         /// The pipeline button also records which kind of choice is active. The tap and search
         /// handlers use Pipeline_Selected to choose their branch.
         /// </summary>
-        private void pipline_Clicked(object sender, EventArgs e)
+        private void pipline_Clicked_2(object sender, EventArgs e)
         {
             FollowUpViewModel VM = new FollowUpViewModel();
             BindingContext = VM;
@@ -511,7 +524,7 @@ namespace Fendelor.Views
         /// <summary>
         /// This mirrors pipline_Clicked for the labels panel and sets Labels_Selected instead.
         /// </summary>
-        private void Labels_Clicked(object sender, EventArgs e)
+        private void Labels_Clicked_2(object sender, EventArgs e)
         {
             FollowUpViewModel VM = new FollowUpViewModel();
             BindingContext = VM;
@@ -679,7 +692,7 @@ namespace Fendelor.Views
         /// Every tap shows a loading mask. Each branch below hides it just before pushing the edit
         /// page.
         /// </summary>
-        private void lstleads_ItemTapped(object sender, ItemTappedEventArgs e)
+        private void lstleads_ItemTapped_2(object sender, ItemTappedEventArgs e)
         {
             FollowUpViewModel VM = new FollowUpViewModel();
             BindingContext = VM;
@@ -1037,7 +1050,7 @@ namespace Fendelor.Views
         /// Typing filters by contact name inside the chosen label. Clearing the box shows the whole
         /// label without a name filter.
         /// </summary>
-        private void serachLeads_TextChanged(object sender, TextChangedEventArgs e)
+        private void serachLeads_TextChanged_2(object sender, TextChangedEventArgs e)
         {
             FollowUpViewModel VM = new FollowUpViewModel();
             BindingContext = VM;
@@ -1345,6 +1358,44 @@ namespace Fendelor.Views
                 }
             }
 
+        }
+
+        /// <summary>
+        /// The request headers asking for a reply of the given content type.
+        /// </summary>
+        private Dictionary<string, string> GetHeaders(string dataHeader)
+        {
+            return new Dictionary<string, string> { { "Accept", dataHeader } };
+        }
+
+        /// <summary>
+        /// Reads one entity list from the Fendelor API, sending the given headers.
+        /// </summary>
+        private async Task<FendeLorResponse> GetFendeLorResponse(string entity, string key, Dictionary<string, string> requestHeaders)
+        {
+            var client = new System.Net.Http.HttpClient();
+            foreach (var header in requestHeaders)
+            {
+                client.DefaultRequestHeaders.Add(header.Key, header.Value);
+            }
+            var body = await client.GetStringAsync(new Fendelor.Helper.Constants().CONNECT_URL + entity + "?key=" + key);
+            return new FendeLorResponse { Content = body };
+        }
+
+        /// <summary>
+        /// Reads the follow-up labels from the Fendelor API.
+        /// </summary>
+        private Task<FendeLorResponse> GetLabelResponse_async()
+        {
+            return GetFendeLorResponse(ConstantClass.AllLabels, EntityKeys.TransactionStatus, headers);
+        }
+
+        /// <summary>
+        /// Shows every loaded follow-up in the list.
+        /// </summary>
+        private void SeeAllData()
+        {
+            lstleads.ItemsSource = DataList;
         }
     }
 }

@@ -12,11 +12,10 @@ using Acr.UserDialogs;
 
 namespace Fendelor.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class FollowUpPage : ContentPage
     {
-        string toDay;
-        string reg_date;
+        string toDay_3;
+        string reg_date_3;
 
         /// <summary>
         /// Loads recent leads and binds only those with LeadStatusId "2". It is async void, so
@@ -152,7 +151,7 @@ namespace Fendelor.Views
         }
 
 
-        public FollowUpPage()
+        public void FollowUpPage_ctor3()
         {
             InitializeComponent();
             // Tag filters are requested once per page instance, while leads reload on every

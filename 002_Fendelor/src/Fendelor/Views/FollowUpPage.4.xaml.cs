@@ -7,15 +7,11 @@ using Fendelor.Views.NavBar;
 using Plugin.Settings;
 using System.Net.Http;
 using Fendelor.ViewModels;
-using Fendelor.Interfaces;
 using Fendelor.Controls;
-using Fendelor.ResponseModels;
 using Akavache;
 using System.Reactive.Linq;
-using Fendelor.Views.Modals;
 using Acr.UserDialogs;
 using Plugin.InputKit.Shared.Controls;
-using Fendelor.Views.Controls;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
 using Rg.Plugins.Popup.Animations;
@@ -113,7 +109,7 @@ namespace Fendelor.Views
                 VerticalOptions = LayoutOptions.CenterAndExpand,
                 FontSize = 14d,
                 Style = (Style)FindCellResource("lable-lg-2"),
-                FontFamily = (string)FindCellResource("FontRobotoRegular"),
+                FontFamily = (OnPlatform<string>)FindCellResource("FontRobotoRegular"),
                 FormattedText = nameText
             };
             Grid.SetColumn(nameLabel, 0);
@@ -133,7 +129,7 @@ namespace Fendelor.Views
                 HorizontalOptions = LayoutOptions.EndAndExpand,
                 VerticalOptions = LayoutOptions.CenterAndExpand,
                 Style = (Style)FindCellResource("lable-lg-3"),
-                FontFamily = (string)FindCellResource("FontRobotoBold")
+                FontFamily = (OnPlatform<string>)FindCellResource("FontRobotoBold")
             };
             viewCountLabel.SetBinding(Label.TextProperty, "view_count");
             Grid.SetColumn(viewCountLabel, 2);
@@ -143,7 +139,7 @@ namespace Fendelor.Views
                 HorizontalOptions = LayoutOptions.StartAndExpand,
                 VerticalOptions = LayoutOptions.CenterAndExpand,
                 Style = (Style)FindCellResource("lable-lg-3"),
-                FontFamily = (string)FindCellResource("FontRobotoBold"),
+                FontFamily = (OnPlatform<string>)FindCellResource("FontRobotoBold"),
                 Text = "Views"
             };
             Grid.SetColumn(viewsLabel, 3);
@@ -186,7 +182,7 @@ namespace Fendelor.Views
                 HorizontalOptions = LayoutOptions.StartAndExpand,
                 VerticalOptions = LayoutOptions.CenterAndExpand,
                 Style = (Style)FindCellResource("lable-lg-3"),
-                FontFamily = (string)FindCellResource("FontRobotoRegular")
+                FontFamily = (OnPlatform<string>)FindCellResource("FontRobotoRegular")
             };
             addressLabel.SetBinding(Label.TextProperty, "Address");
             Grid.SetRow(addressLabel, 0);
@@ -208,7 +204,7 @@ namespace Fendelor.Views
                 HorizontalOptions = LayoutOptions.Start,
                 VerticalOptions = LayoutOptions.CenterAndExpand,
                 Style = (Style)FindCellResource("lable-lg-3"),
-                FontFamily = (string)FindCellResource("FontRobotoRegular")
+                FontFamily = (OnPlatform<string>)FindCellResource("FontRobotoRegular")
             };
             durationLabel.SetBinding(Label.TextProperty, "Duration");
             Grid.SetRow(durationLabel, 1);
@@ -221,7 +217,7 @@ namespace Fendelor.Views
                 HorizontalOptions = LayoutOptions.Start,
                 VerticalOptions = LayoutOptions.CenterAndExpand,
                 Style = (Style)FindCellResource("lable-lg-3"),
-                FontFamily = (string)FindCellResource("FontRobotoBold"),
+                FontFamily = (OnPlatform<string>)FindCellResource("FontRobotoBold"),
                 Text = ""
             };
             Grid.SetRow(extraLabel, 2);
@@ -314,7 +310,7 @@ namespace Fendelor.Views
                 HorizontalOptions = LayoutOptions.Start,
                 VerticalOptions = LayoutOptions.CenterAndExpand,
                 Style = (Style)FindCellResource("lable-lg-3"),
-                FontFamily = (string)FindCellResource("FontRobotoRegular"),
+                FontFamily = (OnPlatform<string>)FindCellResource("FontRobotoRegular"),
                 Margin = new Thickness(-5, -3, 0, 0)
             };
             // The negative margins on the count labels pull each number left and up, closer to the
@@ -337,7 +333,7 @@ namespace Fendelor.Views
                 HorizontalOptions = LayoutOptions.Start,
                 VerticalOptions = LayoutOptions.CenterAndExpand,
                 Style = (Style)FindCellResource("lable-lg-3"),
-                FontFamily = (string)FindCellResource("FontRobotoRegular"),
+                FontFamily = (OnPlatform<string>)FindCellResource("FontRobotoRegular"),
                 Margin = new Thickness(-5, -3, 5, 0)
             };
             favCountLabel.SetBinding(Label.TextProperty, "favcount");
@@ -358,7 +354,7 @@ namespace Fendelor.Views
                 HorizontalOptions = LayoutOptions.Start,
                 VerticalOptions = LayoutOptions.CenterAndExpand,
                 Style = (Style)FindCellResource("lable-lg-3"),
-                FontFamily = (string)FindCellResource("FontRobotoRegular"),
+                FontFamily = (OnPlatform<string>)FindCellResource("FontRobotoRegular"),
                 Margin = new Thickness(-5, -3, 0, 0)
             };
             helpCountLabel.SetBinding(Label.TextProperty, "helpcount");
@@ -395,7 +391,7 @@ namespace Fendelor.Views
                 Margin = new Thickness(0, -6, 0, 0),
                 VerticalOptions = LayoutOptions.End,
                 Style = (Style)FindCellResource("lable-lg-6"),
-                FontFamily = (string)FindCellResource("FontRobotoRegular")
+                FontFamily = (OnPlatform<string>)FindCellResource("FontRobotoRegular")
             };
             leadSourceLabel.SetBinding(Label.TextProperty, "Leadsourcename");
             Grid.SetRow(leadSourceLabel, 1);
@@ -410,7 +406,7 @@ namespace Fendelor.Views
                 Margin = new Thickness(5, -6, -5, 0),
                 VerticalOptions = LayoutOptions.CenterAndExpand,
                 Style = (Style)FindCellResource("lable-lg-6"),
-                FontFamily = (string)FindCellResource("FontRobotoRegular"),
+                FontFamily = (OnPlatform<string>)FindCellResource("FontRobotoRegular"),
                 Text = "$"
             };
             Grid.SetRow(currencyLabel, 1);
@@ -425,7 +421,7 @@ namespace Fendelor.Views
                 Margin = new Thickness(0, -10, 10, 0),
                 VerticalOptions = LayoutOptions.End,
                 Style = (Style)FindCellResource("lable-lg-4"),
-                FontFamily = (string)FindCellResource("FontRobotoBold")
+                FontFamily = (OnPlatform<string>)FindCellResource("FontRobotoBold")
             };
             priceLabel.SetBinding(Label.TextProperty, "fld_price");
             Grid.SetRow(priceLabel, 1);

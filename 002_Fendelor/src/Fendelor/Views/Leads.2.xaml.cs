@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Fendelor.ADB;
+using Fendelor.Repository.Database;
 using Fendelor.Api;
 using Fendelor.Api.DataModels.DataObjects;
 using Fendelor.Controls;
@@ -13,10 +13,9 @@ using Xamarin.Forms.Xaml;
 
 namespace Fendelor.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Leads : ContentPage
     {
-        AkavacheHelper akavache;
+        LocalDatabase akavache;
         string previousPageName;
         string source;
 
@@ -29,7 +28,7 @@ namespace Fendelor.Views
         Label ZeroRecord;
         ListView lstleads;
 
-        public Leads()
+        public void Leads_ctor2()
         {
             this.InitializeComponent();
           
@@ -96,7 +95,7 @@ namespace Fendelor.Views
                 HorizontalOptions = LayoutOptions.End,
                 VerticalOptions = LayoutOptions.Center,
                 Style = (Style)Application.Current.Resources["lable-lg-2"],
-                FontFamily = (string)Application.Current.Resources["FontRobotoMedium"],
+                FontFamily = (OnPlatform<string>)Application.Current.Resources["FontRobotoMedium"],
                 Text = ""
             };
             titleGrid.Children.Add(BackDashboard, 0, 0);
@@ -106,7 +105,7 @@ namespace Fendelor.Views
                 HorizontalOptions = LayoutOptions.Center,
                 VerticalOptions = LayoutOptions.Center,
                 Style = (Style)Application.Current.Resources["lable-lg-2"],
-                FontFamily = (string)Application.Current.Resources["FontRobotoBold"],
+                FontFamily = (OnPlatform<string>)Application.Current.Resources["FontRobotoBold"],
                 Text = "Leads"
             };
             titleGrid.Children.Add(titleLabel, 1, 0);
@@ -243,7 +242,7 @@ namespace Fendelor.Views
                 HorizontalOptions = LayoutOptions.CenterAndExpand,
                 VerticalOptions = LayoutOptions.StartAndExpand,
                 Style = (Style)Application.Current.Resources["lable-lg-2"],
-                FontFamily = (string)Application.Current.Resources["FontRobotoRegular"],
+                FontFamily = (OnPlatform<string>)Application.Current.Resources["FontRobotoRegular"],
                 Text = "No Leads Found",
                 TextColor = Device.RuntimePlatform == Device.Android ? Color.White : Color.Default
             };
@@ -275,7 +274,7 @@ namespace Fendelor.Views
             this.Content = mainGrid;
         }
 
-        protected override async void OnAppearing()
+        protected async void OnAppearing_2()
         {
             try
             {
@@ -291,12 +290,12 @@ namespace Fendelor.Views
             }
         }
         
-        void SearchBar_TextChanged(System.Object sender, Xamarin.Forms.TextChangedEventArgs e)
+        void SearchBar_TextChanged_2(System.Object sender, Xamarin.Forms.TextChangedEventArgs e)
         {
             RefreshItems();
         }
 
-        void TapBackDashboard_Tapped(System.Object sender, System.EventArgs e)
+        void TapBackDashboard_Tapped_2(System.Object sender, System.EventArgs e)
         {
             try
             {
@@ -313,12 +312,12 @@ namespace Fendelor.Views
 
         }
 
-        async void Fillter_Clicked(System.Object sender, System.EventArgs e)
+        async void Fillter_Clicked_2(System.Object sender, System.EventArgs e)
         {
             try
             {
                 App.DashboardLoaded = false;
-                await this.Navigation.PushAsync(new FillterLeads(Fillter.Text));
+                await this.Navigation.PushAsync(new Syvidor.Views.FilltterListPage(Fillter.Text));
 
             }
             catch (Exception)
@@ -345,7 +344,7 @@ namespace Fendelor.Views
                 {
                     if (App.Leads.Count == 0)
                     {
-                        akavache = new AkavacheHelper();
+                        akavache = new LocalDatabase();
                         var LeadsList = await akavache.GetGc_Leads();
                         // Hides deleted and inactive leads and those whose progress is Sell, Take
                         // to court or Relisted. The Labels branch applies no such filter.
@@ -364,7 +363,7 @@ namespace Fendelor.Views
                 {
                     if (App.Leads.Count == 0)
                     {
-                        akavache = new AkavacheHelper();
+                        akavache = new LocalDatabase();
                         var LeadsList = await akavache.GetSc_Leads();
                         LeadsList.RemoveAll(x => x.deleted == true || x.status == false || x.leadProgress == "Sell" || x.leadProgress == "Take to court" || x.leadProgress == "Relisted");
                         foreach (var item in LeadsList)
@@ -378,7 +377,7 @@ namespace Fendelor.Views
                 {
                     if (App.Leads.Count == 0)
                     {
-                        akavache = new AkavacheHelper();
+                        akavache = new LocalDatabase();
                         var LeadsList = await akavache.Get_PipelineLeads();
                         LeadsList.RemoveAll(x => x.deleted == true || x.status == false || x.leadProgress == "Sell" || x.leadProgress == "Take to court" || x.leadProgress == "Relisted");
                         // The source filter applies only when source is set. The Pipeline button
@@ -399,7 +398,7 @@ namespace Fendelor.Views
                 {
                     if (App.Leads.Count == 0)
                     {
-                        akavache = new AkavacheHelper();
+                        akavache = new LocalDatabase();
                         var LeadsList = await akavache.Get_PipelineLeadsWithLabels();
                         foreach (var item in LeadsList)
                         {
@@ -412,7 +411,7 @@ namespace Fendelor.Views
                 {
                     if (App.Leads.Count == 0)
                     {
-                        akavache = new AkavacheHelper();
+                        akavache = new LocalDatabase();
                         var LeadsList = await akavache.Get_PipelineLeadsForDomain();
                         LeadsList.RemoveAll(x => x.deleted == true || x.status == false || x.leadProgress == "Sell" || x.leadProgress == "Take to court" || x.leadProgress == "Relisted");
                         foreach (var item in LeadsList)
@@ -458,7 +457,7 @@ namespace Fendelor.Views
 
        
 
-        void Lstleads_ItemTapped(System.Object sender, Xamarin.Forms.ItemTappedEventArgs e)
+        void Lstleads_ItemTapped_2(System.Object sender, Xamarin.Forms.ItemTappedEventArgs e)
         {
             try
             {
@@ -466,7 +465,7 @@ namespace Fendelor.Views
                 // Records the category so that on return GetLeadsAsync keeps App.Leads rather than
                 // clearing it.
                 previousPageName = Fillter.Text;
-                this.Navigation.PushAsync(new LeadDescription((LeadModel)e.Item));
+                this.Navigation.PushAsync(new Syvidor.Views.CusromerDetailPage(((LeadModel)e.Item).id));
                 // Removing this page after the push keeps it out of the back stack. Returning from
                 // the details page builds a fresh Leads page.
                 this.Navigation.RemovePage(this);
@@ -480,7 +479,7 @@ namespace Fendelor.Views
 
         }
 
-        void domain_Clicked(System.Object sender, System.EventArgs e)
+        void domain_Clicked_2(System.Object sender, System.EventArgs e)
         {
             try
             {
@@ -497,7 +496,7 @@ namespace Fendelor.Views
 
         }
 
-        async void pipline_Clicked(System.Object sender, System.EventArgs e)
+        async void pipline_Clicked_2(System.Object sender, System.EventArgs e)
         {
             try
             {
@@ -512,7 +511,7 @@ namespace Fendelor.Views
 
         }
 
-        void Labels_Clicked(System.Object sender, System.EventArgs e)
+        void Labels_Clicked_2(System.Object sender, System.EventArgs e)
         {
             try
             {
@@ -566,7 +565,7 @@ namespace Fendelor.Views
                 lstleads.IsRefreshing = true;
                 App.Leads.Clear();
                 lstleads.ItemsSource = null;
-                akavache = new AkavacheHelper();
+                akavache = new LocalDatabase();
                 // Neither call is awaited, so the reload can begin before the cached tables have
                 // been removed.
                 _ = akavache.RemoveLeadsTables();
@@ -614,7 +613,7 @@ namespace Fendelor.Views
                 var lead = (LeadModel)((TapGestureRecognizer)((Label)sender).GestureRecognizers.FirstOrDefault()).CommandParameter;
 
                 previousPageName = Fillter.Text;
-                this.Navigation.PushAsync(new LeadDescription((LeadModel)lead));
+                this.Navigation.PushAsync(new Syvidor.Views.CusromerDetailPage(((LeadModel)lead).id));
                 this.Navigation.RemovePage(this);
               
             }

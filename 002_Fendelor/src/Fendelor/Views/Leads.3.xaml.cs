@@ -1,9 +1,6 @@
 using Akavache;
 using Fendelor.Controls;
-using Fendelor.DataStore;
-using Fendelor.Effect;
 using Fendelor.Model;
-using Fendelor.Utility;
 using Syvidor.Model;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -21,6 +18,12 @@ namespace Fendelor.Views
 {
     public partial class Leads : ContentPage
     {
+        /// <summary>
+        /// The body of the last lead request, which GetData and CallLabelListData parse.
+        /// </summary>
+        private RequestResult _getreq = new RequestResult();
+        private Acr.UserDialogs.IUserDialogs _dialog = Acr.UserDialogs.UserDialogs.Instance;
+
         /// <summary>
         /// Every field is read with ToString on the indexer, so a lead missing any listed key
         /// throws while the list is built.
@@ -107,7 +110,7 @@ namespace Fendelor.Views
 
 
                         var item = e.SelectedItem as LeadsDetailss;
-                        await Navigation.PushAsync(new LeadTabbed(item.CustomerId));
+                        await Navigation.PushAsync(new Syvidor.Views.CusromerDetailPage(item.CustomerId));
                     }
                     catch (Exception ex)
                     {
@@ -130,7 +133,7 @@ namespace Fendelor.Views
             // "No Status" and "Pending" labels are always left out.
             var objLabel =
                     from c in labels["getLabelList"]
-                    where ((string)c["userId"] == _userdetail.GetValue("userId", "") || (string)c["userId"] == "0")
+                    where ((string)c["userId"] == Fendelor.Helper.SaveSettings.USER_ID || (string)c["userId"] == "0")
                     && (string)c["labelName"] != "No Status" && (string)c["labelName"] != "Pending"
                     select new { labelId = c["labelId"].ToString(), labelName = c["labelName"].ToString(), colorCode = c["colorCode"].ToString(), userId = c["userId"].ToString() };
 

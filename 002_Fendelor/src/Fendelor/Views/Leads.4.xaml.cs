@@ -16,17 +16,16 @@ namespace Fendelor.Views
     /// <summary>
     /// Leads
     /// </summary>
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Leads : ContentPage
     {
         
         /// <summary>
-        /// Loads the data template.
+        /// Builds one lead card for the list's template.
         /// </summary>
-        /// <returns>The data template.</returns>
+        /// <returns>The card's cell.</returns>
         private object LoadDataTemplate()
         {
-            // Built once per template and invoked by the list for every cell it creates, so each
+            // Invoked by the list for every cell it creates, so each
             // card gets its own controls; nothing here is shared between cells except the tap
             // handler on this page.
             return new DataTemplate(() =>
@@ -433,7 +432,7 @@ namespace Fendelor.Views
                 ((Xamarin.Forms.Internals.INameScope)nameScope).RegisterName("Box1", box1);
                 ((Xamarin.Forms.Internals.INameScope)nameScope).RegisterName("Box2", box2);
                 return cell;
-            });
+            }).CreateContent();
         }
     }
 }
