@@ -8,12 +8,12 @@ using XamForms.Controls;
 namespace Fendelor.Views
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class CalendarAppointment : ContentPage
+    public partial class CalendarAppointment2 : ContentPage
     {
         DateTime appointDate;
         string dateAppointment;
         string userID;
-        public CalendarAppointment()
+        public CalendarAppointment2()
         {
             InitializeComponent();
             // Read once here, so every popup from this page gets the ID held at construction.

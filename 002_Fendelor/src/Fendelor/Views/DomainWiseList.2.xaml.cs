@@ -19,13 +19,11 @@ using Plugin.Permissions.Abstractions;
 using Plugin.Permissions;
 using Rg.Plugins.Popup.Services;
 using Rg.Plugins.Popup.Extensions;
-using Fendelor.CustomRenderer;
 using Plugin.Settings;
 using Plugin.Settings.Abstractions;
 
 namespace Fendelor.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DomainWiseList : ContentPage
     {
         /// <summary>
@@ -36,6 +34,16 @@ namespace Fendelor.Views
         {
             InitializeComponent();
         }
+
+        private Label BackDashboard;
+        private Button Fillter;
+        private Button pipline;
+        private Button Labels;
+        private Button domain;
+        private BorderlessEntry Find;
+        private Label ZeroRecord;
+        private ListView lstdomainleads;
+        List<RaadallLabelsList.LabelData> ListLables = new List<RaadallLabelsList.LabelData>();
 
         /// <summary>
         /// Rows 0 to 3 of mainGrid hold the header, search box, list and bottom navbar, sized 0.9 :
@@ -98,7 +106,7 @@ namespace Fendelor.Views
                 HorizontalOptions = LayoutOptions.End,
                 VerticalOptions = LayoutOptions.Center,
                 Style = (Style)Application.Current.Resources["lable-lg-2"],
-                FontFamily = (string)Application.Current.Resources["FontRobotoMedium"],
+                FontFamily = (OnPlatform<string>)Application.Current.Resources["FontRobotoMedium"],
                 Text = ""
             };
             titleGrid.Children.Add(BackDashboard, 0, 0);
@@ -108,7 +116,7 @@ namespace Fendelor.Views
                 HorizontalOptions = LayoutOptions.Center,
                 VerticalOptions = LayoutOptions.Center,
                 Style = (Style)Application.Current.Resources["lable-lg-2"],
-                FontFamily = (string)Application.Current.Resources["FontRobotoBold"],
+                FontFamily = (OnPlatform<string>)Application.Current.Resources["FontRobotoBold"],
                 Text = "Domain wise list"
             };
             titleGrid.Children.Add(titleLabel, 1, 0);
@@ -215,7 +223,7 @@ namespace Fendelor.Views
                 HorizontalOptions = LayoutOptions.CenterAndExpand,
                 VerticalOptions = LayoutOptions.StartAndExpand,
                 Style = (Style)Application.Current.Resources["lable-lg-2"],
-                FontFamily = (string)Application.Current.Resources["FontRobotoRegular"],
+                FontFamily = (OnPlatform<string>)Application.Current.Resources["FontRobotoRegular"],
                 Text = "No Leads Found",
                 TextColor = Device.RuntimePlatform == Device.Android ? Color.White : Color.Default
             };
@@ -302,34 +310,34 @@ namespace Fendelor.Views
             }
         }
 
-        public void TapBackDashboard_Tapped(object sender, EventArgs e)
+        public void TapBackDashboard_Tapped2(object sender, EventArgs e)
         {
             // Pushes a new Dashboard modally instead of popping, so each back press adds another
             // page to the modal stack.
             Navigation.PushModalAsync(new Dashboard(), false);
         }
 
-        private void Fillter_Clicked(object sender, EventArgs e)
+        private void Fillter_Clicked2(object sender, EventArgs e)
         {
-            Navigation.PushModalAsync(new DomainWise(), false);
+            Navigation.PushModalAsync(new DomainPopupPage(), false);
         }
 
-        private void pipline_Clicked(object sender, EventArgs e)
+        private void pipline_Clicked2(object sender, EventArgs e)
         {
-            Navigation.PushModalAsync(new Pipeline(), false);
+            Navigation.PushModalAsync(new Syvidor.Views.PiplineListPopupPage(), false);
         }
 
-        private void Labels_Clicked(object sender, EventArgs e)
+        private void Labels_Clicked2(object sender, EventArgs e)
         {
-            Navigation.PushModalAsync(new LabelWiseList(), false);
+            Navigation.PushModalAsync(new Syvidor.Views.LabelPopupPages(), false);
         }
 
-        private void domain_Clicked(object sender, EventArgs e)
+        private void domain_Clicked2(object sender, EventArgs e)
         {
 
         }
        
-        void Find_TextChanged(System.Object sender, Xamarin.Forms.TextChangedEventArgs e)
+        void Find_TextChanged2(System.Object sender, Xamarin.Forms.TextChangedEventArgs e)
         {
             try
             {
@@ -345,7 +353,7 @@ namespace Fendelor.Views
             }
         }
 
-        protected override bool OnBackButtonPressed()
+        protected bool OnBackButtonPressed2()
         {
             // Returning true stops the platform from closing the page itself.
             Navigation.PopPopupAsync();
@@ -353,7 +361,7 @@ namespace Fendelor.Views
             return true;
         }
 
-        private void lstLabelleads_ItemTapped(object sender, ItemTappedEventArgs e)
+        private void lstLabelleads_ItemTapped2(object sender, ItemTappedEventArgs e)
         {
             // sellected item in leads
         }

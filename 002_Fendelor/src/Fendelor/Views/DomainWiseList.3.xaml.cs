@@ -1,12 +1,9 @@
 using System;
 using Xamarin.Forms;
-using Fendelor.Common;
 using Fendelor.Model;
 using Syvidor.Model;
-using Fendelor.Service;
 using Acr.UserDialogs;
 using Fendelor.Controls;
-using Fendelor.DataBase;
 using SQLite;
 using System.IO;
 using Akavache;

@@ -12,7 +12,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Fendelor.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DomainWiseList : ContentPage
     {
 
@@ -42,6 +41,14 @@ namespace Fendelor.Views
         #endregion
 
         #region Item template
+        /// <summary>
+        /// Row factory handed to lstdomainleads: one card from CreateItemTemplate per row.
+        /// </summary>
+        object LoadDataTemplate()
+        {
+            return CreateItemTemplate().CreateContent();
+        }
+
         /// <summary>
         /// Builds one list row in code. The factory runs once per cell the list creates, so each
         /// row gets its own controls and its own name scope.
@@ -342,7 +349,7 @@ namespace Fendelor.Views
                 HorizontalOptions = horizontal,
                 VerticalOptions = vertical,
                 Style = (Style)FindResource(styleKey),
-                FontFamily = (string)FindResource(fontKey)
+                FontFamily = (OnPlatform<string>)FindResource(fontKey)
             };
         }
 

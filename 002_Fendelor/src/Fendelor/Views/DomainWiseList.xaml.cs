@@ -7,7 +7,6 @@ using Acr.UserDialogs;
 using Fendelor.Controls;
 using Fendelor.Helper;
 using Syvidor.Model;
-using Syvidor.ViewModel;
 using HtmlAgilityPack;
 using Newtonsoft.Json;
 using Plugin.Connectivity;
@@ -109,12 +108,13 @@ namespace Fendelor.Views
 					lstLeadsd = JsonConvert.DeserializeObject<List<FilterModelNew>>(finalDecde);
 					lstdomainleads.ItemsSource = lstLeadsd;
 					lstdomainleads.IsVisible = true;
+					ZeroRecord.IsVisible = false;
 				}
 			}
 		 
 		   	catch (Exception ex)
 			{
-				UserDialogs.Instance.Toast("No Record Found", new TimeSpan(1));
+				UserDialogs.Instance.Toast("No Record Found", TimeSpan.FromSeconds(1));
 			}
 		}
 

@@ -1,7 +1,6 @@
 using Syvidor.Controls;
 using Fendelor.AlertService;
 using Fendelor.Class;
-using Fendelor.Constants;
 using Fendelor.Controls;
 using Fendelor.DataAccessLayer;
 using Fendelor.Models;
@@ -15,7 +14,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 namespace Fendelor.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PipelineFillterPage : ContentPage
     {
 
@@ -72,7 +70,7 @@ namespace Fendelor.Views
             action.SetBinding(TriggerActionExtension.LabelBusyTextGreenProperty, "BusyGreenText");
             action.SetBinding(TriggerActionExtension.IsBusyLabelProperty, "BusyRedText");
         }
-        protected override void OnAppearing()
+        protected void OnAppearing2()
         {
 
             base.OnAppearing();
@@ -219,7 +217,7 @@ namespace Fendelor.Views
             }
         }
 
-        async void Fillter_Clicked(object sender, EventArgs e)
+        async void Fillter_Clicked2(object sender, EventArgs e)
         {
 
             BusyFillter();
@@ -274,7 +272,7 @@ namespace Fendelor.Views
             }
         }
 
-        public void pipline_Clicked(object sender, EventArgs e)
+        public void pipline_Clicked2(object sender, EventArgs e)
         {
             BusyFillter();
             // UserType is read from settings again on each click rather than taken from the field.
@@ -303,7 +301,7 @@ namespace Fendelor.Views
             }
 
         }
-        public void Labels_Clicked(object sender, EventArgs e)
+        public void Labels_Clicked2(object sender, EventArgs e)
         {
             BusyFillter();
             var UserType = CrossSettings.Current.GetValueOrDefault(AppSettingsKey.UserType, DefaultSettings.UserType);
@@ -326,7 +324,7 @@ namespace Fendelor.Views
             }
 
         }
-        public void domain_Clicked(object sender, EventArgs e)
+        public void domain_Clicked2(object sender, EventArgs e)
         {
             BusyFillter();
             var UserType = CrossSettings.Current.GetValueOrDefault(AppSettingsKey.UserType, DefaultSettings.UserType);
@@ -380,15 +378,15 @@ namespace Fendelor.Views
         /// Going back pushes a new Leads page rather than popping this one, reusing the shared
         /// navigation holder when this page was given one.
         /// </summary>
-        void TapBackDashboard_Tapped(System.Object sender, System.EventArgs e)
+        void TapBackDashboard_Tapped2(System.Object sender, System.EventArgs e)
         {
             if (commonDeligate != null)
-                commonDeligate.navigationPage.PushAsync(new Leads(commonDeligate));
+                commonDeligate.navigationPage.PushAsync(new Leads());
             else
                 Navigation.PushAsync(new Leads());
             _viewIsAlive = false;
         }
-        async void Lstleads_ItemTapped(System.Object sender, Xamarin.Forms.ItemTappedEventArgs e)
+        async void Lstleads_ItemTapped2(System.Object sender, Xamarin.Forms.ItemTappedEventArgs e)
         {
             var selectedItem = sender as ListView;
             PipelineModel model = (PipelineModel)e.Item;
@@ -400,7 +398,7 @@ namespace Fendelor.Views
                 commonDeligate = new CommonClass();
                 commonDeligate.navigationPage = Navigation;
             }
-            await Navigation.PushAsync(new Fendelor.Views.PipelineDetalisPage(model.id, model.TitleFirstMiddleLastName, "Notactive", "", commonDeligate));
+            await Navigation.PushAsync(new Syvidor.Views.CusromerDetailPage(model.id));
 
             // Clearing the selection lets the same row be tapped again after returning.
             selectedItem.SelectedItem = null;
@@ -415,6 +413,13 @@ namespace Fendelor.Views
         private BorderlessEntry Find;
         private Label ZeroRecord;
         private ListView lstleads;
+        private string fillterType;
+        private bool IsBusyAbsoluteLayout;
+        private bool IsBusyGrid;
+        private ZIndexContentView BackgroundContent;
+        private string BusyGreenText;
+        private string BusyRedText;
+        private DateRangeSlider thumb2;
 
         private void InitializeComponent()
         {
@@ -438,7 +443,7 @@ namespace Fendelor.Views
                 HorizontalOptions = LayoutOptions.End,
                 VerticalOptions = LayoutOptions.Center,
                 Style = (Style)Application.Current.Resources["lable-lg-2"],
-                FontFamily = (string)Application.Current.Resources["FontRobotoMedium"],
+                FontFamily = (OnPlatform<string>)Application.Current.Resources["FontRobotoMedium"],
                 Text = ""
             };
 
@@ -447,7 +452,7 @@ namespace Fendelor.Views
                 HorizontalOptions = LayoutOptions.Center,
                 VerticalOptions = LayoutOptions.Center,
                 Style = (Style)Application.Current.Resources["lable-lg-2"],
-                FontFamily = (string)Application.Current.Resources["FontRobotoBold"],
+                FontFamily = (OnPlatform<string>)Application.Current.Resources["FontRobotoBold"],
                 Text = "Pipeline"
             };
 
@@ -604,7 +609,7 @@ namespace Fendelor.Views
                 VerticalOptions = LayoutOptions.StartAndExpand,
                 Style = (Style)Application.Current.Resources["lable-lg-2"],
                 Margin = new Thickness(0, 10, 0, 0),
-                FontFamily = (string)Application.Current.Resources["FontRobotoRegular"],
+                FontFamily = (OnPlatform<string>)Application.Current.Resources["FontRobotoRegular"],
                 Text = "No Leads Found"
             };
 

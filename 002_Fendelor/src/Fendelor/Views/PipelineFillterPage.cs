@@ -5,6 +5,14 @@ namespace Fendelor.Views
 {
     public partial class PipelineFillterPage : ContentPage
     {
+        /// <summary>
+        /// Row factory handed to lstleads: one PipelineItemTemplate card per row.
+        /// </summary>
+        object LoadLeadTemplate()
+        {
+            return new PipelineItemTemplate().LoadDataTemplate();
+        }
+
         private sealed partial class PipelineItemTemplate
         {
             /// <summary>

@@ -84,29 +84,30 @@ namespace Fendelor.Views
             var client = new HttpClient();
             var httpResponse = await client.GetAsync(finalUrl);
             var jsonContent = await httpResponse.Content.ReadAsStringAsync();
-            this.lstLeads = JsonConvert.DeserializeObject<List<LeadsDetailss>>(jsonContent);
-            // Keeps leads whose StatusId equals the stage ID given to the constructor. This is
+            this.lstLeads = JsonConvert.DeserializeObject<LeadsDetails>(jsonContent).leadsDetailss;
+            // Keeps leads whose LeadStatusId equals the stage ID given to the constructor. This is
             // exact string equality, so "3" and "03" do not match.
-            var lstLead = lstLeads.Where(x => x.StatusId == statusID).Select(x => x).ToList();
+            lstLeads1 = lstLeads.Where(x => x.LeadStatusId == statusID).Select(x => x).ToList();
 
-            lstleads.ItemsSource = lstLead;
+            lstleads.ItemsSource = lstLeads1;
             IsEmpty = (lstLeads == null || lstLeads.Count == 0);
+            ZeroRecord.IsVisible = lstLeads1.Count == 0;
 
         }
 
         /// <summary>
-        /// An empty or cleared search box shows lstLeads again. Otherwise it keeps first names that
-        /// contain the typed text in any case, so "an" matches "Ann" and "Diana".
+        /// An empty or cleared search box shows the stage's leads (lstLeads1) again. Otherwise it keeps
+        /// first names that contain the typed text in any case, so "an" matches "Ann" and "Diana".
         /// </summary>
         void SearchBar_TextChanged(object sender, TextChangedEventArgs e)
         {
             if (string.IsNullOrEmpty(e.NewTextValue))
             {
-                lstleads.ItemsSource = lstLeads;
+                lstleads.ItemsSource = lstLeads1;
             }
             else
             {
-                lstleads.ItemsSource = lstLeads.Where(x => x.FirstName.ToLower().Contains(e.NewTextValue.ToLower()));
+                lstleads.ItemsSource = lstLeads1.Where(x => x.FirstName.ToLower().Contains(e.NewTextValue.ToLower()));
             }
         }
         public async void TapBackDashboard_Tapped(object sender, EventArgs e)
