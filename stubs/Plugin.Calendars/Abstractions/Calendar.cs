@@ -1,0 +1,10 @@
+// Stand-in for the Plugin.Calendars package (not served by any registry here): a device calendar.
+namespace Plugin.Calendars.Abstractions
+{
+    public class Calendar
+    {
+        public string ExternalID { get; set; }
+
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for the Plugin.Calendars package (not served by any registry here): the shared device
+// calendar service.
+using Plugin.Calendars.Abstractions;
+
+namespace Plugin.Calendars
+{
+    public static class CrossCalendars
+    {
+        static readonly ICalendars current = new CalendarsImplementation();
+
+        public static ICalendars Current
+        {
+            get { return current; }
+        }
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for the Plugin.Connectivity package (not served by any registry here): the shared
+// connectivity service.
+using Plugin.Connectivity.Abstractions;
+
+namespace Plugin.Connectivity
+{
+    public static class CrossConnectivity
+    {
+        static readonly IConnectivity current = new ConnectivityImplementation();
+
+        public static IConnectivity Current
+        {
+            get { return current; }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the Plugin.Permissions package (not served by any registry here): the answer to a
+// permission check or request.
+namespace Plugin.Permissions.Abstractions
+{
+    public enum PermissionStatus
+    {
+        Denied,
+        Granted,
+        Unknown
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for the Plugin.Permissions package (not served by any registry here): the shared
+// permission service.
+using Plugin.Permissions.Abstractions;
+
+namespace Plugin.Permissions
+{
+    public static class CrossPermissions
+    {
+        static readonly IPermissions current = new PermissionsImplementation();
+
+        public static IPermissions Current
+        {
+            get { return current; }
+        }
+    }
+}

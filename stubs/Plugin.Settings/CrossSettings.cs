@@ -1,0 +1,16 @@
+// Stand-in for the Plugin.Settings package (not served by any registry here): the shared
+// settings store.
+using Plugin.Settings.Abstractions;
+
+namespace Plugin.Settings
+{
+    public static class CrossSettings
+    {
+        static readonly ISettings current = new SettingsImplementation();
+
+        public static ISettings Current
+        {
+            get { return current; }
+        }
+    }
+}
