@@ -1,7 +1,6 @@
 using Acr.UserDialogs;
 using Fendelor.Helper;
 using Fendelor.Model;
-using Fendelor.View;
 using Microcharts.Forms;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

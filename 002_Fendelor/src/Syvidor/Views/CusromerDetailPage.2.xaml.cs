@@ -55,7 +55,7 @@ namespace Syvidor.Views
                     WidthRequest = 35
                 };
                 layout.Children.Add(colorContent);
-                return layout;
+                return new ViewCell { View = layout };
             });
         }
 
@@ -63,7 +63,7 @@ namespace Syvidor.Views
         /// async void means callers cannot await this or observe its failures; every error ends in
         /// the empty catch.
         /// </summary>
-        protected override async void OnAppearing()
+        protected async void OnAppearing2()
         {
             try
             {
@@ -282,8 +282,56 @@ namespace Syvidor.Views
             }
         }
 
+        /// <summary>
+        /// Shows the phone, address, e-mail, registration date and website of the first lead row
+        /// of the view model.
+        /// </summary>
+        private void LoadDetails()
+        {
+            var viewModel = (CusromerDetailViewModel)BindingContext;
+            customerPhoneNo.Text = viewModel.list[0].PhoneNo;
+            customerAddress.Text = viewModel.list[0].Address;
+            customerEmail.Text = viewModel.list[0].EmailID;
+            reg_date_count.Text = viewModel.list[0].reg_date;
+            website.Text = viewModel.list[0].web_site;
+        }
 
+        private void LoadStatus()
+        {
+            var viewModel = (CusromerDetailViewModel)BindingContext;
+            statusLead.Text = viewModel.cusStatusList[0].LeadStatusName;
+        }
 
+        private void LoadNotesCount()
+        {
+            var viewModel = (CusromerDetailViewModel)BindingContext;
+            notesCounts.Text = viewModel.ListNotes.Count.ToString();
+        }
 
+        private void LoadReaminderCount()
+        {
+            remainderCount.Text = listRmaindCount.ToString();
+        }
+
+        private void LoadViewCount()
+        {
+            var viewModel = (CusromerDetailViewModel)BindingContext;
+            txtViewCount.Text = viewModel.list[0].view_count;
+        }
+
+        private void LoadCreateDate()
+        {
+            var viewModel = (CusromerDetailViewModel)BindingContext;
+            reg_date_create.Text = viewModel.list[0].reg_datetime;
+        }
+
+        /// <summary>
+        /// This page has no element for the lead's type details, so there is nothing to show and
+        /// the task completes at once.
+        /// </summary>
+        private System.Threading.Tasks.Task LoadTypeDetails()
+        {
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
     }
 }

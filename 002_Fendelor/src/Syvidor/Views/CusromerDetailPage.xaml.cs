@@ -6,7 +6,6 @@ using Acr.UserDialogs;
 using Fendelor.Helper;
 using Fendelor.Interface;
 using Fendelor.Model;
-using Fendelor.View;
 using Fendelor.Views;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -42,6 +41,7 @@ namespace Syvidor.Views
         public CusromerDetailPage(string CusId)
         {
             InitializeComponent();
+            labelListsDetails.ItemTemplate = CreateLabelItemTemplate();
             customerID = CusId;
             // The label list is shown straight from this collection, so it is cleared before the
             // load appends the lead's labels.
@@ -276,9 +276,9 @@ namespace Syvidor.Views
 
         private async void TapGestureRecognizer_Tapped_SMS_sent(object sender, EventArgs e)
         {
-            // The mobile number passed here is never assigned on this page, so the popup receives
-            // null.
-            await PopupNavigation.Instance.PushAsync(new SMSPopup(customerID, customerMobileNo));
+            // The popup receives the number shown on this page (the landline, else the
+            // mobile).
+            await PopupNavigation.Instance.PushAsync(new SMSPopup(customerID, phoneNoS));
         }
 
         private async void TapGestureRecognizer_Tapped_Pipe_line(object sender, EventArgs e)
