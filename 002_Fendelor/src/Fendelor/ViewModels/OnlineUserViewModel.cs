@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using Xamarin.Forms;
 using System.Collections.ObjectModel;
 using Fendelor.Model;
+using Syvidor.Model;
 using Newtonsoft.Json;
 using System.ComponentModel;
 using Acr.UserDialogs;

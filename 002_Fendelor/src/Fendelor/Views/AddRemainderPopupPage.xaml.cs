@@ -98,7 +98,7 @@ namespace Fendelor.Views
 
                 customerID = cusID;
 
-                string leadlistUrl = helperUrl.leads_details(SaveSettings.API_KEY, SaveSettings.USER_ID, cusID);
+                string leadlistUrl = helperUrl.agentList(SaveSettings.API_KEY, SaveSettings.USER_ID);
 
                 if (CrossConnectivity.Current.IsConnected)
                 {
@@ -127,7 +127,7 @@ namespace Fendelor.Views
 
                 customerID = cusID;
 
-                string leadlistUrl = helperUrl.leads_details(SaveSettings.API_KEY, SaveSettings.USER_ID, cusID);
+                string leadlistUrl = helperUrl.agentList(SaveSettings.API_KEY, SaveSettings.USER_ID);
 
                 if (CrossConnectivity.Current.IsConnected)
                 {

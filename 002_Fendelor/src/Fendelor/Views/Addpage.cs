@@ -1,8 +1,6 @@
 using Acr.UserDialogs;
-using Fendelor.CustomControl;
 using Fendelor.Helper;
 using Fendelor.Model;
-using Fendelor.Views.ListingPage;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Plugin.Connectivity;
@@ -53,7 +51,7 @@ namespace Fendelor.Views
         private void agentList(string cusID)
         {
             UrlRepository urlRepository = new UrlRepository();
-            finalUrl = urlRepository.leads_details(SaveSettings.API_KEY, SaveSettings.USER_ID, cusID);
+            finalUrl = urlRepository.agentList(SaveSettings.API_KEY, SaveSettings.USER_ID);
             if (CrossConnectivity.Current.IsConnected)
             {
                 GetAgentList(finalUrl);

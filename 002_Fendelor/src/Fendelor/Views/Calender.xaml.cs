@@ -4,10 +4,7 @@ using Xamarin.Forms.Xaml;
 using XamForms.Controls;
 using System.Windows.Input;
 using HtmlAgilityPack;
-using Fendelor.Services;
 using Fendelor.ViewModels;
-using Fendelor.Models;
-using Fendelor.Views.Submit;
 namespace Fendelor.Views
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]

@@ -5,7 +5,6 @@ using System.Net.Http;
 using Newtonsoft.Json;
 using Fendelor.Model;
 using Xamarin.Essentials;
-using Prop;
 using Syvidor.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

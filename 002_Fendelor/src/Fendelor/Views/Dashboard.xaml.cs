@@ -12,9 +12,7 @@ using Rg.Plugins.Popup.Services;
 using Acr.UserDialogs;
 using Fendelor.Helper;
 
-using static Fendelor.Resx.AppResources;
 using Plugin.Connectivity;
-using Fendelor.History;
 using Fendelor.Controls;
 using Newtonsoft.Json.Linq;
 

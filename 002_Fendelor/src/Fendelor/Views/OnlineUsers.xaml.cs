@@ -1,6 +1,5 @@
 using System;
-using Fendelor.CustomControls;
-using Fendelor.Helpers;
+using Syvidor.Model;
 using Fendelor.Model;
 using Fendelor.ViewModels;
 using Rg.Plugins.Popup.Extensions;

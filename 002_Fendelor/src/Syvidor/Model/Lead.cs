@@ -6,7 +6,7 @@ namespace Syvidor.Model
     /// One response shape carries the status, the signed-in user and every lookup list; property
     /// names match the JSON keys, so renaming one stops it from binding.
     /// </summary>
-    public class CustomerLeadList
+    public class OfflineonlineUsers
     {
         public int status { get; set; }
         public string message { get; set; }

@@ -1,6 +1,7 @@
 using Fendelor.Helper;
 using Fendelor.Views;
 using Syvidor.Model;
+using Fendelor.Model;
 using Newtonsoft.Json;
 using System;
 using System.Net.Http;

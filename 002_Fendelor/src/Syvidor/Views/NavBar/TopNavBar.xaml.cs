@@ -1,5 +1,3 @@
-using Syvidor.Views.Activity;
-using Syvidor.Views.Messages;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -2,7 +2,7 @@ using Newtonsoft.Json;
 
 namespace Fendelor.Model
 {
-    public class UserLog
+    public class UserDetailsModel
     {
         /// <summary>
         /// The server key "message" lands in msg. Renaming the property is harmless; changing the

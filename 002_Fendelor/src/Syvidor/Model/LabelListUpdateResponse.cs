@@ -1,0 +1,10 @@
+namespace Syvidor.Model
+{
+    /// <summary>
+    /// The updateCustomerLabel reply.
+    /// </summary>
+    public class LabelListUpdateResponse
+    {
+        public string message { get; set; }
+    }
+}
