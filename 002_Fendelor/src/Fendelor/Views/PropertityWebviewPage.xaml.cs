@@ -10,12 +10,9 @@ namespace Fendelor.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PropertityWebviewPage : ContentPage
     {
-        string CusId;
-
         public PropertityWebviewPage(string url, string customerId)
         {
             InitializeComponent();
-            CusId = customerId;
             Webview.Source = url;
         }
 
