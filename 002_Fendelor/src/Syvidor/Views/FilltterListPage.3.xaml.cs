@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Syvidor.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class FilltterListPage : ContentPage
     {
         /// <summary>

@@ -8,14 +8,9 @@ using Fendelor.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Syvidor.Controls;
-using Fendelor.Services.Data_Service;
-using Fendelor.Models.Lead;
-using Fendelor.Page;
-using Fendelor.Helpers;
 
 namespace Syvidor.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class FilltterListPage : ContentPage
     {
         /// <summary>
@@ -23,6 +18,8 @@ namespace Syvidor.Views
         /// reads it afterwards.
         /// </summary>
         public Client client1;
+        Grid NewPropertyGrid;
+        ListView lstPropertyName;
         public FilltterListPage()
         {
         
@@ -78,7 +75,7 @@ private async void NewPropertyButton_Click(object sender, EventArgs e)
         }
 
         // Item template of the lead list.
-        private ViewCell CreateLeadCell()
+        private ViewCell LoadDataTemplate()
         {
             var stripBox = new BoxView
             {

@@ -74,7 +74,7 @@ namespace Syvidor.Views
                 // it to.
                 try
                 {
-                    FilterModelDetail data = JsonConvert.DeserializeObject<FilterModelDetail>(string1);
+                    FilterModelDetail data = JsonConvert.DeserializeObject<FilterModelDetail>(await _clientHttp.GetStringAsync(string1));
                     // Only an explicit true counts as success. Otherwise the page is marked empty,
                     // and the previous items source is kept.
                     if (data.success == true)
@@ -82,6 +82,7 @@ namespace Syvidor.Views
                         IsEmpty = false;
                         lstLeadsd = data.data;
                         lstFillterLstleads.ItemsSource = lstLeadsd;
+                        ZeroRecord.IsVisible = lstLeadsd.Count == 0;
                     }
                     else
                     {

@@ -8,7 +8,6 @@ using System.Net.Http.Headers;
 using System.Net.Http;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using Fendelor.Helpers;
 using Fendelor.Controls;
 using Fendelor.Views.NavBar;
 
@@ -16,6 +15,15 @@ namespace Syvidor.Views
 {
     public partial class LabelWiseLeadsList : ContentPage
     {
+        Label BackDashboard;
+        Button Fillter;
+        Button pipline;
+        Button Labels;
+        Button domain;
+        BorderlessEntry Find;
+        Label ZeroRecord;
+        ListView lstLabelleads;
+
         /// <summary>
         /// Throws KeyNotFoundException when the key is absent from the application resources.
         /// </summary>
@@ -94,7 +102,7 @@ namespace Syvidor.Views
             };
             Grid.SetColumn(BackDashboard, 0);
             BackDashboard.Style = (Style)FindStaticResource("lable-lg-2");
-            BackDashboard.FontFamily = (string)FindStaticResource("FontRobotoMedium");
+            BackDashboard.FontFamily = (OnPlatform<string>)FindStaticResource("FontRobotoMedium");
             BackDashboard.Text = "";
             titleGrid.Children.Add(BackDashboard);
 
@@ -105,7 +113,7 @@ namespace Syvidor.Views
             };
             Grid.SetColumn(titleLabel, 1);
             titleLabel.Style = (Style)FindStaticResource("lable-lg-2");
-            titleLabel.FontFamily = (string)FindStaticResource("FontRobotoBold");
+            titleLabel.FontFamily = (OnPlatform<string>)FindStaticResource("FontRobotoBold");
             titleLabel.Text = "Leads by Label";
             titleGrid.Children.Add(titleLabel);
 
@@ -215,7 +223,7 @@ namespace Syvidor.Views
                 VerticalOptions = LayoutOptions.StartAndExpand
             };
             ZeroRecord.Style = (Style)FindStaticResource("lable-lg-2");
-            ZeroRecord.FontFamily = (string)FindStaticResource("FontRobotoRegular");
+            ZeroRecord.FontFamily = (OnPlatform<string>)FindStaticResource("FontRobotoRegular");
             ZeroRecord.Text = "No Leads Found";
             ZeroRecord.TextColor = Device.RuntimePlatform == Device.Android ? Color.White : Color.Default;
             listStack.Children.Add(ZeroRecord);
@@ -229,7 +237,7 @@ namespace Syvidor.Views
             };
             lstLabelleads.ItemTapped += Lstleads_ItemTapped;
 
-            var templateLoader = new cw { root = this };
+            var templateLoader = new LeadCellTemplate { root = this };
             var leadTemplate = new DataTemplate(templateLoader.LoadDataTemplate);
             templateLoader.parentValues = new object[] { leadTemplate, lstLabelleads, listStack, mainGrid, rootStack, this };
             lstLabelleads.ItemTemplate = leadTemplate;

@@ -6,12 +6,9 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Acr.UserDialogs;
 using Newtonsoft.Json.Linq;
-using Fendelor.PopupPages;
 using Rg.Plugins.Popup.Services;
 using System.Net.Http;
 using Fendelor.Model;
-using ModelNameSpaceLeads;
-using ViewModelNameSpaceLeads;
 using Plugin.Connectivity;
 using Plugin.Connectivity.Abstractions;
 
@@ -21,6 +18,8 @@ namespace Syvidor.Views
 {
     public partial class LabelWiseLeadsList : ContentPage
     {
+        double Rridth;
+        int Ritem;
         
         /// <summary>
         /// Fetches the leads carrying the given label and binds them to the list. The fillter and
@@ -32,7 +31,7 @@ namespace Syvidor.Views
             // least 3. Otherwise the fixed 145 applies.
             if (Rridth != 0 && Ritem >= 3)
             {
-                if (Helpers.Device.OS == TargetPlatform.iOS)
+                if (Device.OS == TargetPlatform.iOS)
                 {
                     // The row height is the list width divided by Rridth, less 24 on iOS and 20
                     // elsewhere. For example, width 360 with Rridth 2 gives 180 - 24 = 156 on iOS.
@@ -68,9 +67,9 @@ namespace Syvidor.Views
             // back on the main thread.
             await Task.Run(() =>
             {
-                dynamic items = JArray.Parse(content);
+                JArray items = JArray.Parse(content);
                 int company = 0;
-                List<p<string, string, string, string, string, string, string, string, string, string, string, string, string, string, string>> data = new List<p<string, string, string, string, string, string, string, string, string, string, string, string, string, string, string>>();
+                List<LeadsDetailss> data = new List<LeadsDetailss>();
                 if (items != null)
                 {
                     
@@ -100,7 +99,7 @@ namespace Syvidor.Views
                       On_Off_message = x.On_Off_message,
                       LeadStatusId = x.LeadStatusId
                   }).ToList();
-                    var download = this.Content.FindByName<Label>("ZeroRecord");
+                    var download = ZeroRecord;
                     // The count is kept outside the parse block so the filter label shows "All"
                     // and 0 when nothing is parsed.
                     company = data.Count;

@@ -7,6 +7,9 @@ namespace Syvidor.Views
     {
         private sealed partial class LeadCellTemplate
         {
+            internal LabelWiseLeadsList root;
+            internal object[] parentValues;
+
             /// <summary>
             /// Sets a binding on target and hands the same object back, so a bound view can be
             /// written inline inside a collection initializer. The path is resolved against the
@@ -122,7 +125,7 @@ namespace Syvidor.Views
                                                 HorizontalOptions = LayoutOptions.StartAndExpand,VerticalOptions = LayoutOptions.CenterAndExpand,
                                                 FontSize=14,
                                                 Style = (Style)Application.Current.Resources [ "lable-lg-2" ],
-                                                FontFamily=(string)Application.Current.Resources[ "FontRobotoRegular" ],
+                                                FontFamily=(OnPlatform<string>)Application.Current.Resources[ "FontRobotoRegular" ],
                                                 FormattedText=new FormattedString{
                                                   Spans=
                                                   {
@@ -147,7 +150,7 @@ namespace Syvidor.Views
 
                                             { Bind(new Label {
                                                 Style = (Style)Application.Current.Resources [ "lable-lg-3" ],
-                                                FontFamily=(string)Application.Current.Resources[ "FontRobotoBold" ],
+                                                FontFamily=(OnPlatform<string>)Application.Current.Resources[ "FontRobotoBold" ],
                                                 HorizontalOptions=LayoutOptions.EndAndExpand,
                                                 VerticalOptions=LayoutOptions.CenterAndExpand,
                                             }, Label.TextProperty, "view_count"), 2, 0 },
@@ -156,7 +159,7 @@ namespace Syvidor.Views
                                                 // for any count, including 1.
                                                 Style = (Style)Application.Current.Resources [ "lable-lg-3" ],
                                                 Text="Views",
-                                                FontFamily=(string)Application.Current.Resources[ "FontRobotoBold" ],
+                                                FontFamily=(OnPlatform<string>)Application.Current.Resources[ "FontRobotoBold" ],
                                                 HorizontalOptions=LayoutOptions.StartAndExpand,
                                                 VerticalOptions=LayoutOptions.CenterAndExpand
                                             }, 3, 0 },
@@ -225,7 +228,7 @@ namespace Syvidor.Views
 
                                         { Bind(new Label {
                                             Style = (Style)Application.Current.Resources [ "lable-lg-3" ],
-                                            FontFamily=(string)Application.Current.Resources[ "FontRobotoRegular" ],
+                                            FontFamily=(OnPlatform<string>)Application.Current.Resources[ "FontRobotoRegular" ],
                                             HorizontalOptions = LayoutOptions.StartAndExpand,
                                             VerticalOptions = LayoutOptions.CenterAndExpand,
                                         }, Label.TextProperty, "Address"), 1, 0 },
@@ -239,7 +242,7 @@ namespace Syvidor.Views
 
                                         { Bind(new Label {
                                             Style = (Style)Application.Current.Resources [ "lable-lg-3" ],
-                                            FontFamily=(string)Application.Current.Resources[ "FontRobotoRegular" ],
+                                            FontFamily=(OnPlatform<string>)Application.Current.Resources[ "FontRobotoRegular" ],
                                             HorizontalOptions = LayoutOptions.Start,
                                             VerticalOptions = LayoutOptions.CenterAndExpand,
                                         }, Label.TextProperty, "Duration"), 1, 1 },
@@ -247,7 +250,7 @@ namespace Syvidor.Views
                                             // A bold label with empty text that holds row 2 of
                                             // this grid.
                                             Style = (Style)Application.Current.Resources [ "lable-lg-3" ],
-                                            FontFamily=(string)Application.Current.Resources[ "FontRobotoBold" ],
+                                            FontFamily=(OnPlatform<string>)Application.Current.Resources[ "FontRobotoBold" ],
                                             HorizontalOptions = LayoutOptions.Start,
                                             VerticalOptions = LayoutOptions.CenterAndExpand,
                                             Text=""
@@ -324,13 +327,13 @@ namespace Syvidor.Views
                                                      new Image { Source="find.png",HorizontalOptions=LayoutOptions.StartAndExpand,VerticalOptions=LayoutOptions.CenterAndExpand,Scale=.7,MinimumHeightRequest=10},
                                                      { Bind(new Label {
                                                          Style = (Style)Application.Current.Resources [ "lable-lg-3" ],Margin=new Thickness(-5,-3,0,0),
-                                                         FontFamily=(string)Application.Current.Resources[ "FontRobotoRegular" ],
+                                                         FontFamily=(OnPlatform<string>)Application.Current.Resources[ "FontRobotoRegular" ],
                                                          HorizontalOptions = LayoutOptions.Start,VerticalOptions = LayoutOptions.CenterAndExpand,
                                                      }, Label.TextProperty, "save_count"), 1, 0 },
                                                      { new Image { Source="fav.png",HorizontalOptions=LayoutOptions.StartAndExpand,VerticalOptions=LayoutOptions.CenterAndExpand,Scale=.7,MinimumHeightRequest=10}, 2, 0 },
                                                      { Bind(new Label {
                                                          Style = (Style)Application.Current.Resources [ "lable-lg-3" ],Margin=new Thickness(-5,-3,5,0),
-                                                         FontFamily=(string)Application.Current.Resources[ "FontRobotoRegular" ],
+                                                         FontFamily=(OnPlatform<string>)Application.Current.Resources[ "FontRobotoRegular" ],
                                                          HorizontalOptions = LayoutOptions.Start,
                                                          VerticalOptions = LayoutOptions.CenterAndExpand,
                                                      }, Label.TextProperty, "favcount"), 3, 0 },
@@ -338,7 +341,7 @@ namespace Syvidor.Views
                                                      { Bind(new Label {
                                                          Style = (Style)Application.Current.Resources [ "lable-lg-3" ],
                                                          Margin=new Thickness(-5,-3,0,0),
-                                                         FontFamily=(string)Application.Current.Resources[ "FontRobotoRegular" ],
+                                                         FontFamily=(OnPlatform<string>)Application.Current.Resources[ "FontRobotoRegular" ],
                                                          HorizontalOptions = LayoutOptions.Start,
                                                          VerticalOptions = LayoutOptions.CenterAndExpand,
                                                      }, Label.TextProperty, "helpcount"), 5, 0 }
@@ -347,11 +350,11 @@ namespace Syvidor.Views
                                               { Bind(new Label {
                                                   Style = (Style)Application.Current.Resources [ "lable-lg-6" ],HorizontalOptions=LayoutOptions.Start,
                                                   Margin=new Thickness(0,-6,0,0),VerticalOptions=LayoutOptions.End,
-                                                  FontFamily=(string)Application.Current.Resources[ "FontRobotoRegular" ],
+                                                  FontFamily=(OnPlatform<string>)Application.Current.Resources[ "FontRobotoRegular" ],
                                               }, Label.TextProperty, "Leadsourcename"), 0, 1 },
 
                                               { new Label { Style = (Style)Application.Current.Resources [ "lable-lg-6" ],
-                                                  FontFamily=(string)Application.Current.Resources[ "FontRobotoRegular" ],
+                                                  FontFamily=(OnPlatform<string>)Application.Current.Resources[ "FontRobotoRegular" ],
                                                   HorizontalOptions=LayoutOptions.End,
                                                   Margin=new Thickness(5,-6,-5,0),
                                                   VerticalOptions = LayoutOptions.CenterAndExpand,
@@ -360,7 +363,7 @@ namespace Syvidor.Views
 
                                               { Bind(new Label {
                                                   Style = (Style)Application.Current.Resources [ "lable-lg-4" ],
-                                                  FontFamily=(string)Application.Current.Resources[ "FontRobotoBold" ],
+                                                  FontFamily=(OnPlatform<string>)Application.Current.Resources[ "FontRobotoBold" ],
                                                   HorizontalOptions=LayoutOptions.End,Margin=new Thickness(0,-10,10,0),VerticalOptions=LayoutOptions.End,
                                               }, Label.TextProperty, "fld_price"), 2, 1 },
                                           }

@@ -124,6 +124,7 @@ namespace Syvidor.Views
                         lstLabelleads.ItemsSource = lstLeads;
                     }
                     IsEmpty = true;
+                    ZeroRecord.IsVisible = false;
                     // The handler is removed before it is added because this runs once per lead.
                     // Without the removal, one tap would open the detail page several times.
                     lstLabelleads.ItemTapped -= Lstleads_ItemTapped;

@@ -11,10 +11,10 @@ using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Leads = Fendelor.Models.Leads;
 
 namespace Syvidor.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewLeadPage : ContentPage
     {
         Label BackDashboard;
@@ -26,7 +26,7 @@ namespace Syvidor.Views
         Label ZeroRecord;
         ListView lstleads;
 
-        public NewLeadPage()
+        public void NewLeadPage_ctor2()
         {
             InitializeComponent();
             lstleads.ItemsSource = null;
@@ -188,7 +188,7 @@ namespace Syvidor.Views
                 HorizontalOptions = LayoutOptions.End,
                 VerticalOptions = LayoutOptions.Center,
                 Style = (Xamarin.Forms.Style)Application.Current.Resources["lable-lg-2"],
-                FontFamily = (string)Application.Current.Resources["FontRobotoMedium"],
+                FontFamily = (OnPlatform<string>)Application.Current.Resources["FontRobotoMedium"],
                 Text = "",
             };
             Grid.SetColumn(BackDashboard, 0);
@@ -199,7 +199,7 @@ namespace Syvidor.Views
                 HorizontalOptions = LayoutOptions.Center,
                 VerticalOptions = LayoutOptions.Center,
                 Style = (Xamarin.Forms.Style)Application.Current.Resources["lable-lg-2"],
-                FontFamily = (string)Application.Current.Resources["FontRobotoBold"],
+                FontFamily = (OnPlatform<string>)Application.Current.Resources["FontRobotoBold"],
                 Text = "New Leads",
             };
             Grid.SetColumn(title, 1);
@@ -339,7 +339,7 @@ namespace Syvidor.Views
                 HorizontalOptions = LayoutOptions.CenterAndExpand,
                 VerticalOptions = LayoutOptions.StartAndExpand,
                 Style = (Xamarin.Forms.Style)Application.Current.Resources["lable-lg-2"],
-                FontFamily = (string)Application.Current.Resources["FontRobotoRegular"],
+                FontFamily = (OnPlatform<string>)Application.Current.Resources["FontRobotoRegular"],
                 Text = "No Leads Found",
                 TextColor = Device.RuntimePlatform == Device.Android ? Color.White : Color.Default,
             };
@@ -353,7 +353,7 @@ namespace Syvidor.Views
                 BackgroundColor = Color.FromHex("#353E45"),
             };
             lstleads.ItemTapped += Lstleads_ItemTapped;
-            lstleads.ItemTemplate = new DataTemplate(new LeadItemTemplate { root = this }.LoadDataTemplate);
+            lstleads.ItemTemplate = LeadCellTemplate;
             listLayout.Children.Add(lstleads);
             mainGrid.Children.Add(listLayout);
 
@@ -372,7 +372,7 @@ namespace Syvidor.Views
         /// <summary>
         /// Each tap pushes a new Dashboard onto the navigation stack rather than popping this page.
         /// </summary>
-        async void TapGestureRecognizer_Tapped_1(object sender, EventArgs args)
+        async void TapGestureRecognizer_Tapped_1_2(object sender, EventArgs args)
           => await Navigation.PushAsync(new Fendelor.Views.Dashboard());
 
         /// <summary>
@@ -380,7 +380,7 @@ namespace Syvidor.Views
         /// #373f45 and the others with #37425B, and the search box is cleared. Then the list is
         /// reloaded.
         /// </summary>
-        void Fillter_Clicked(object sender, EventArgs e)
+        void Fillter_Clicked_2(object sender, EventArgs e)
         {
             domain.ClassId = "domain";
             Fillter.BackgroundColor = Color.FromHex("#373f45");
@@ -419,7 +419,7 @@ namespace Syvidor.Views
                 }
             });
         }
-        void pipline_Clicked(object sender, EventArgs e)
+        void pipline_Clicked_2(object sender, EventArgs e)
         {
             // Pipeline tab: the Labels button shows the first lead's pipeline value.
             domain.ClassId = "pipeline";
@@ -457,7 +457,7 @@ namespace Syvidor.Views
             });
         }
 
-        void Labels_Clicked(object sender, EventArgs e)
+        void Labels_Clicked_2(object sender, EventArgs e)
         {
             // The "labels" tag groups by siteName, matching the constructor's fallback branch.
             domain.ClassId = "labels";
@@ -500,7 +500,7 @@ namespace Syvidor.Views
         /// The tag here is the same as for Filter, so the search and grouping behave alike. Unlike
         /// the other tabs, no button is given the selected colour.
         /// </summary>
-        void domain_Clicked(object sender, EventArgs e)
+        void domain_Clicked_2(object sender, EventArgs e)
         {
             domain.ClassId = "domain";
             Fillter.BackgroundColor = Color.FromHex("#37425B");
@@ -542,10 +542,10 @@ namespace Syvidor.Views
         /// Search works through the controller with the current tab tag. The result becomes the
         /// source directly, without batching.
         /// </summary>
-        void SearchBar_TextChanged(object sender, TextChangedEventArgs e)
+        void SearchBar_TextChanged_2(object sender, TextChangedEventArgs e)
        => lstleads.ItemsSource = HController.Instance.ConvertTolist(Find.Text, domain.ClassId);
 
-        void Lstleads_ItemTapped(object sender, ItemTappedEventArgs e)
+        void Lstleads_ItemTapped_2(object sender, ItemTappedEventArgs e)
         {
             // The default "TRUE" treats the device as online when no status has been stored yet.
             if (Preferences.Get("NetworkStatus", "TRUE") == "TRUE")

@@ -1,6 +1,4 @@
 using Syvidor.Controls;
-using Syvidor.Helpers;
-using Syvidor.Models;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
 using System;
@@ -9,11 +7,10 @@ using Xamarin.Forms.Xaml;
 
 namespace Syvidor.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewLeadPage : ContentPage
     {
         public static string address = "";
-        public NewLeadPage()
+        public void NewLeadPage_ctor4()
         {
             InitializeComponent();
         }
@@ -329,7 +326,7 @@ namespace Syvidor.Views
                 HorizontalOptions = horizontal,
                 VerticalOptions = vertical,
                 Style = (Style)FindLeadResource(styleKey),
-                FontFamily = (string)FindLeadResource(fontKey)
+                FontFamily = (OnPlatform<string>)FindLeadResource(fontKey)
             };
         }
 

@@ -97,12 +97,13 @@ namespace Syvidor.Views
                     // before any defaults are added.
                     if(labelLists.Count() == 0)
                     {
-                        labelLists.Add(new LabelList { label_id = 3, label_name = "Red Hand Raiser" });
-                        labelLists.Add(new LabelList { label_id = 2, label_name = "In Conversation" });
-                        labelLists.Add(new LabelList { label_id = 4, label_name = "Cold Lead"});
+                        labelLists.Add(new LabelList { labelId = "3", labelName = "Red Hand Raiser" });
+                        labelLists.Add(new LabelList { labelId = "2", labelName = "In Conversation" });
+                        labelLists.Add(new LabelList { labelId = "4", labelName = "Cold Lead"});
 
                     }
                     lstleads.ItemsSource = lstLeads;
+                    ZeroRecord.IsVisible = lstLeads.Count == 0;
                     
                 }
                 else
