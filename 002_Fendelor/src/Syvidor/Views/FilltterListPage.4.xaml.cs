@@ -8,6 +8,7 @@ using Fendelor.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Syvidor.Controls;
+using Fendelor.Helpers;
 
 namespace Syvidor.Views
 {

@@ -8,6 +8,7 @@ using System.Net.Http.Headers;
 using System.Net.Http;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
+using Fendelor.Helpers;
 using Fendelor.Controls;
 using Fendelor.Views.NavBar;
 
