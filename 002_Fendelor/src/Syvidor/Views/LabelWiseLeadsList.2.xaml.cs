@@ -16,6 +16,15 @@ namespace Syvidor.Views
 {
     public partial class LabelWiseLeadsList : ContentPage
     {
+        Label BackDashboard;
+        Button Fillter;
+        Button pipline;
+        Button Labels;
+        Button domain;
+        BorderlessEntry Find;
+        Label ZeroRecord;
+        ListView lstLabelleads;
+
         /// <summary>
         /// Throws KeyNotFoundException when the key is absent from the application resources.
         /// </summary>
@@ -94,7 +103,7 @@ namespace Syvidor.Views
             };
             Grid.SetColumn(BackDashboard, 0);
             BackDashboard.Style = (Style)FindStaticResource("lable-lg-2");
-            BackDashboard.FontFamily = (string)FindStaticResource("FontRobotoMedium");
+            BackDashboard.FontFamily = (OnPlatform<string>)FindStaticResource("FontRobotoMedium");
             BackDashboard.Text = "";
             titleGrid.Children.Add(BackDashboard);
 
@@ -105,7 +114,7 @@ namespace Syvidor.Views
             };
             Grid.SetColumn(titleLabel, 1);
             titleLabel.Style = (Style)FindStaticResource("lable-lg-2");
-            titleLabel.FontFamily = (string)FindStaticResource("FontRobotoBold");
+            titleLabel.FontFamily = (OnPlatform<string>)FindStaticResource("FontRobotoBold");
             titleLabel.Text = "Leads by Label";
             titleGrid.Children.Add(titleLabel);
 
@@ -215,7 +224,7 @@ namespace Syvidor.Views
                 VerticalOptions = LayoutOptions.StartAndExpand
             };
             ZeroRecord.Style = (Style)FindStaticResource("lable-lg-2");
-            ZeroRecord.FontFamily = (string)FindStaticResource("FontRobotoRegular");
+            ZeroRecord.FontFamily = (OnPlatform<string>)FindStaticResource("FontRobotoRegular");
             ZeroRecord.Text = "No Leads Found";
             ZeroRecord.TextColor = Device.RuntimePlatform == Device.Android ? Color.White : Color.Default;
             listStack.Children.Add(ZeroRecord);
@@ -229,7 +238,7 @@ namespace Syvidor.Views
             };
             lstLabelleads.ItemTapped += Lstleads_ItemTapped;
 
-            var templateLoader = new cw { root = this };
+            var templateLoader = new LeadCellTemplate { root = this };
             var leadTemplate = new DataTemplate(templateLoader.LoadDataTemplate);
             templateLoader.parentValues = new object[] { leadTemplate, lstLabelleads, listStack, mainGrid, rootStack, this };
             lstLabelleads.ItemTemplate = leadTemplate;
