@@ -1,0 +1,62 @@
+// Stand-in for the Fendelor web API. Serves GET {base}/Buyer/USER/{method}?{query} for every method
+// the app's UrlRepository builds, plus the pages the app shows in web views (a mail message, a
+// listing). Data comes from seed.json at start and lives in memory; writes change it.
+// Start: dotnet run --project stubs/FendelorApi -- --urls http://127.0.0.1:5187
+using FendelorApi;
+
+var builder = WebApplication.CreateBuilder(args);
+if (!args.Any(a => a.StartsWith("--urls")) && string.IsNullOrEmpty(Environment.GetEnvironmentVariable("ASPNETCORE_URLS")))
+{
+    builder.WebHost.UseUrls("http://127.0.0.1:5187");
+}
+builder.Logging.SetMinimumLevel(LogLevel.Warning);
+var app = builder.Build();
+
+var store = Store.Load(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+
+// Method names differ only in case in places (domainList / DomainList), so they are looked up
+// exactly here rather than by the router, which ignores case.
+var routes = new Dictionary<string, Func<Call, IResult>>(StringComparer.Ordinal);
+AccountRoutes.Add(routes);
+LeadListRoutes.Add(routes);
+LeadRoutes.Add(routes);
+NoteRoutes.Add(routes);
+PropertyRoutes.Add(routes);
+MailRoutes.Add(routes);
+
+app.MapGet("/Buyer/USER/{method}", (string method, HttpContext http) =>
+{
+    Func<Call, IResult> handler;
+    if (!routes.TryGetValue(method, out handler))
+    {
+        return Results.NotFound();
+    }
+    lock (store)
+    {
+        return handler(new Call(http, store));
+    }
+});
+app.MapGet("/mailbox_mobile_message", (HttpContext http) =>
+{
+    lock (store)
+    {
+        return MailRoutes.MessagePage(new Call(http, store));
+    }
+});
+app.MapGet("/listing/{id}", (string id, HttpContext http) =>
+{
+    lock (store)
+    {
+        return PropertyRoutes.ListingPage(new Call(http, store), id);
+    }
+});
+app.MapGet("/listing/{id}/image", (string id, HttpContext http) =>
+{
+    lock (store)
+    {
+        return PropertyRoutes.ListingImage(new Call(http, store), id);
+    }
+});
+
+app.Lifetime.ApplicationStarted.Register(() => Console.WriteLine("FendelorApi listening on " + string.Join(", ", app.Urls)));
+app.Run();

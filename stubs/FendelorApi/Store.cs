@@ -1,0 +1,456 @@
+// Stand-in for the Fendelor web API: the in-memory store, loaded from seed.json at start, and the
+// helpers every route uses (the agent of an api key, the agent's leads, lead rows, activity).
+using System.Globalization;
+using System.Text.Json;
+
+namespace FendelorApi
+{
+    public class Agent
+    {
+        public string UserId { get; set; }
+        public string BrokerId { get; set; }
+        public string CompanyId { get; set; }
+        public string Brokerage { get; set; }
+        public string Email { get; set; }
+        public string Password { get; set; }
+        public string ApiKey { get; set; }
+        public string FirstName { get; set; }
+        public string LastName { get; set; }
+        public string RoleId { get; set; }
+        public string RoleName { get; set; }
+        public List<string> Domains { get; set; } = new List<string>();
+        public string MailPid { get; set; }
+        public string FcmToken { get; set; }
+        public List<Mail> Mailbox { get; set; } = new List<Mail>();
+
+        public string Name => FirstName + " " + LastName;
+    }
+
+    public class Mail
+    {
+        public string Uid { get; set; }
+        public string Folder { get; set; }
+        public List<string> To { get; set; } = new List<string>();
+        public List<string> ReplyTo { get; set; } = new List<string>();
+        public string From { get; set; }
+        public string Date { get; set; }
+        public string Subject { get; set; }
+        public string Body { get; set; }
+        public bool Unread { get; set; }
+        public bool Answered { get; set; }
+        public string CustomerId { get; set; }
+        public List<MailAttachment> Attachments { get; set; } = new List<MailAttachment>();
+    }
+
+    public class MailAttachment
+    {
+        public string Name { get; set; }
+        public int? Size { get; set; }
+    }
+
+    public class Status
+    {
+        public string StatusId { get; set; }
+        public string StatusName { get; set; }
+    }
+
+    public class Label
+    {
+        public string LabelId { get; set; }
+        public string LabelName { get; set; }
+        public string ColorCode { get; set; }
+        public string UserId { get; set; }
+    }
+
+    public class Listing
+    {
+        public string ListingId { get; set; }
+        public string Name { get; set; }
+        public string Address { get; set; }
+        public string City { get; set; }
+        public string Price { get; set; }
+        public string PropertyType { get; set; }
+        public int Beds { get; set; }
+        public int Baths { get; set; }
+        public string Description { get; set; }
+    }
+
+    public class Lead
+    {
+        public string CustomerId { get; set; }
+        public string AgentId { get; set; }
+        public string FirstName { get; set; }
+        public string LastName { get; set; }
+        public string Phone { get; set; }
+        public string Mobile { get; set; }
+        public string Email { get; set; }
+        public string Address { get; set; }
+        public string City { get; set; }
+        public string State { get; set; }
+        public string Zip { get; set; }
+        public string LeadType { get; set; }
+        public string LeadStatusId { get; set; }
+        public string StatusDate { get; set; }
+        public string LastCallStatus { get; set; }
+        public int CallAttempts { get; set; }
+        public bool Online { get; set; }
+        public string LastLogin { get; set; }
+        public int LoginCount { get; set; }
+        public string RegDateTime { get; set; }
+        public string LastTouchDate { get; set; }
+        public string Domain { get; set; }
+        public string LeadSource { get; set; }
+        public string Price { get; set; }
+        public string Budget { get; set; }
+        public int HelpCount { get; set; }
+        public List<string> LabelIds { get; set; } = new List<string>();
+        public List<SavedListing> Saved { get; set; } = new List<SavedListing>();
+        public List<ViewedListing> Viewed { get; set; } = new List<ViewedListing>();
+        public List<LeadNote> LeadNotes { get; set; } = new List<LeadNote>();
+
+        public string Name => FirstName + " " + LastName;
+    }
+
+    public class SavedListing
+    {
+        public string ListingId { get; set; }
+        public string SavedOn { get; set; }
+        public bool Favourite { get; set; }
+    }
+
+    public class ViewedListing
+    {
+        public string ListingId { get; set; }
+        public int Count { get; set; }
+        public string LastViewed { get; set; }
+    }
+
+    /// <summary>A note the lead left on the web site (section "1" of the notes page).</summary>
+    public class LeadNote
+    {
+        public string NoteId { get; set; }
+        public string Notes { get; set; }
+        public string RegDateTime { get; set; }
+    }
+
+    /// <summary>An agent's follow-up note on a lead (section "2" of the notes page).</summary>
+    public class Note
+    {
+        public string NoteId { get; set; }
+        public string CustomerId { get; set; }
+        public string UserId { get; set; }
+        public string Notes { get; set; }
+        public string NoteDate { get; set; }
+        public string NoteTime { get; set; }
+        public string NoteCategory { get; set; }
+        public string NotifyPeople { get; set; }
+    }
+
+    public class Reminder
+    {
+        public string ReminderId { get; set; }
+        public string CustomerId { get; set; }
+        public string UserId { get; set; }
+        public string AgentId { get; set; }
+        public string RemType { get; set; }
+        public string RemTypeName { get; set; }
+        public string RemDetails { get; set; }
+        public string RemDateTime { get; set; }
+        public string SetAnytime { get; set; }
+        public string Interval { get; set; }
+        public string CreatedOn { get; set; }
+    }
+
+    public class CalendarEvent
+    {
+        public string EventId { get; set; }
+        public string CustomerId { get; set; }
+        public string UserId { get; set; }
+        public string Name { get; set; }
+        public string Location { get; set; }
+        public string Description { get; set; }
+        public string StartDate { get; set; }
+        public string EndDate { get; set; }
+    }
+
+    public class Activity
+    {
+        public string ActivityId { get; set; }
+        public string CustomerId { get; set; }
+        public string UserId { get; set; }
+        public string Kind { get; set; }
+        public string Message { get; set; }
+        public string CreatedOn { get; set; }
+    }
+
+    public class Sms
+    {
+        public string SmsId { get; set; }
+        public string CustomerId { get; set; }
+        public string UserId { get; set; }
+        public string MobileNo { get; set; }
+        public string Message { get; set; }
+        public string SentOn { get; set; }
+    }
+
+    public class Feedback
+    {
+        public string FeedbackId { get; set; }
+        public string UserId { get; set; }
+        public string Text { get; set; }
+        public string SentOn { get; set; }
+    }
+
+    public class Store
+    {
+        public const string BadKey = "Invalid API key";
+
+        public List<Agent> Agents { get; set; } = new List<Agent>();
+        public List<Status> Statuses { get; set; } = new List<Status>();
+        public List<string> ReminderTypes { get; set; } = new List<string>();
+        public List<Label> Labels { get; set; } = new List<Label>();
+        public List<Listing> Listings { get; set; } = new List<Listing>();
+        public List<Lead> Leads { get; set; } = new List<Lead>();
+        public List<Note> Notes { get; set; } = new List<Note>();
+        public List<Reminder> Reminders { get; set; } = new List<Reminder>();
+        public List<CalendarEvent> Events { get; set; } = new List<CalendarEvent>();
+        public List<Activity> Activities { get; set; } = new List<Activity>();
+        public List<Sms> SmsSent { get; set; } = new List<Sms>();
+        public List<Feedback> Feedback { get; set; } = new List<Feedback>();
+
+        public static Store Load(string path)
+        {
+            var options = new JsonSerializerOptions { PropertyNameCaseInsensitive = true, ReadCommentHandling = JsonCommentHandling.Skip };
+            return JsonSerializer.Deserialize<Store>(File.ReadAllText(path), options);
+        }
+
+        public static string Stamp(DateTime time)
+        {
+            return time.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+        }
+
+        public static string Now()
+        {
+            return Stamp(DateTime.Now);
+        }
+
+        /// <summary>Reads a date the app or the seed wrote; MinValue when it is not one.</summary>
+        public static DateTime Date(string text)
+        {
+            DateTime value;
+            return DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces, out value) ? value : DateTime.MinValue;
+        }
+
+        /// <summary>The next free number after the ids already used in a list ("901" → "902").</summary>
+        public static string NextId<T>(IEnumerable<T> items, Func<T, string> id, int first)
+        {
+            int max = first - 1;
+            foreach (var item in items)
+            {
+                int n;
+                if (int.TryParse(id(item), out n) && n > max)
+                {
+                    max = n;
+                }
+            }
+            return (max + 1).ToString();
+        }
+
+        /// <summary>The agent whose api key this is; null for an unknown key or a user id of someone else.</summary>
+        public Agent AgentByKey(string apiKey, string userId)
+        {
+            var agent = Agents.FirstOrDefault(a => !string.IsNullOrEmpty(apiKey) && a.ApiKey == apiKey);
+            if (agent == null || (!string.IsNullOrEmpty(userId) && userId != agent.UserId))
+            {
+                return null;
+            }
+            return agent;
+        }
+
+        public Agent AgentById(string userId)
+        {
+            return Agents.FirstOrDefault(a => a.UserId == userId);
+        }
+
+        public List<Lead> LeadsOf(Agent agent)
+        {
+            return Leads.Where(l => l.AgentId == agent.UserId).OrderByDescending(l => Date(l.RegDateTime)).ToList();
+        }
+
+        /// <summary>A lead the agent may see: any lead of an agent of the same company.</summary>
+        public Lead LeadFor(Agent agent, string customerId)
+        {
+            var lead = Leads.FirstOrDefault(l => l.CustomerId == customerId);
+            var owner = lead == null ? null : AgentById(lead.AgentId);
+            return owner != null && owner.CompanyId == agent.CompanyId ? lead : null;
+        }
+
+        public List<Label> LabelsOf(Agent agent)
+        {
+            return Labels.Where(l => l.UserId == agent.UserId || l.UserId == "0").ToList();
+        }
+
+        public List<Label> LabelsOfLead(Lead lead)
+        {
+            return lead.LabelIds.Select(id => Labels.FirstOrDefault(l => l.LabelId == id)).Where(l => l != null).ToList();
+        }
+
+        public string StatusName(string statusId)
+        {
+            var status = Statuses.FirstOrDefault(s => s.StatusId == statusId);
+            return status == null ? "" : status.StatusName;
+        }
+
+        /// <summary>The agent's reminders: those set for the agent and those the agent set.</summary>
+        public List<Reminder> RemindersOf(Agent agent)
+        {
+            return Reminders.Where(r => r.AgentId == agent.UserId || r.UserId == agent.UserId).OrderBy(r => Date(r.RemDateTime)).ToList();
+        }
+
+        public List<Reminder> RemindersOfLead(Lead lead)
+        {
+            return Reminders.Where(r => r.CustomerId == lead.CustomerId).OrderBy(r => Date(r.RemDateTime)).ToList();
+        }
+
+        public List<Note> NotesOfLead(Lead lead)
+        {
+            return Notes.Where(n => n.CustomerId == lead.CustomerId).OrderByDescending(n => Date(n.NoteDate + " " + n.NoteTime)).ToList();
+        }
+
+        public Listing ListingById(string listingId)
+        {
+            return Listings.FirstOrDefault(l => l.ListingId == listingId);
+        }
+
+        /// <summary>Records what happened to a lead, touches it, and returns the entry.</summary>
+        public Activity AddActivity(Lead lead, Agent agent, string kind, string message)
+        {
+            var activity = new Activity
+            {
+                ActivityId = NextId(Activities, a => a.ActivityId, 1),
+                CustomerId = lead.CustomerId,
+                UserId = agent == null ? "" : agent.UserId,
+                Kind = kind,
+                Message = message,
+                CreatedOn = Now()
+            };
+            Activities.Add(activity);
+            lead.LastTouchDate = activity.CreatedOn;
+            return activity;
+        }
+
+        /// <summary>
+        /// A lead's activity, newest first: the stored entries plus its registration, which is
+        /// where a new lead shows up in the feed.
+        /// </summary>
+        public List<Activity> ActivityOfLead(Lead lead)
+        {
+            var list = Activities.Where(a => a.CustomerId == lead.CustomerId).ToList();
+            list.Add(new Activity
+            {
+                ActivityId = "reg-" + lead.CustomerId,
+                CustomerId = lead.CustomerId,
+                UserId = lead.AgentId,
+                Kind = "new",
+                Message = "New lead registered on " + lead.Domain + " (" + lead.LeadSource + ")",
+                CreatedOn = lead.RegDateTime
+            });
+            return Newest(list);
+        }
+
+        /// <summary>Newest first; of two entries in the same second, the one added later first.</summary>
+        public static List<Activity> Newest(IEnumerable<Activity> list)
+        {
+            int n;
+            return list.OrderByDescending(a => Date(a.CreatedOn)).ThenByDescending(a => int.TryParse(a.ActivityId, out n) ? n : 0).ToList();
+        }
+
+        public static string Duration(DateTime since)
+        {
+            var span = DateTime.Now - since;
+            if (span < TimeSpan.Zero)
+            {
+                span = TimeSpan.Zero;
+            }
+            return string.Format("{0} days, {1} hours, {2} minutes ago", span.Days, span.Hours, span.Minutes);
+        }
+
+        /// <summary>
+        /// One lead as the list replies carry it: the LeadsDetailss fields the cards read, plus the
+        /// FilterModelNew / CusLeadsList fields the filter, domain and online lists read.
+        /// </summary>
+        public Dictionary<string, object> LeadRow(Lead lead)
+        {
+            var agent = AgentById(lead.AgentId);
+            var reg = Date(lead.RegDateTime);
+            var labels = string.Join(",", lead.LabelIds);
+            var lastNote = NotesOfLead(lead).FirstOrDefault();
+            return new Dictionary<string, object>
+            {
+                ["CustomerId"] = lead.CustomerId,
+                ["FirstName"] = lead.FirstName,
+                ["LastName"] = lead.LastName,
+                ["PhoneNo"] = string.IsNullOrEmpty(lead.Phone) ? lead.Mobile : lead.Phone,
+                ["MobileNo"] = lead.Mobile,
+                ["EmailID"] = lead.Email,
+                ["Address"] = lead.Address,
+                ["City"] = lead.City,
+                ["State"] = lead.State,
+                ["Zip"] = lead.Zip,
+                ["LeadType"] = lead.LeadType,
+                ["LeadtypeID"] = lead.LeadType,
+                ["LeadStatusId"] = lead.LeadStatusId,
+                ["StatusId"] = lead.LeadStatusId,
+                ["leadStatusName"] = StatusName(lead.LeadStatusId),
+                ["view_count"] = lead.Viewed.Count.ToString(),
+                ["save_count"] = lead.Saved.Count.ToString(),
+                ["favcount"] = lead.Saved.Count(s => s.Favourite).ToString(),
+                ["helpcount"] = lead.HelpCount.ToString(),
+                ["reg_date"] = reg.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture),
+                ["reg_datetime"] = lead.RegDateTime,
+                ["Duration"] = Duration(reg),
+                ["Calculation"] = ((long)Math.Max(0, (DateTime.Now - reg).TotalMinutes)).ToString(),
+                ["Leadsourcename"] = lead.LeadSource,
+                ["fld_price"] = lead.Price,
+                ["Budget"] = lead.Budget,
+                ["On_Off_message"] = lead.Online ? "Online" : "Offline",
+                ["On_Off_status"] = lead.Online ? "1" : "0",
+                ["LastLoginDateTime"] = lead.LastLogin,
+                ["LabelIds"] = labels,
+                ["LabelID"] = labels,
+                ["web_site"] = lead.Domain,
+                ["domainName"] = lead.Domain,
+                ["brokerId"] = agent == null ? "" : agent.BrokerId,
+                ["brokerageName"] = agent == null ? "" : agent.Brokerage,
+                ["AgentID"] = lead.AgentId,
+                ["Agent1"] = agent == null ? "" : agent.Name,
+                ["Notes"] = lastNote == null ? "" : lastNote.Notes,
+                ["EmailEvent"] = Agents.Sum(a => a.Mailbox.Count(m => m.CustomerId == lead.CustomerId && m.Folder == "SENT")).ToString(),
+                ["TextEvent"] = SmsSent.Count(s => s.CustomerId == lead.CustomerId).ToString(),
+                ["PropertyEvent"] = lead.Viewed.Sum(v => v.Count).ToString(),
+                ["FavoriteEvent"] = lead.Saved.Count(s => s.Favourite).ToString()
+            };
+        }
+
+        /// <summary>A reminder as the lists read it (ModuleInfo, agentReminderList, LeadReminder).</summary>
+        public Dictionary<string, object> ReminderRow(Reminder r)
+        {
+            var agent = AgentById(r.AgentId);
+            return new Dictionary<string, object>
+            {
+                ["LeadRemId"] = r.ReminderId,
+                ["CustomerId"] = r.CustomerId,
+                ["RemType"] = r.RemType,
+                ["RemTypeName"] = r.RemTypeName,
+                ["RemDetails"] = r.RemDetails,
+                ["RemDateTime"] = r.RemDateTime,
+                ["RemTime"] = r.Interval,
+                ["RemAgentId"] = r.AgentId,
+                ["RemCheckTime"] = r.SetAnytime,
+                ["RemCreatedOn"] = r.CreatedOn,
+                ["firstName"] = agent == null ? "" : agent.FirstName,
+                ["lastName"] = agent == null ? "" : agent.LastName
+            };
+        }
+    }
+}
