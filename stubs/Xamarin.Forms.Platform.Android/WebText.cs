@@ -1,0 +1,123 @@
+// Stands in for Android's WebView (WebViewRenderer): it loads the page at a WebView's source
+// (UrlWebViewSource: fetched with HttpClient; HtmlWebViewSource: its Html), raises Navigating and
+// Navigated as the renderer does, and keeps the page as plain text (HtmlAgilityPack), one line per
+// block element, for the screen.
+using System;
+using System.Net.Http;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using HtmlAgilityPack;
+
+namespace Xamarin.Forms.Platform.Android
+{
+    class WebText
+    {
+        static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+        readonly ConditionalWeakTable<WebView, Loaded> loaded = new ConditionalWeakTable<WebView, Loaded>();
+
+        /// <summary>The text of the page the web view shows ("" before it loaded).</summary>
+        public string TextOf(WebView web)
+        {
+            return loaded.TryGetValue(web, out var page) ? page.Text : "";
+        }
+
+        /// <summary>Loads the view's source when it changed since the last load.</summary>
+        public void Update(WebView web)
+        {
+            var source = web.Source;
+            object key = (object)(source as UrlWebViewSource)?.Url ?? (source as HtmlWebViewSource)?.Html;
+            if (loaded.TryGetValue(web, out var page) && Equals(page.Key, key))
+            {
+                return;
+            }
+            loaded.AddOrUpdate(web, new Loaded { Key = key, Text = "" });
+            if (key == null)
+            {
+                return;
+            }
+            var url = (source as UrlWebViewSource)?.Url ?? (source as HtmlWebViewSource)?.BaseUrl ?? "about:blank";
+            var navigating = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, source, url);
+            ((IWebViewController)web).SendNavigating(navigating);
+            if (navigating.Cancel)
+            {
+                return;
+            }
+            var result = WebNavigationResult.Success;
+            string text;
+            try
+            {
+                var html = source is UrlWebViewSource ? http.GetStringAsync(url).GetAwaiter().GetResult() : (string)key;
+                text = ToText(html);
+            }
+            catch (Exception e)
+            {
+                result = e is TaskCanceledException ? WebNavigationResult.Timeout : WebNavigationResult.Failure;
+                text = "(page not loaded: " + e.Message + ")";
+            }
+            loaded.AddOrUpdate(web, new Loaded { Key = key, Text = text });
+            ((IWebViewController)web).SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, source, url, result));
+        }
+
+        /// <summary>The visible text of an HTML page: one line per block, spaces collapsed.</summary>
+        public static string ToText(string html)
+        {
+            var document = new HtmlDocument();
+            document.LoadHtml(html ?? "");
+            var text = new StringBuilder();
+            Append(document.DocumentNode, text);
+            var lines = text.ToString().Split('\n');
+            var result = new StringBuilder();
+            foreach (var line in lines)
+            {
+                var clean = Regex.Replace(line, @"\s+", " ").Trim();
+                if (clean.Length > 0)
+                {
+                    result.Append(clean).Append('\n');
+                }
+            }
+            return result.ToString().TrimEnd('\n');
+        }
+
+        static void Append(HtmlNode node, StringBuilder text)
+        {
+            switch (node.NodeType)
+            {
+                case HtmlNodeType.Text:
+                    text.Append(HtmlEntity.DeEntitize(((HtmlTextNode)node).Text));
+                    return;
+                case HtmlNodeType.Comment:
+                    return;
+            }
+            var name = node.Name.ToLowerInvariant();
+            if (name == "script" || name == "style" || name == "head" || name == "noscript" || name == "template")
+            {
+                return;
+            }
+            bool block = Regex.IsMatch(name, "^(p|div|br|li|tr|h[1-6]|table|ul|ol|section|article|header|footer|nav|form|blockquote|pre|hr|dt|dd|title|body)$");
+            if (block)
+            {
+                text.Append('\n');
+            }
+            foreach (var child in node.ChildNodes)
+            {
+                Append(child, text);
+            }
+            if (name == "td" || name == "th")
+            {
+                text.Append(' ');
+            }
+            if (block)
+            {
+                text.Append('\n');
+            }
+        }
+
+        class Loaded
+        {
+            public object Key;
+            public string Text;
+        }
+    }
+}
