@@ -1,9 +1,10 @@
 // Stand-in for the Acr.UserDialogs package (not served by any registry here): the shared dialog
-// service. The platform stand-in replaces Instance with one that draws on its screen.
+// service. As with the real package, the platform provides it: the platform stand-in sets
+// Instance to one that shows the dialogs on its screen.
 namespace Acr.UserDialogs
 {
     public static class UserDialogs
     {
-        public static IUserDialogs Instance { get; set; } = new RecordingUserDialogs();
+        public static IUserDialogs Instance { get; set; }
     }
 }

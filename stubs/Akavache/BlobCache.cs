@@ -1,6 +1,7 @@
 // Stand-in for the Akavache package (not served by any registry here): the shared caches. The
 // UserAccount cache keeps its objects in akavache-<ApplicationName>-useraccount.json in the app's
 // data folder; ApplicationName is "Fendelor" until the app sets it.
+using Plugin.Settings;
 using System.Threading.Tasks;
 
 namespace Akavache

@@ -1,6 +1,7 @@
 // Stand-in for the Akavache package (not served by any registry here): a cache whose entries
 // (key, the inserted type's full name, the object as JSON, expiry) are kept in one JSON file. The
 // file is read on every call and rewritten on every change.
+using Plugin.Settings;
 using System;
 using System.Collections.Generic;
 using System.IO;

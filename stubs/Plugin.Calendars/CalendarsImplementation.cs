@@ -2,6 +2,7 @@
 // calendars and their events live in calendars.json in the app's data folder, a JSON array of
 // { ExternalID, Name, Events: [CalendarEvent...] }. A store without calendars gets the one
 // calendar a phone always has, "Fendelor" (ExternalID "default").
+using Plugin.Settings;
 using System;
 using System.Collections.Generic;
 using System.IO;

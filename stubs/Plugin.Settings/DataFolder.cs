@@ -1,4 +1,4 @@
-// Stand-in helper shared by the stubs that keep files (Plugin.Settings, Akavache,
+// Stand-in helper shared by the stubs that keep files (Plugin.Settings, and linked into Akavache,
 // Plugin.Calendars, Xamarin.Essentials): the app's data folder is FENDELOR_DATA_DIR when that
 // environment variable is set (so tests can isolate), else LocalApplicationData/Fendelor.
 // Read on every use, so a change of the variable takes effect at once.

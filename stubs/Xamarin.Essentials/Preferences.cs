@@ -1,6 +1,7 @@
 // Stand-in for the Xamarin.Essentials package (its served build throws on every device call
 // here): preferences are read from preferences.json in the app's data folder, a JSON object of
 // string keys and values; a missing file or key gives the default.
+using Plugin.Settings;
 using System.Collections.Generic;
 using System.IO;
 using Newtonsoft.Json;
