@@ -103,7 +103,7 @@ namespace FendelorApi
                 ["list"] = PropertyRoutes.ViewedRows(c, lead),
                 ["Thread"] = thread,
                 ["LeadReminder"] = reminders,
-                ["SavedPropertyCount"] = lead.Saved.Count,
+                ["SavedPropertyCount"] = PropertyRoutes.SavedRows(c, lead).Count,
                 ["lstAgents"] = companyAgents,
                 ["1"] = new { Result = leadNoteMap },
                 ["2"] = new { Result = noteMap },

@@ -1,0 +1,59 @@
+using Xunit;
+
+namespace Fendelor.Tests
+{
+    public class MoreTests
+    {
+        [Fact]
+        public void MoreShowsTheAgentsLastDomain()
+        {
+            using (var session = new AppSession())
+            {
+                session.LogIn();
+                string more = session.Do("tap TapMore");
+                Assert.StartsWith("== MorePage", more);
+                Assert.Contains("domainNameAgent \"lakeside-listings.example\"", more);
+            }
+        }
+
+        [Fact]
+        public void FeedbackIsSentWithAToastAndThePopupCloses()
+        {
+            using (var session = new AppSession())
+            {
+                session.LogIn();
+                session.Do("tap TapMore");
+                Assert.StartsWith("== FeedbackSubmitPage (popup)", session.Do("tap emailFeedBack"));
+                session.Do("type FeedBackAgent Anna");
+                session.Do("type detailFeedBack Please add a map view & filters #2");
+                string screen = session.Do("tap feedbackSubmit");
+                Assert.StartsWith("== MorePage", screen);
+                Assert.Contains("-- toast: Feedback has been added sucessfully", screen);
+            }
+        }
+
+        [Fact]
+        public void FeedbackWithoutNameOrTextIsNotSent()
+        {
+            using (var session = new AppSession())
+            {
+                session.LogIn();
+                session.Do("tap TapMore");
+                session.Do("tap emailFeedBack");
+                Assert.Contains("\"Please enter name\"", session.Do("tap feedbackSubmit"));
+                session.Do("answer Ok");
+                session.Do("type FeedBackAgent Anna");
+                Assert.Contains("\"Please enter feedback\"", session.Do("tap feedbackSubmit"));
+                session.Do("answer Ok");
+
+                // An emptied editor holds "", which passes the null check and is sent; the
+                // stand-in refuses it, and the popup stays with no toast.
+                session.Do("type detailFeedBack x");
+                session.Do("type detailFeedBack ");
+                string screen = session.Do("tap feedbackSubmit");
+                Assert.StartsWith("== FeedbackSubmitPage (popup)", screen);
+                Assert.DoesNotContain("toast", screen);
+            }
+        }
+    }
+}
