@@ -161,7 +161,7 @@ namespace Fendelor.Views
             // Any status other than 1 leaves the popup open with no message.
             if (addNoteStatus == 1)
             {
-                UserDialogs.Instance.Toast("Notes added sucesssfully..", new TimeSpan(3));
+                UserDialogs.Instance.Toast("Notes added sucesssfully..", TimeSpan.FromSeconds(3));
                 // The note list is pushed first and all popups are popped afterwards, so the list
                 // is already beneath when this popup disappears.
                 await Navigation.PushAsync(new NotestDetailListPage(customerID));

@@ -1,0 +1,123 @@
+using System;
+using Xunit;
+
+namespace Fendelor.Tests
+{
+    /// <summary>Appointments, the agent's calendar and due reminders (issue 9).</summary>
+    public class AppointmentsAndCalendarTests
+    {
+        static readonly string Day = DateTime.Today.AddDays(6).ToString("yyyy-MM-dd");
+
+        /// <summary>From a lead's page: fills the appointment page and saves it.</summary>
+        static string SetAppointment(AppSession session)
+        {
+            session.Do("tap Appointment");
+            session.Do("type eventName Second viewing");
+            session.Do("type eventLocation 12 Birch Lane");
+            session.Do("type decription Bring the floor plans.");
+            session.Do("date alaramDatePickerStart " + Day);
+            session.Do("time timePickerAlaramStart 10:00");
+            session.Do("date alaramDatePickerEnd " + Day);
+            session.Do("time timePickerAlaramEnd 11:00");
+            return session.Do("tap saveAppointment");
+        }
+
+        [Fact]
+        public void SettingAnAppointmentMovesTheLeadToAppSetAndFillsTheDeviceCalendar()
+        {
+            using (var session = new AppSession())
+            {
+                Assert.Contains("Last Call Status :Contacted", NotesAndRemindersTests.OpenLead(session, "Lena Fischer"));
+                Assert.StartsWith("== AppCreateEventPage", session.Do("tap Appointment"));
+                session.Do("back");
+
+                string lead = SetAppointment(session);
+
+                Assert.StartsWith("== CusromerDetailPage", lead);
+                Assert.Contains("Last Call Status :App set", lead);
+                Assert.Contains("toast: Appointment has been added successfully", lead);
+                string calendar = NotesAndRemindersTests.DeviceCalendar();
+                Assert.Contains("\"Name\": \"Syvidor Appointment Second viewing\"", calendar);
+                Assert.Contains("\"Start\": \"" + Day + "T10:00:00\"", calendar);
+                Assert.Contains("\"End\": \"" + Day + "T11:00:00\"", calendar);
+            }
+        }
+
+        [Fact]
+        public void TheAppointmentPageAsksForEachFieldAndAnEndAfterTheStart()
+        {
+            using (var session = new AppSession())
+            {
+                NotesAndRemindersTests.OpenLead(session, "Lena Fischer");
+                session.Do("tap Appointment");
+                Assert.Contains("\" Please enter event name\"", session.Do("tap saveAppointment"));
+                session.Do("answer Ok");
+                session.Do("type eventName Second viewing");
+                Assert.Contains("\" Please enter event location\"", session.Do("tap saveAppointment"));
+                session.Do("answer Ok");
+                session.Do("type eventLocation 12 Birch Lane");
+                Assert.Contains("\" Please enter description\"", session.Do("tap saveAppointment"));
+                session.Do("answer Ok");
+                session.Do("type decription Bring the floor plans.");
+                session.Do("date alaramDatePickerStart " + Day);
+                session.Do("date alaramDatePickerEnd " + DateTime.Today.AddDays(5).ToString("yyyy-MM-dd"));
+                string refused = session.Do("tap saveAppointment");
+                Assert.Contains("\"Plaese enter valid date time\"", refused);
+                Assert.StartsWith("== AppCreateEventPage", refused);
+            }
+        }
+
+        [Fact]
+        public void AppointmentsListsTheStoredAppointmentsAndTheDashboardCountsThem()
+        {
+            using (var session = new AppSession())
+            {
+                NotesAndRemindersTests.OpenLead(session, "Lena Fischer");
+                SetAppointment(session);
+                Assert.Contains("| Appointments | 1", session.Do("tap TapDashboard"));
+
+                // The appointments are the device's own (sqlite), so they outlast a restart.
+                Assert.Contains("| Appointments | 1", session.Start());
+                string list = session.Do("tap Appointments");
+                Assert.StartsWith("== Appointment", list);
+                Assert.Contains("listAppointments (1 row)", list);
+                Assert.Contains("| Second viewing | Location | : | 12 Birch Lane | Description | : | Bring the floor plans.", list);
+            }
+        }
+
+        [Fact]
+        public void TappingADayOnTheCalendarListsThatDaysReminders()
+        {
+            using (var session = new AppSession())
+            {
+                session.LogIn();
+                Assert.Contains("calendar calendar1", session.Do("tap TapCalender"));
+                string day = session.Do("date calendar1 2026-12-18");
+                Assert.StartsWith("== AppointmentPopupPage (popup)", day);
+                Assert.Contains("dailylstRemainders (1 row)", day);
+                Assert.Contains("Confirm Saturday viewing at Birch Lane.", day);
+                session.Do("back");
+
+                string empty = session.Do("date calendar1 2026-12-17");
+                Assert.Contains("\"No data found\"", empty);
+                Assert.Contains("dailylstRemainders (0 rows)", empty);
+            }
+        }
+
+        [Fact]
+        public void DueRemindersListsTheAgentsRemindersAndOpensOne()
+        {
+            using (var session = new AppSession())
+            {
+                Assert.Contains("| Due Reminders | 3", session.LogIn());
+                string list = session.Do("tap Due Reminders");
+                Assert.Contains("lstRemainders (3 rows)", list);
+                string details = session.Do("row lstRemainders " + NotesAndRemindersTests.RowOf(list, "Confirm Saturday viewing"));
+                Assert.StartsWith("== AgentReminderDetailsPage", details);
+                Assert.Contains("remindTypes \"Call\"", details);
+                Assert.Contains("remindDetails \"Confirm Saturday viewing at Birch Lane.\"", details);
+                Assert.Contains("reminderTime \"18-12-2026 10:00 AM\"", details);
+            }
+        }
+    }
+}
