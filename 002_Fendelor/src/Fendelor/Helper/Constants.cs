@@ -7,6 +7,7 @@ namespace Fendelor.Helper
         /// CONNECT_URL_EMAIL does not, so paths join onto them differently.
         /// </summary>
         public string CONNECT_URL = System.Environment.GetEnvironmentVariable("FENDELOR_API_URL") ?? "https://api.fendelor.com/";
+        public string CONNECT_URL_MAIL = System.Environment.GetEnvironmentVariable("FENDELOR_MAIL_URL") ?? "https://mail.portal.example/";
         public string CONNECT_URL_EMAIL = "https://www.listings-portal.example/apicustomer/leadgen";
         /// <summary>
         /// Static and held in memory only; SaveSettings keeps the persisted copies.

@@ -130,7 +130,7 @@ namespace Fendelor.Views
                 return;
             }
             UrlRepository urlRepository = new UrlRepository();
-            var finalUrl = urlRepository.emailUnknownCustomerNew(SaveSettings.API_KEY, SaveSettings.USER_ID, passwordEmail.Trim(), toMailAddress, subjectMail, descriptionMail);
+            var finalUrl = urlRepository.emailUnknownCustomerNew(SaveSettings.API_KEY, SaveSettings.USER_ID, passwordEmail?.Trim(), toMailAddress, subjectMail, descriptionMail);
             ComposeMailID(finalUrl);
         }
         private async void ComposeMailID(String finalUrl)

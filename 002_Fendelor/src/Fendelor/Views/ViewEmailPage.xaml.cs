@@ -49,7 +49,7 @@ namespace Fendelor.Views
 			if (CrossConnectivity.Current.IsConnected == true)
             {
                 results.Clear();
-                string str = "https://mail.portal.example/mailbox_mobile_message?api_key=" + SaveSettings.API_KEY + "&userId=" + SaveSettings.USER_ID + "&type=INBOX&id=" + uid;
+                string str = new Constants().CONNECT_URL_MAIL + "mailbox_mobile_message?api_key=" + SaveSettings.API_KEY + "&userId=" + SaveSettings.USER_ID + "&type=INBOX&id=" + uid;
 
                 Webview.Source = str;
             }
