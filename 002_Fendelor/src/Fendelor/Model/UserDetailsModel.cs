@@ -38,5 +38,8 @@ namespace Fendelor.Model
 
         [JsonProperty("roleName")]
         public string roleName { get; set; }
+
+        [JsonProperty("companyId")]
+        public string companyId { get; set; }
     }
 }

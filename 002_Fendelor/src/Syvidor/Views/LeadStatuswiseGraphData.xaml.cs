@@ -101,5 +101,9 @@ namespace Syvidor.Views
         {
             toDate = e.NewDate;
         }
+        public async void TapBackDashboard_Tapped(object sender, EventArgs e)
+        {
+            await Navigation.PushAsync(new Fendelor.Views.Dashboard());
+        }
     }
 }

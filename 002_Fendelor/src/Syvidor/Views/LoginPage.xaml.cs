@@ -75,6 +75,7 @@ namespace Syvidor.Views
                         SaveSettings.LastName = _UserDetailsModel.lastName;
                         SaveSettings.API_KEY = _UserDetailsModel.api_key;
                         SaveSettings.USER_ID = _UserDetailsModel.userId;
+                        SaveSettings.COMPANY_ID = _UserDetailsModel.companyId;
                         UserDialogs.Instance.Toast("Login successful.");
 
                         await Navigation.PushAsync(new StartUp());
