@@ -161,7 +161,7 @@ namespace Fendelor.Views
             else
             {
                 UrlRepository repo = new UrlRepository();
-                string uriComposeMail = repo.emailSentNew(SaveSettings.API_KEY, SaveSettings.USER_ID, customerIds, passwordEmail.Trim(), toEmail, tosubject, description);
+                string uriComposeMail = repo.emailSentNew(SaveSettings.API_KEY, SaveSettings.USER_ID, customerIds, passwordEmail?.Trim(), toEmail, tosubject, description);
                 ComposeMailID(uriComposeMail);
             }
         }

@@ -1,0 +1,189 @@
+using System.Text.RegularExpressions;
+using Fendelor.Helper;
+using Xunit;
+
+namespace Fendelor.Tests
+{
+    /// <summary>One lead's page (CusromerDetailPage) and its quick actions, each through its popup or page.</summary>
+    public class LeadDetailTests
+    {
+        /// <summary>Logs in, opens the Leads tab and taps the row of the named lead.</summary>
+        static string OpenLead(AppSession session, string name)
+        {
+            session.LogIn();
+            string leads = session.Do("tap TapLeads");
+            var row = Regex.Match(leads, @"\[(\d+)\] " + name + " ");
+            Assert.True(row.Success, name + " is not in the list:\n" + leads);
+            string page = session.Do("row lstleads " + row.Groups[1].Value);
+            Assert.StartsWith("== CusromerDetailPage", page);
+            return page;
+        }
+
+        [Fact]
+        public void PageShowsTheLeadsDetailsCountsAndEveryAction()
+        {
+            using (var session = new AppSession())
+            {
+                string page = OpenLead(session, "Lena Fischer");
+                Assert.Contains("txtCustomer \"Lena Fischer\"", page);
+                Assert.Contains("statusLead \"Last Call Status :Contacted\"", page);
+                Assert.Contains("customerPhoneNo \"+1 555 0142\"", page);
+                Assert.Contains("customerAddress \"77 Elm Street  Lakeside\"", page);
+                Assert.Contains("customerEmail \"lena.fischer@mail.example\"", page);
+                Assert.Contains("reg_date_count \"14 Sep 2026\"", page);
+                Assert.Contains("reg_date_create \"2026-09-14 10:22:00\"", page);
+                Assert.Contains("lastTouchDateTime \"2026-12-11 10:02:00\"", page);
+                Assert.Contains("website \"annaberg-homes.example\"", page);
+                Assert.Contains("leadsLogincount \"9\"", page);
+                Assert.Contains("labelListsDetails (2 rows)", page);
+                Assert.Contains("txtViewCount \"3\"", page);
+                Assert.Contains("notesCounts \"3\"", page);
+                Assert.Contains("remainderCount \"1\"", page);
+                Assert.Contains("savedPropertityCount \"2\"", page);
+                foreach (var action in new[] { "Call", "SMS", "Mail", "Appointment", "Pipeline", "Edit", "Labels", "Reassign", "Activity", "Viewed", "Notes", "Reminders", "Saved" })
+                {
+                    Assert.Contains("label \"" + action + "\" (tap)", page);
+                }
+                Assert.DoesNotContain("! exception", page);
+            }
+        }
+
+        [Fact]
+        public void CallLogsTheAttemptShowsTheNewStatusAndDialsTheNumber()
+        {
+            using (var session = new AppSession())
+            {
+                OpenLead(session, "Lena Fischer");
+                string page = session.Do("tap Call");
+                Assert.StartsWith("== CusromerDetailPage", page);
+                Assert.Contains("statusLead \"Last Call Status :Attemped Contact\"", page);
+                Assert.Contains("-- dialer: +1 555 0142", page);
+                Assert.Contains("Call attempted by Anna Berg to +1 555 0142 (attempt 3)", session.Do("tap Activity"));
+            }
+        }
+
+        [Fact]
+        public void SmsGoesToTheShownNumberAndAnEmptyMessageIsRefused()
+        {
+            using (var session = new AppSession())
+            {
+                OpenLead(session, "Marcus Reid");
+                string popup = session.Do("tap SMS");
+                Assert.Contains("smsPhoneNo \"+1 555 0173\"", popup);
+
+                Assert.Contains("-- alert \" Syvidor\": \"Please enter message \"", session.Do("tap saveNotes"));
+                session.Do("answer Ok");
+
+                session.Do("type smsDetails Valuation on Friday?");
+                string page = session.Do("tap saveNotes");
+                Assert.StartsWith("== CusromerDetailPage", page);
+                Assert.Contains("-- toast: SMS has been sent sucessfully", page);
+                Assert.Contains("SMS sent to +1 555 0173 by Anna Berg: Valuation on Friday?", session.Do("tap Activity"));
+            }
+        }
+
+        [Fact]
+        public void MailIsSentAndSendingWithoutTheMailboxPasswordFailsWithoutACrash()
+        {
+            using (var session = new AppSession())
+            {
+                OpenLead(session, "Daniel Moreau");
+                Assert.Contains("ToEmailID \"daniel.moreau@mail.example\"", session.Do("tap Mail"));
+                session.Do("type SubjectMail Viewing");
+                session.Do("type Description See you at 11.");
+                Assert.Contains("-- alert \"Sucesss\": \"Your mail has been sent sucessfully\"", session.Do("tap Send"));
+                string page = session.Do("answer Ok");
+                Assert.StartsWith("== CusromerDetailPage", page);
+                Assert.Matches("lastTouchDateTime \"\\d{4}-", page);
+
+                // The password reply does not carry a pid (here: it was asked with a stale key), so
+                // the page sends while passwordEmail is still null.
+                string key = SaveSettings.API_KEY;
+                SaveSettings.API_KEY = "stale-key";
+                session.Do("tap Mail");
+                SaveSettings.API_KEY = key;
+                session.Do("type SubjectMail Viewing");
+                session.Do("type Description See you at 11.");
+                string failed = session.Do("tap Send");
+                Assert.DoesNotContain("! exception", failed);
+                Assert.Contains("-- alert \"Failed\": \"Your mail has been sent not sucessfully\"", failed);
+            }
+        }
+
+        [Fact]
+        public void PipelineStatusIsSavedAndShown()
+        {
+            using (var session = new AppSession())
+            {
+                OpenLead(session, "Daniel Moreau");
+                Assert.Contains("pipelineListsDetails (6 rows)", session.Do("tap Pipeline"));
+                string page = session.Do("row pipelineListsDetails 4");
+                Assert.StartsWith("== CusromerDetailPage", page);
+                Assert.Contains("-- alert \"Fendelor\": \"Status has been saved successfully\"", page);
+                Assert.Contains("statusLead \"Last Call Status :Showing\"", page);
+            }
+        }
+
+        [Fact]
+        public void EditSavesTheNewValuesAndAnEmptyFieldKeepsThePopupOpen()
+        {
+            using (var session = new AppSession())
+            {
+                OpenLead(session, "Daniel Moreau");
+                string popup = session.Do("tap Edit");
+                Assert.Contains("entry phone \"+1 555 0164\"", popup);
+                session.Do("type lastName Moreau-Blanc");
+                session.Do("type phone +1 555 0999");
+                Assert.Contains("\"Leads details updated sucessfully\"", session.Do("tap updatesData"));
+                string page = session.Do("answer Ok");
+                Assert.StartsWith("== CusromerDetailPage", page);
+                Assert.Contains("txtCustomer \"Daniel Moreau-Blanc\"", page);
+                Assert.Contains("customerPhoneNo \"+1 555 0999\"", page);
+
+                session.Do("tap Edit");
+                session.Do("type email ");
+                string refused = session.Do("tap updatesData");
+                Assert.StartsWith("== EditLeadsPopupPage", refused);
+                Assert.DoesNotContain("-- alert", refused);
+            }
+        }
+
+        [Fact]
+        public void LabelsTickedInThePopupBecomeTheLeadsSwatches()
+        {
+            using (var session = new AppSession())
+            {
+                Assert.Contains("labelListsDetails (1 row)", OpenLead(session, "Daniel Moreau"));
+                string popup = session.Do("tap Labels");
+                Assert.Matches(@"\[1\] Red Hand Raiser\s+\d+ +checkbox labelsCheckBox \[x\]", popup);
+                Assert.Matches(@"\[3\] Hot Buyer\s+(\d+) +checkbox labelsCheckBox \[ \]", popup);
+                session.Do("check " + Regex.Match(popup, @"\[3\] Hot Buyer\s+(\d+)").Groups[1].Value);
+                string page = session.Do("tap AddLabels");
+                Assert.Contains("-- alert \"Fendelor\": \"Labels has been updated successfully\"", page);
+                Assert.Contains("labelListsDetails (2 rows)", session.Do("answer Ok"));
+                Assert.Matches(@"\[3\] Hot Buyer\s+\d+ +checkbox labelsCheckBox \[x\]", session.Do("tap Labels"));
+            }
+        }
+
+        [Fact]
+        public void ReassignNeedsAnAgentAndMovesTheLeadToThem()
+        {
+            using (var session = new AppSession())
+            {
+                OpenLead(session, "Daniel Moreau");
+                Assert.Contains("listAgentPicker \"Select a Agent\" [Anna | Omar]", session.Do("tap Reassign"));
+                string none = session.Do("tap reAssignAgents");
+                Assert.StartsWith("== AssignAgentPopup", none);
+                Assert.DoesNotContain("-- toast", none);
+
+                session.Do("pick listAgentPicker Omar");
+                string page = session.Do("tap reAssignAgents");
+                Assert.StartsWith("== CusromerDetailPage", page);
+                Assert.Contains("-- toast: Agent reassign sucesssfully..", page);
+                string leads = session.Do("tap TapLeads");
+                Assert.Contains("Lena Fischer", leads);
+                Assert.DoesNotContain("Daniel Moreau", leads);
+            }
+        }
+    }
+}
