@@ -9,6 +9,7 @@ using Fendelor.Helper;
 using Syvidor.Model;
 using HtmlAgilityPack;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Plugin.Connectivity;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
@@ -106,6 +107,13 @@ namespace Fendelor.Views
 				{
 					lstLeadsd = new List<FilterModelNew>();
 					lstLeadsd = JsonConvert.DeserializeObject<List<FilterModelNew>>(finalDecde);
+					var rows = JArray.Parse(finalDecde).Select(aou).ToList();
+					for (int i = 0; i < rows.Count; i++)
+					{
+						lstLeadsd[i].LeadType = rows[i].LeadType;
+						lstLeadsd[i].Duration = rows[i].Duration;
+						lstLeadsd[i].On_Off_message = rows[i].On_Off_message;
+					}
 					lstdomainleads.ItemsSource = lstLeadsd;
 					lstdomainleads.IsVisible = true;
 					ZeroRecord.IsVisible = false;

@@ -6,6 +6,7 @@ using Syvidor.Views;
 using Fendelor.Helper;
 using Fendelor.Model;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -84,7 +85,7 @@ namespace Fendelor.Views
             var client = new HttpClient();
             var httpResponse = await client.GetAsync(finalUrl);
             var jsonContent = await httpResponse.Content.ReadAsStringAsync();
-            this.lstLeads = JsonConvert.DeserializeObject<LeadsDetails>(jsonContent).leadsDetailss;
+            this.lstLeads = JObject.Parse(jsonContent)["leadsDetailss"].Select(ToLeadRow).Select(ToLeadsDetails).ToList();
             // Keeps leads whose LeadStatusId equals the stage ID given to the constructor. This is
             // exact string equality, so "3" and "03" do not match.
             lstLeads1 = lstLeads.Where(x => x.LeadStatusId == statusID).Select(x => x).ToList();

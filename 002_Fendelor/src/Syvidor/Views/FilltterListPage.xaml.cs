@@ -8,6 +8,7 @@ using Rg.Plugins.Popup.Services;
 using Fendelor.Views;
 using Acr.UserDialogs;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using System.Linq;
 
 using Xamarin.Forms;
@@ -38,8 +39,8 @@ namespace Syvidor.Views
         public FilltterListPage(string filterDetails)
         {
             InitializeComponent();
-            // The load starts before toDay is set and before the back tap is wired, so nothing in
-            // it can rely on either.
+            // The load starts before toDay is set and before the back tap is wired; it reads
+            // toDay only once its request has returned.
             conntectTofetch(filterDetails);
 
 			toDay = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
@@ -74,13 +75,21 @@ namespace Syvidor.Views
                 // it to.
                 try
                 {
-                    FilterModelDetail data = JsonConvert.DeserializeObject<FilterModelDetail>(await _clientHttp.GetStringAsync(string1));
+                    var reply = await _clientHttp.GetStringAsync(string1);
+                    FilterModelDetail data = JsonConvert.DeserializeObject<FilterModelDetail>(reply);
                     // Only an explicit true counts as success. Otherwise the page is marked empty,
                     // and the previous items source is kept.
                     if (data.success == true)
                     {
                         IsEmpty = false;
                         lstLeadsd = data.data;
+                        var rows = JObject.Parse(reply)["data"].Select(ParseLead).ToList();
+                        for (int i = 0; i < rows.Count; i++)
+                        {
+                            lstLeadsd[i].LeadType = rows[i].LeadType;
+                            lstLeadsd[i].Duration = rows[i].Duration;
+                            lstLeadsd[i].On_Off_message = rows[i].On_Off_message;
+                        }
                         lstFillterLstleads.ItemsSource = lstLeadsd;
                         ZeroRecord.IsVisible = lstLeadsd.Count == 0;
                     }

@@ -10,6 +10,7 @@ using System.Net.Http.Headers;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Plugin.Connectivity;
 using Rg.Plugins.Popup.Services;
 using Fendelor.Views;
@@ -91,7 +92,7 @@ namespace Syvidor.Views
             {
                 if (jsonObject.status)
                 {
-                    lstLeads = jsonObject.leadsDetailss;
+                    lstLeads = JObject.Parse(responseString)["leadsDetailss"].Select(ToLeadRow).Select(ToLeadsDetails).ToList();
                     labelLists = jsonObject.labelLists;
                     // Only an empty list gets the defaults. A null labelLists would throw here
                     // before any defaults are added.

@@ -1,0 +1,115 @@
+using Xunit;
+
+namespace Fendelor.Tests
+{
+    public class LeadFilterTests
+    {
+        [Fact]
+        public void FilterSellerListsOnlySellers()
+        {
+            using (var session = new AppSession())
+            {
+                session.LogIn();
+                session.Do("tap TapLeads");
+                Assert.Contains("[2] Both", session.Do("tap Fillter"));
+                string sellers = session.Do("row FilterListsDetails 1");
+                Assert.StartsWith("== FilltterListPage", sellers);
+                Assert.Contains("list lstFillterLstleads (2 rows)", sellers);
+                Assert.Contains("[0] Marcus Reid", sellers);
+                Assert.Contains("[1] Grace Okafor", sellers);
+                Assert.DoesNotContain("No Leads Found", sellers);
+                Assert.Equal("drawable/seller.png offline", LeadListTests.Card(session, "lstFillterLstleads", 0));
+
+                Assert.Contains("list lstFillterLstleads (1 row)", session.Do("type Find gr"));
+                Assert.Contains("txtCustomer \"Grace Okafor\"", session.Do("row lstFillterLstleads 0"));
+                Assert.StartsWith("== FilltterListPage", session.Do("back"));
+            }
+        }
+
+        [Fact]
+        public void PipelineStageListsOnlyItsLeadsAndSearchesWithinTheStage()
+        {
+            using (var session = new AppSession())
+            {
+                session.LogIn();
+                Assert.Contains("[5] Sold", session.Do("tap pipeline"));
+                string contacted = session.Do("row pipelineListsDetails 2");
+                Assert.StartsWith("== PipelineFillterPage", contacted);
+                Assert.Contains("list lstleads (1 row)", contacted);
+                Assert.Contains("[0] Lena Fischer", contacted);
+                Assert.DoesNotContain("No Leads Found", contacted);
+                Assert.Equal("drawable/buyer.png online", LeadListTests.Card(session, "lstleads", 0));
+
+                Assert.Contains("list lstleads (0 rows)", session.Do("type Find ma"));
+                Assert.Contains("list lstleads (1 row)", session.Do("type Find "));
+                Assert.Contains("txtCustomer \"Lena Fischer\"", session.Do("row lstleads 0"));
+                Assert.Contains("[0] Lena Fischer", session.Do("back"));
+
+                session.Do("tap pipline");
+                string showing = session.Do("row pipelineListsDetails 4");
+                Assert.Contains("ZeroRecord \"No Leads Found\"", showing);
+                Assert.Contains("list lstleads (0 rows)", showing);
+            }
+        }
+
+        [Fact]
+        public void LabelListsOnlyTheLeadsCarryingIt()
+        {
+            using (var session = new AppSession())
+            {
+                session.LogIn();
+                session.Do("tap TapLeads");
+                Assert.Contains("[3] Hot Buyer", session.Do("tap Labels"));
+                string hot = session.Do("row labelListsDetails 3");
+                Assert.StartsWith("== LabelWiseLeadsList", hot);
+                Assert.Contains("list lstLabelleads (2 rows)", hot);
+                Assert.Contains("[0] Priya Nair", hot);
+                Assert.Contains("[1] Lena Fischer", hot);
+                Assert.DoesNotContain("Record", hot);
+
+                Assert.Contains("list lstLabelleads (1 row)", session.Do("type Find le"));
+                Assert.Contains("txtCustomer \"Lena Fischer\"", session.Do("row lstLabelleads 0"));
+                Assert.StartsWith("== LabelWiseLeadsList", session.Do("back"));
+            }
+        }
+
+        [Fact]
+        public void LabelWithNoLeadShowsTheEmptyNotice()
+        {
+            using (var session = new AppSession())
+            {
+                session.Do("type EmailID omar.haddad@fendelor.example");
+                session.Do("type Password Harbour-2026");
+                session.Do("tap LoginTab");
+                session.Do("tap DashaboardTab");
+                session.Do("tap TapLeads");
+                Assert.Contains("[2] Auction Watcher", session.Do("tap Labels"));
+                string empty = session.Do("row labelListsDetails 2");
+                Assert.Contains("ZeroRecord \"0 Record\"", empty);
+                Assert.Contains("list lstLabelleads (0 rows)", empty);
+            }
+        }
+
+        [Fact]
+        public void DomainListsOnlyItsLeads()
+        {
+            using (var session = new AppSession())
+            {
+                session.LogIn();
+                session.Do("tap TapLeads");
+                Assert.Contains("[1] lakeside-listings.example", session.Do("tap domain"));
+                string domain = session.Do("row domainListsDetails 1");
+                Assert.StartsWith("== DomainWiseList", domain);
+                Assert.Contains("list lstdomainleads (2 rows)", domain);
+                Assert.Contains("[0] Marcus Reid", domain);
+                Assert.Contains("[1] Tom Kowalski", domain);
+                Assert.DoesNotContain("No Leads Found", domain);
+                Assert.Equal("drawable/seller.png offline", LeadListTests.Card(session, "lstdomainleads", 0));
+
+                Assert.Contains("list lstdomainleads (1 row)", session.Do("type Find to"));
+                Assert.Contains("txtCustomer \"Tom Kowalski\"", session.Do("row lstdomainleads 0"));
+                Assert.StartsWith("== DomainWiseList", session.Do("back"));
+            }
+        }
+    }
+}

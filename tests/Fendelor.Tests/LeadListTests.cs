@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+using System.Linq;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Fendelor.Tests
+{
+    public class LeadListTests
+    {
+        /// <summary>What a row's card shows besides its text: the lead type image and the online strip.</summary>
+        internal static string Card(AppSession session, string list, int row)
+        {
+            var view = (ListView)session.Device.Items.First(i => i.Name == list).Element;
+            var parts = Tree(((ViewCell)((ITemplatedItemsView<Cell>)view).TemplatedItems[row]).View).ToList();
+            var image = parts.OfType<Image>().Select(i => i.Source).OfType<FileImageSource>().Select(f => f.File)
+                .FirstOrDefault(f => f.StartsWith("drawable/"));
+            var boxes = parts.OfType<BoxView>().Select(b => b.BackgroundColor).ToList();
+            var strip = boxes.Contains(Color.Green) ? "online" : boxes.Contains(Color.FromHex("#004b8d")) ? "offline" : "none";
+            return image + " " + strip;
+        }
+
+        static IEnumerable<Element> Tree(Element element)
+        {
+            return new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(Tree));
+        }
+
+        [Fact]
+        public void LeadsTabListsTheAgentsLeadsSearchesAndOpensALead()
+        {
+            using (var session = new AppSession())
+            {
+                session.LogIn();
+                string leads = session.Do("tap TapLeads");
+                Assert.StartsWith("== Leads", leads);
+                Assert.Contains("list lstleads (6 rows)", leads);
+                Assert.DoesNotContain("No Leads Found", leads);
+                Assert.DoesNotContain("Sofia", leads);
+                Assert.Equal("drawable/buyer.png online", Card(session, "lstleads", 0));
+                Assert.Equal("drawable/seller.png offline", Card(session, "lstleads", 1));
+
+                string found = session.Do("type Find gr");
+                Assert.Contains("list lstleads (1 row)", found);
+                Assert.Contains("Grace Okafor", found);
+                Assert.Contains("list lstleads (0 rows)", session.Do("type Find zzz"));
+                Assert.Contains("list lstleads (6 rows)", session.Do("type Find "));
+
+                Assert.Contains("txtCustomer \"Marcus Reid\"", session.Do("row lstleads 1"));
+                Assert.Contains("list lstleads (6 rows)", session.Do("back"));
+            }
+        }
+
+        [Fact]
+        public void NewLeadsListsTheLeadsWithTheirCardsSearchesAndOpensALead()
+        {
+            using (var session = new AppSession())
+            {
+                Assert.Contains("BadgeLabel \"2\"", session.LogIn());
+                string leads = session.Do("tap NewLead");
+                Assert.StartsWith("== NewLeadPage", leads);
+                Assert.Contains("list lstleads (6 rows)", leads);
+                Assert.DoesNotContain("No Leads Found", leads);
+                Assert.Equal("drawable/buyer_seller.png online", Card(session, "lstleads", 2));
+
+                string found = session.Do("type Find pri");
+                Assert.Contains("list lstleads (1 row)", found);
+                Assert.Contains("txtCustomer \"Priya Nair\"", session.Do("row lstleads 0"));
+                Assert.Contains("Priya Nair", session.Do("back"));
+                Assert.Contains("list lstleads (6 rows)", session.Do("type Find "));
+            }
+        }
+
+        [Fact]
+        public void FollowUpListsOnlyTheLeadsInAttemptedContact()
+        {
+            using (var session = new AppSession())
+            {
+                session.LogIn();
+                string leads = session.Do("tap FollowUp");
+                Assert.StartsWith("== FollowUpPage", leads);
+                Assert.Contains("list lstleads (2 rows)", leads);
+                Assert.Contains("[0] Priya Nair", leads);
+                Assert.Contains("[1] Tom Kowalski", leads);
+                Assert.Equal("drawable/buyer.png offline", Card(session, "lstleads", 1));
+
+                Assert.Contains("list lstleads (1 row)", session.Do("type serachLeads to"));
+                Assert.Contains("list lstleads (0 rows)", session.Do("type serachLeads zzz"));
+                Assert.Contains("list lstleads (2 rows)", session.Do("type serachLeads "));
+                Assert.Contains("txtCustomer \"Tom Kowalski\"", session.Do("row lstleads 1"));
+                Assert.Contains("list lstleads (2 rows)", session.Do("back"));
+            }
+        }
+    }
+}
