@@ -75,53 +75,9 @@ namespace Fendelor.Views
         }
         private async  void GetLeadList(string url)
         {
-            lstLeads = new List<LeadsDetailss>();
-            try
-            {
-                var responseString = await _clientHttp.GetStringAsync(url);
-                var result = JObject.Parse(responseString);
-                if ((bool)result["status"])
-                {
-                    // A placeholder date of "0000-00-00 00:00:00" is replaced by the current date,
-                    // so such leads show "0 days, 0 hours, 0 minutes ago".
-                    reg_date = toDay;
-                    foreach (var x in result["leadsDetailss"])
-                    {
-                        // Only the leads in status "2" (Attemped Contact) are follow-ups.
-                        if ((string)x["LeadStatusId"] != "2")
-                        {
-                            continue;
-                        }
-                        var regDateTime = (string)x["reg_datetime"] == "0000-00-00 00:00:00" ? reg_date : (string)x["reg_datetime"];
-                        var elapsed = Convert.ToDateTime(toDay).Subtract(Convert.ToDateTime(regDateTime));
-                        lstLeads.Add(new LeadsDetailss
-                        {
-                            CustomerId = (string)x["CustomerId"],
-                            FirstName = (string)x["FirstName"],
-                            LastName = (string)x["LastName"],
-                            view_count = (string)x["view_count"],
-                            Address = (string)x["Address"],
-                            LeadType = (string)x["LeadType"] == "1" ? ImageSource.FromFile("drawable/buyer.png").ToString().Replace("File: ", "")
-                                : (string)x["LeadType"] == "2" ? ImageSource.FromFile("drawable/seller.png").ToString().Replace("File: ", "")
-                                : (string)x["LeadType"] == "3" ? ImageSource.FromFile("drawable/buyer_seller.png").ToString().Replace("File: ", "")
-                                : "",
-                            save_count = (string)x["save_count"],
-                            favcount = (string)x["favcount"],
-                            helpcount = (string)x["helpcount"],
-                            Leadsourcename = (string)x["Leadsourcename"],
-                            fld_price = (string)x["fld_price"],
-                            Duration = string.Format("{0} days, {1} hours, {2} minutes ago", elapsed.Days, elapsed.Hours, elapsed.Minutes),
-                            On_Off_message = (string)x["On_Off_message"] == "Offline" ? "#004b8d" : (string)x["On_Off_message"] == "Online" ? "Green" : "",
-                            LeadStatusId = (string)x["LeadStatusId"],
-                            LabelIds = (string)x["LabelIds"]
-                        });
-                    }
-                }
-            }
-            catch (Exception)
-            {
-                // A failed request or an unreadable reply leaves the list empty.
-            }
+            var result = JObject.Parse(await _clientHttp.GetStringAsync(url));
+            // Only the leads in status "2" (Attemped Contact) are follow-ups.
+            lstLeads = (bool)result["status"] ? Leads.LeadRows(result["leadsDetailss"], toDay).Where(x => x.LeadStatusId == "2").ToList() : new List<LeadsDetailss>();
             lstleads.ItemsSource = lstLeads;
             ZeroRecord.IsVisible = lstLeads.Count == 0;
         }
