@@ -15,7 +15,6 @@ namespace Fendelor.Droid
                 string path = Path.Combine(Xamarin.Forms.Forms.DataDirectory, "push-token.txt");
                 if (!File.Exists(path))
                 {
-                    Directory.CreateDirectory(Xamarin.Forms.Forms.DataDirectory);
                     File.WriteAllText(path, Guid.NewGuid().ToString("N"));
                 }
                 return File.ReadAllText(path);

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -14,13 +13,7 @@ namespace Fendelor.Droid
     {
         public SQLiteConnection dbConnection()
         {
-            string folder = Environment.GetEnvironmentVariable("FENDELOR_DATA_DIR");
-            if (string.IsNullOrEmpty(folder))
-            {
-                folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Fendelor");
-            }
-            Directory.CreateDirectory(folder);
-            var connection = new SQLiteConnection(Path.Combine(folder, "Fendelor.db3"));
+            var connection = new SQLiteConnection(Path.Combine(Xamarin.Forms.Forms.DataDirectory, "Fendelor.db3"));
             connection.CreateTable<DashboardReminder>();
             return connection;
         }

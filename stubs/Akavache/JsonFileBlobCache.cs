@@ -4,7 +4,6 @@
 using Plugin.Settings;
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reactive;
 using System.Reactive.Linq;
@@ -15,9 +14,6 @@ namespace Akavache
 {
     internal class JsonFileBlobCache : IBlobCache
     {
-        // Date-like strings inside stored objects stay strings until ToObject gives them a type.
-        static readonly JsonSerializerSettings readSettings = new JsonSerializerSettings { DateParseHandling = DateParseHandling.None };
-
         readonly object locker = new object();
         readonly string name;
 
@@ -119,7 +115,7 @@ namespace Akavache
                 {
                     Dictionary<string, Entry> entries = Load();
                     change(entries);
-                    File.WriteAllText(DataFolder.PathOf(FileName), JsonConvert.SerializeObject(entries, Formatting.Indented));
+                    DataFolder.Write(FileName, entries);
                 }
                 return Observable.Return(Unit.Default);
             }
@@ -131,13 +127,8 @@ namespace Akavache
 
         Dictionary<string, Entry> Load()
         {
-            string path = DataFolder.PathOf(FileName);
-            if (!File.Exists(path))
-            {
-                return new Dictionary<string, Entry>();
-            }
-            return JsonConvert.DeserializeObject<Dictionary<string, Entry>>(File.ReadAllText(path), readSettings)
-                ?? new Dictionary<string, Entry>();
+            // Date-like strings inside stored objects stay strings until ToObject gives them a type.
+            return DataFolder.Read<Dictionary<string, Entry>>(FileName) ?? new Dictionary<string, Entry>();
         }
 
         class Entry

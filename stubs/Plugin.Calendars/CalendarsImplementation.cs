@@ -5,10 +5,8 @@
 using Plugin.Settings;
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using Newtonsoft.Json;
 using Plugin.Calendars.Abstractions;
 
 namespace Plugin.Calendars
@@ -57,17 +55,14 @@ namespace Plugin.Calendars
                     }
                     stored.Events[index] = calendarEvent;
                 }
-                File.WriteAllText(DataFolder.PathOf(FileName), JsonConvert.SerializeObject(calendars, Formatting.Indented));
+                DataFolder.Write(FileName, calendars);
             }
             return Task.CompletedTask;
         }
 
         static List<StoredCalendar> Load()
         {
-            string path = DataFolder.PathOf(FileName);
-            List<StoredCalendar> calendars = File.Exists(path)
-                ? JsonConvert.DeserializeObject<List<StoredCalendar>>(File.ReadAllText(path))
-                : null;
+            List<StoredCalendar> calendars = DataFolder.Read<List<StoredCalendar>>(FileName);
             if (calendars == null || calendars.Count == 0)
             {
                 calendars = new List<StoredCalendar> { new StoredCalendar { ExternalID = "default", Name = "Fendelor" } };

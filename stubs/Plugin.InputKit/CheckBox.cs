@@ -1,15 +1,12 @@
-// Stand-in for the Plugin.InputKit package (not served by any registry here): CheckBox, shown as
-// "[x] Text" / "[ ] Text". A tap toggles IsChecked; every change of IsChecked raises CheckChanged.
+// Stand-in for the Plugin.InputKit package (not served by any registry here): CheckBox (the
+// platform stand-in shows it as "[x] Text" / "[ ] Text"). A tap toggles IsChecked; every change
+// of IsChecked raises CheckChanged.
 using System;
 
 namespace Plugin.InputKit.Shared.Controls
 {
     public class CheckBox : CheckableView
     {
-        public CheckBox() : base("[x] ", "[ ] ")
-        {
-        }
-
         public event EventHandler CheckChanged;
 
         public override void Tap()
@@ -23,18 +20,12 @@ namespace Plugin.InputKit.Shared.Controls
         protected override void OnCheckedChanged()
         {
             base.OnCheckedChanged();
-            CheckChanged?.Invoke(this, new CheckBoxEventArgs(IsChecked));
+            CheckChanged?.Invoke(this, new CheckBoxEventArgs());
         }
     }
 
-    /// <summary>The arguments CheckChanged is raised with: the new state.</summary>
+    /// <summary>The arguments CheckChanged is raised with (the app's handlers name the type).</summary>
     public class CheckBoxEventArgs : EventArgs
     {
-        public CheckBoxEventArgs(bool isChecked)
-        {
-            IsChecked = isChecked;
-        }
-
-        public bool IsChecked { get; }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the Plugin.InputKit package (not served by any registry here): RadioButton and
-// RadioButtonGroupView. The button shows "(o) Text" / "( ) Text". A tap checks it and raises
-// Clicked; checking one unchecks the other RadioButtons in the same parent layout, e.g. its
-// RadioButtonGroupView.
+// RadioButtonGroupView (the platform stand-in shows the button as "(o) Text" / "( ) Text"). A tap
+// checks it and raises Clicked; checking one unchecks the other RadioButtons in the same parent
+// layout, e.g. its RadioButtonGroupView.
 using System;
 using System.Linq;
 using Xamarin.Forms;
@@ -10,10 +10,6 @@ namespace Plugin.InputKit.Shared.Controls
 {
     public class RadioButton : CheckableView
     {
-        public RadioButton() : base("(o) ", "( ) ")
-        {
-        }
-
         /// <summary>Raised when the user taps the button.</summary>
         public event EventHandler Clicked;
 

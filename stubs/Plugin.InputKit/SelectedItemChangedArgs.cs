@@ -6,13 +6,5 @@ namespace Plugin.InputKit.Shared.Utils
 {
     public class SelectedItemChangedArgs : EventArgs
     {
-        public SelectedItemChangedArgs(object newItem, int newItemIndex)
-        {
-            NewItem = newItem;
-            NewItemIndex = newItemIndex;
-        }
-
-        public object NewItem { get; }
-        public int NewItemIndex { get; }
     }
 }

@@ -1,8 +1,7 @@
-// Stand-in for the Plugin.Media package (not served by any registry here): this machine has no
-// photo library, so picking is not supported. The app then shows its own "not supported" alert;
-// a PickPhotoAsync call anyway says so on the console and picks nothing (null), as a cancelled
-// pick does.
-using System;
+// Stand-in for the Plugin.Media package (not served by any registry here): the device's photo
+// picker. Picking is offered; a PickPhotoAsync call raises CrossMedia.PhotoAsked (the platform
+// stand-in shows it) and, as this machine has no photo library, picks nothing (null), as a
+// cancelled pick does.
 using System.Threading.Tasks;
 using Plugin.Media.Abstractions;
 
@@ -12,7 +11,7 @@ namespace Plugin.Media
     {
         public bool IsPickPhotoSupported
         {
-            get { return false; }
+            get { return true; }
         }
 
         public Task<bool> Initialize()
@@ -22,7 +21,7 @@ namespace Plugin.Media
 
         public Task<MediaFile> PickPhotoAsync()
         {
-            Console.WriteLine("[Media] photo picker asked for a photo: no photo library on this machine, nothing picked");
+            CrossMedia.OnPhotoAsked();
             return Task.FromResult<MediaFile>(null);
         }
     }

@@ -2,8 +2,6 @@
 // as one JSON object of string keys and values in settings.json in the app's data folder. The
 // file is read on every call and rewritten on every change, so it is always the truth.
 using System.Collections.Generic;
-using System.IO;
-using Newtonsoft.Json;
 using Plugin.Settings.Abstractions;
 
 namespace Plugin.Settings
@@ -12,9 +10,6 @@ namespace Plugin.Settings
     {
         const string FileName = "settings.json";
         static readonly object locker = new object();
-
-        // Date-like values stay exactly as stored.
-        static readonly JsonSerializerSettings readSettings = new JsonSerializerSettings { DateParseHandling = DateParseHandling.None };
 
         public string GetValueOrDefault(string key, string defaultValue)
         {
@@ -44,7 +39,7 @@ namespace Plugin.Settings
                 {
                     return false;
                 }
-                File.WriteAllText(DataFolder.PathOf(FileName), JsonConvert.SerializeObject(values, Formatting.Indented));
+                DataFolder.Write(FileName, values);
                 return true;
             }
         }
@@ -59,13 +54,7 @@ namespace Plugin.Settings
 
         static Dictionary<string, string> Load()
         {
-            string path = DataFolder.PathOf(FileName);
-            if (!File.Exists(path))
-            {
-                return new Dictionary<string, string>();
-            }
-            return JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(path), readSettings)
-                ?? new Dictionary<string, string>();
+            return DataFolder.Read<Dictionary<string, string>>(FileName) ?? new Dictionary<string, string>();
         }
     }
 }

@@ -1,13 +1,10 @@
 // Stand-in for the XamForms.Controls.Calendar package (not served by any registry here): the month
-// calendar view. It shows a title row ("<", month, ">") and the month as a text grid (selected days
-// in [ ], special dates marked *). SelectDate(DateTime) is what a tap on a day does: it sets
-// SelectedDate, raises DateClicked and executes DateCommand with the date. StartDate is the month
-// shown; NextMonth()/PreviousMonth() (the arrow buttons) move it.
+// calendar view's state, which the platform stand-in shows as one line (month, selected day).
+// SelectDate(DateTime) is what a tap on a day does: it sets SelectedDate, raises DateClicked and
+// executes DateCommand with the date. StartDate is the month shown (that of SelectedDate). The
+// look properties the app's XAML sets are plain bindable properties.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
-using System.Linq;
-using System.Text;
 using System.Windows.Input;
 using Xamarin.Forms;
 
@@ -18,52 +15,32 @@ namespace XamForms.Controls
         public static readonly BindableProperty SelectedDateProperty = BindableProperty.Create(nameof(SelectedDate),
             typeof(DateTime?), typeof(Calendar), null, BindingMode.TwoWay,
             coerceValue: (b, v) => ((DateTime?)v)?.Date, propertyChanged: (b, o, n) => ((Calendar)b).OnSelectedDateChanged());
-        public static readonly BindableProperty SpecialDatesProperty = Redrawing<List<SpecialDate>>(nameof(SpecialDates), null);
+        public static readonly BindableProperty SpecialDatesProperty = Bindable<List<SpecialDate>>(nameof(SpecialDates), null);
         public static readonly BindableProperty DateCommandProperty = BindableProperty.Create(nameof(DateCommand),
             typeof(ICommand), typeof(Calendar), null);
         public static readonly BindableProperty StartDateProperty = BindableProperty.Create(nameof(StartDate),
             typeof(DateTime), typeof(Calendar), FirstOfMonth(DateTime.Today),
-            coerceValue: (b, v) => FirstOfMonth((DateTime)v), propertyChanged: (b, o, n) => ((Calendar)b).Refresh());
-        public static readonly BindableProperty StartDayProperty = Redrawing(nameof(StartDay), DayOfWeek.Sunday);
-        public static readonly BindableProperty ShowNumberOfWeekProperty = Redrawing(nameof(ShowNumberOfWeek), false);
-        public static readonly BindableProperty BorderWidthProperty = Redrawing(nameof(BorderWidth), 1);
-        public static readonly BindableProperty SelectedBorderWidthProperty = Redrawing(nameof(SelectedBorderWidth), 1);
-        public static readonly BindableProperty BorderColorProperty = Redrawing(nameof(BorderColor), Color.Default);
-        public static readonly BindableProperty DisabledBorderColorProperty = Redrawing(nameof(DisabledBorderColor), Color.Default);
-        public static readonly BindableProperty DatesBackgroundColorProperty = Redrawing(nameof(DatesBackgroundColor), Color.Default);
-        public static readonly BindableProperty DatesBackgroundColorOutsideMonthProperty = Redrawing(nameof(DatesBackgroundColorOutsideMonth), Color.Default);
-        public static readonly BindableProperty DatesTextColorProperty = Redrawing(nameof(DatesTextColor), Color.Default);
-        public static readonly BindableProperty WeekdaysTextColorProperty = Redrawing(nameof(WeekdaysTextColor), Color.Default);
-        public static readonly BindableProperty SelectedTextColorProperty = Redrawing(nameof(SelectedTextColor), Color.Default);
-        public static readonly BindableProperty SelectedBackgroundColorProperty = Redrawing(nameof(SelectedBackgroundColor), Color.Default);
-        public static readonly BindableProperty TitleLabelTextColorProperty = Redrawing(nameof(TitleLabelTextColor), Color.Default);
-        public static readonly BindableProperty TitleLabelFontAttributesProperty = Redrawing(nameof(TitleLabelFontAttributes), FontAttributes.None);
-        public static readonly BindableProperty TitleLabelFontFamilyProperty = Redrawing<string>(nameof(TitleLabelFontFamily), null);
-        public static readonly BindableProperty TitleLabelHorizontalTextAlignmentProperty = Redrawing(nameof(TitleLabelHorizontalTextAlignment), TextAlignment.Center);
-        public static readonly BindableProperty TitleLeftArrowTextColorProperty = Redrawing(nameof(TitleLeftArrowTextColor), Color.Default);
-        public static readonly BindableProperty TitleLeftArrowFontFamilyProperty = Redrawing<string>(nameof(TitleLeftArrowFontFamily), null);
-        public static readonly BindableProperty TitleRightArrowTextColorProperty = Redrawing(nameof(TitleRightArrowTextColor), Color.Default);
-        public static readonly BindableProperty TitleRightArrowFontFamilyProperty = Redrawing<string>(nameof(TitleRightArrowFontFamily), null);
-
-        private readonly Button leftArrow = new Button { Text = "<" };
-        private readonly Button rightArrow = new Button { Text = ">" };
-        private readonly Label title = new Label { HorizontalOptions = LayoutOptions.FillAndExpand };
-        private readonly Label month = new Label();
-
-        public Calendar()
-        {
-            leftArrow.Clicked += (s, e) => PreviousMonth();
-            rightArrow.Clicked += (s, e) => NextMonth();
-            Content = new StackLayout
-            {
-                Children =
-                {
-                    new StackLayout { Orientation = StackOrientation.Horizontal, Children = { leftArrow, title, rightArrow } },
-                    month
-                }
-            };
-            Refresh();
-        }
+            coerceValue: (b, v) => FirstOfMonth((DateTime)v));
+        public static readonly BindableProperty StartDayProperty = Bindable(nameof(StartDay), DayOfWeek.Sunday);
+        public static readonly BindableProperty ShowNumberOfWeekProperty = Bindable(nameof(ShowNumberOfWeek), false);
+        public static readonly BindableProperty BorderWidthProperty = Bindable(nameof(BorderWidth), 1);
+        public static readonly BindableProperty SelectedBorderWidthProperty = Bindable(nameof(SelectedBorderWidth), 1);
+        public static readonly BindableProperty BorderColorProperty = Bindable(nameof(BorderColor), Color.Default);
+        public static readonly BindableProperty DisabledBorderColorProperty = Bindable(nameof(DisabledBorderColor), Color.Default);
+        public static readonly BindableProperty DatesBackgroundColorProperty = Bindable(nameof(DatesBackgroundColor), Color.Default);
+        public static readonly BindableProperty DatesBackgroundColorOutsideMonthProperty = Bindable(nameof(DatesBackgroundColorOutsideMonth), Color.Default);
+        public static readonly BindableProperty DatesTextColorProperty = Bindable(nameof(DatesTextColor), Color.Default);
+        public static readonly BindableProperty WeekdaysTextColorProperty = Bindable(nameof(WeekdaysTextColor), Color.Default);
+        public static readonly BindableProperty SelectedTextColorProperty = Bindable(nameof(SelectedTextColor), Color.Default);
+        public static readonly BindableProperty SelectedBackgroundColorProperty = Bindable(nameof(SelectedBackgroundColor), Color.Default);
+        public static readonly BindableProperty TitleLabelTextColorProperty = Bindable(nameof(TitleLabelTextColor), Color.Default);
+        public static readonly BindableProperty TitleLabelFontAttributesProperty = Bindable(nameof(TitleLabelFontAttributes), FontAttributes.None);
+        public static readonly BindableProperty TitleLabelFontFamilyProperty = Bindable<string>(nameof(TitleLabelFontFamily), null);
+        public static readonly BindableProperty TitleLabelHorizontalTextAlignmentProperty = Bindable(nameof(TitleLabelHorizontalTextAlignment), TextAlignment.Center);
+        public static readonly BindableProperty TitleLeftArrowTextColorProperty = Bindable(nameof(TitleLeftArrowTextColor), Color.Default);
+        public static readonly BindableProperty TitleLeftArrowFontFamilyProperty = Bindable<string>(nameof(TitleLeftArrowFontFamily), null);
+        public static readonly BindableProperty TitleRightArrowTextColorProperty = Bindable(nameof(TitleRightArrowTextColor), Color.Default);
+        public static readonly BindableProperty TitleRightArrowFontFamilyProperty = Bindable<string>(nameof(TitleRightArrowFontFamily), null);
 
         /// <summary>Raised when a day is chosen (SelectDate).</summary>
         public event EventHandler<DateTimeEventArgs> DateClicked;
@@ -129,20 +106,9 @@ namespace XamForms.Controls
             }
         }
 
-        public void NextMonth()
+        private static BindableProperty Bindable<T>(string name, T defaultValue)
         {
-            StartDate = StartDate.AddMonths(1);
-        }
-
-        public void PreviousMonth()
-        {
-            StartDate = StartDate.AddMonths(-1);
-        }
-
-        private static BindableProperty Redrawing<T>(string name, T defaultValue)
-        {
-            return BindableProperty.Create(name, typeof(T), typeof(Calendar), defaultValue,
-                propertyChanged: (b, o, n) => ((Calendar)b).Refresh());
+            return BindableProperty.Create(name, typeof(T), typeof(Calendar), defaultValue);
         }
 
         private static DateTime FirstOfMonth(DateTime date)
@@ -161,63 +127,6 @@ namespace XamForms.Controls
             {
                 StartDate = SelectedDate.Value;
             }
-            Refresh();
-        }
-
-        private void Refresh()
-        {
-            title.Text = StartDate.ToString("MMMM yyyy");
-            title.TextColor = TitleLabelTextColor;
-            title.FontAttributes = TitleLabelFontAttributes;
-            title.FontFamily = TitleLabelFontFamily;
-            title.HorizontalTextAlignment = TitleLabelHorizontalTextAlignment;
-            leftArrow.TextColor = TitleLeftArrowTextColor;
-            leftArrow.FontFamily = TitleLeftArrowFontFamily;
-            rightArrow.TextColor = TitleRightArrowTextColor;
-            rightArrow.FontFamily = TitleRightArrowFontFamily;
-            month.Text = MonthText();
-            month.TextColor = DatesTextColor;
-        }
-
-        private string MonthText()
-        {
-            var first = StartDate;
-            var special = new HashSet<DateTime>((SpecialDates ?? new List<SpecialDate>()).Select(s => s.Date.Date));
-            var selected = new HashSet<DateTime>(SelectedDates.Select(d => d.Date));
-            if (SelectedDate.HasValue)
-            {
-                selected.Add(SelectedDate.Value);
-            }
-            var text = new StringBuilder(ShowNumberOfWeek ? "Wk " : "");
-            for (int i = 0; i < 7; i++)
-            {
-                text.Append(' ').Append(((DayOfWeek)(((int)StartDay + i) % 7)).ToString().Substring(0, 2)).Append(' ');
-            }
-            int offset = ((int)first.DayOfWeek - (int)StartDay + 7) % 7;
-            int days = DateTime.DaysInMonth(first.Year, first.Month);
-            for (int cell = -offset; cell < days; cell += 7)
-            {
-                text.Append('\n');
-                if (ShowNumberOfWeek)
-                {
-                    var inRow = first.AddDays(Math.Max(0, cell));
-                    int week = CultureInfo.InvariantCulture.Calendar.GetWeekOfYear(inRow, CalendarWeekRule.FirstFourDayWeek, StartDay);
-                    text.Append(week.ToString().PadLeft(2)).Append(' ');
-                }
-                for (int i = cell; i < cell + 7; i++)
-                {
-                    if (i < 0 || i >= days)
-                    {
-                        text.Append("    ");
-                        continue;
-                    }
-                    var day = first.AddDays(i);
-                    string number = day.Day.ToString().PadLeft(2);
-                    text.Append(selected.Contains(day) ? "[" + number + "]"
-                        : special.Contains(day) ? " " + number + "*" : " " + number + " ");
-                }
-            }
-            return string.Join("\n", text.ToString().Split('\n').Select(line => line.TrimEnd()));
         }
     }
 
@@ -226,14 +135,8 @@ namespace XamForms.Controls
         public DateTime DateTime { get; set; }
     }
 
-    /// <summary>A date the calendar marks (shown with * in the month grid).</summary>
+    /// <summary>The type of SpecialDates' items (dates the package's calendar marks).</summary>
     public class SpecialDate
     {
-        public SpecialDate(DateTime date)
-        {
-            Date = date;
-        }
-
-        public DateTime Date { get; set; }
     }
 }

@@ -3,24 +3,16 @@
 // string keys and values; a missing file or key gives the default.
 using Plugin.Settings;
 using System.Collections.Generic;
-using System.IO;
-using Newtonsoft.Json;
 
 namespace Xamarin.Essentials
 {
     public static class Preferences
     {
         const string FileName = "preferences.json";
-        static readonly JsonSerializerSettings readSettings = new JsonSerializerSettings { DateParseHandling = DateParseHandling.None };
 
         public static string Get(string key, string defaultValue)
         {
-            string path = DataFolder.PathOf(FileName);
-            if (!File.Exists(path))
-            {
-                return defaultValue;
-            }
-            var values = JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(path), readSettings);
+            var values = DataFolder.Read<Dictionary<string, string>>(FileName);
             string value;
             return values != null && values.TryGetValue(key, out value) ? value : defaultValue;
         }

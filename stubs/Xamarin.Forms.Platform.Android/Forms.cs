@@ -2,10 +2,9 @@
 // bundle)): it makes the app's main loop (MainLoop.Instance; the thread that pumps it is the main
 // thread) and gives Xamarin.Forms what a platform must: Device.PlatformServices
 // (RuntimePlatform "Android", main-thread dispatch, timers, named font sizes), Device.Info (a
-// 360 x 640 dp phone), Device.Idiom Phone, and in DependencyService the system resources and the
-// store of Application.Properties (DataDirectory/PropertyStore.forms).
-using System;
-using System.IO;
+// 360 x 640 dp phone), Device.Idiom Phone, and in DependencyService the system resources.
+// DataDirectory is the app's data folder, the one the plug-in stand-ins keep their files in.
+using Plugin.Settings;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Platform.Android;
 
@@ -13,29 +12,11 @@ namespace Xamarin.Forms
 {
     public static class Forms
     {
-        static string dataDirectory;
-
         public static bool IsInitialized { get; private set; }
 
-        /// <summary>The services handed to Device.PlatformServices.</summary>
-        public static AndroidPlatformServices PlatformServices { get; private set; }
-
-        /// <summary>The app's private files folder, as the plug-in stand-ins find it: when not set,
-        /// $FENDELOR_DATA_DIR (read on each use), else LocalApplicationData/Fendelor.</summary>
-        public static string DataDirectory
-        {
-            get
-            {
-                if (dataDirectory != null)
-                {
-                    return dataDirectory;
-                }
-                var fromEnvironment = Environment.GetEnvironmentVariable("FENDELOR_DATA_DIR");
-                return !string.IsNullOrEmpty(fromEnvironment) ? fromEnvironment
-                    : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Fendelor");
-            }
-            set { dataDirectory = value; }
-        }
+        /// <summary>The app's private files folder (made if missing): $FENDELOR_DATA_DIR (read on
+        /// each use), else LocalApplicationData/Fendelor.</summary>
+        public static string DataDirectory => DataFolder.Folder;
 
         /// <summary>As the Android head calls it: global::Xamarin.Forms.Forms.Init(this, bundle).</summary>
         public static void Init(object activity, global::Android.OS.Bundle bundle)
@@ -50,16 +31,10 @@ namespace Xamarin.Forms
             {
                 return;
             }
-            PlatformServices = new AndroidPlatformServices(loop);
-            Device.PlatformServices = PlatformServices;
+            Device.PlatformServices = new AndroidPlatformServices(loop);
             Device.Info = new PhoneDeviceInfo();
             Device.SetIdiom(TargetIdiom.Phone);
             DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
-            DependencyService.Register<IDeserializer, Deserializer>();
-            if (Environment.GetEnvironmentVariable("FENDELOR_FORMS_LOG") == "1")
-            {
-                Log.Listeners.Add(new DelegateLogListener((category, message) => Console.Error.WriteLine($"[{category}] {message}")));
-            }
             IsInitialized = true;
         }
     }

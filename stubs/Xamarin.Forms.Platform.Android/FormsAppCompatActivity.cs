@@ -25,8 +25,7 @@ namespace Xamarin.Forms.Platform.Android
         /// <summary>Runs the text screen on the calling thread: see TextDevice.Run.</summary>
         public void Run(TextReader input, TextWriter output)
         {
-            // With no application loaded (OnCreate threw) the screen shows why.
-            (TextDevice ?? (TextDevice = new TextDevice())).Run(input, output);
+            TextDevice.Run(input, output);
         }
 
         protected virtual void OnCreate(Bundle savedInstanceState)
@@ -35,7 +34,7 @@ namespace Xamarin.Forms.Platform.Android
 
         protected void LoadApplication(Application application)
         {
-            (TextDevice ?? (TextDevice = new TextDevice())).Start(application);
+            TextDevice.Start(application);
         }
     }
 }

@@ -65,39 +65,6 @@ namespace Xamarin.Forms.Platform.Android
             }
         }
 
-        public override void Send(SendOrPostCallback d, object state)
-        {
-            if (Thread.CurrentThread == Thread)
-            {
-                d(state);
-                return;
-            }
-            using (var done = new ManualResetEventSlim())
-            {
-                Exception error = null;
-                Post(s =>
-                {
-                    try
-                    {
-                        d(s);
-                    }
-                    catch (Exception e)
-                    {
-                        error = e;
-                    }
-                    finally
-                    {
-                        done.Set();
-                    }
-                }, state);
-                done.Wait();
-                if (error != null)
-                {
-                    System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
-                }
-            }
-        }
-
         public override void OperationStarted()
         {
             Interlocked.Increment(ref operations);
@@ -154,11 +121,7 @@ namespace Xamarin.Forms.Platform.Android
             SynchronizationContext.SetSynchronizationContext(this);
             try
             {
-                action();
-            }
-            catch (Exception e)
-            {
-                Errors.Enqueue(e);
+                Run(action);
             }
             finally
             {

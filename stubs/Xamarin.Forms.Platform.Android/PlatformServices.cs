@@ -1,14 +1,11 @@
 // Stands in for Xamarin.Forms.Platform.Android's AndroidPlatformServices, AndroidTicker,
-// AndroidDeviceInfo, ResourcesProvider and Deserializer: what Forms.Init() hands to Xamarin.Forms
-// (Device.PlatformServices, Device.Info, the system resources and the store of
-// Application.Properties). Main-thread work and timers go to the MainLoop; files live in
-// Forms.DataDirectory.
+// AndroidDeviceInfo and ResourcesProvider: what Forms.Init() hands to Xamarin.Forms
+// (Device.PlatformServices, Device.Info and the system resources). Main-thread work and timers go
+// to the MainLoop. The services that no job of the app reaches (streams, isolated storage, opening
+// a URI, quitting, native sizes: nothing lays the pages out here) throw NotSupportedException.
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Net.Http;
 using System.Reflection;
-using System.Runtime.Serialization;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
@@ -19,7 +16,6 @@ namespace Xamarin.Forms.Platform.Android
 {
     public class AndroidPlatformServices : IPlatformServices
     {
-        static readonly HttpClient http = new HttpClient();
         readonly MainLoop loop;
 
         public AndroidPlatformServices(MainLoop loop)
@@ -32,12 +28,6 @@ namespace Xamarin.Forms.Platform.Android
         public string RuntimePlatform => Device.Android;
 
         public OSAppTheme RequestedTheme => OSAppTheme.Light;
-
-        /// <summary>Device.OpenUri calls, for the screen to show.</summary>
-        public event Action<Uri> UriOpened;
-
-        /// <summary>Application.Quit() was called.</summary>
-        public event Action QuitRequested;
 
         public void BeginInvokeOnMainThread(Action action)
         {
@@ -92,34 +82,29 @@ namespace Xamarin.Forms.Platform.Android
             return Color.Default;
         }
 
-        public async Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken)
+        public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken)
         {
-            var response = await http.GetAsync(uri, cancellationToken).ConfigureAwait(false);
-            response.EnsureSuccessStatusCode();
-            return await response.Content.ReadAsStreamAsync(cancellationToken).ConfigureAwait(false);
+            throw new NotSupportedException();
         }
 
         public IIsolatedStorageFile GetUserStoreForApplication()
         {
-            return new FolderStorage(Forms.DataDirectory);
+            throw new NotSupportedException();
         }
 
         public void OpenUriAction(Uri uri)
         {
-            UriOpened?.Invoke(uri);
+            throw new NotSupportedException();
         }
 
         public void QuitApplication()
         {
-            QuitRequested?.Invoke();
+            throw new NotSupportedException();
         }
 
-        // No native views measure themselves here: a view asks for what its size requests say.
         public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint)
         {
-            double w = view.WidthRequest >= 0 ? view.WidthRequest : Math.Min(widthConstraint, 100);
-            double h = view.HeightRequest >= 0 ? view.HeightRequest : 20;
-            return new SizeRequest(new Size(w, h));
+            throw new NotSupportedException();
         }
     }
 
@@ -172,103 +157,14 @@ namespace Xamarin.Forms.Platform.Android
         public override double ScalingFactor => 3;
     }
 
+    /// <summary>The system styles: none (the app's XAML names none of Device.Styles).</summary>
     class SystemResourcesProvider : ISystemResourcesProvider
     {
-        static readonly ResourceDictionary resources = Build();
+        static readonly ResourceDictionary resources = new ResourceDictionary();
 
         public IResourceDictionary GetSystemResources()
         {
             return resources;
-        }
-
-        static ResourceDictionary Build()
-        {
-            var d = new ResourceDictionary();
-            foreach (var key in new[] { Device.Styles.BodyStyleKey, Device.Styles.TitleStyleKey, Device.Styles.SubtitleStyleKey,
-                Device.Styles.CaptionStyleKey, Device.Styles.ListItemTextStyleKey, Device.Styles.ListItemDetailTextStyleKey })
-            {
-                d[key] = new Style(typeof(Label));
-            }
-            return d;
-        }
-    }
-
-    /// <summary>Keeps Application.Properties in DataDirectory/PropertyStore.forms, written with a
-    /// DataContractSerializer as the Android platform does.</summary>
-    class Deserializer : IDeserializer
-    {
-        const string FileName = "PropertyStore.forms";
-
-        static string PathOf => Path.Combine(Forms.DataDirectory, FileName);
-
-        public Task<IDictionary<string, object>> DeserializePropertiesAsync()
-        {
-            IDictionary<string, object> result = null;
-            try
-            {
-                if (File.Exists(PathOf))
-                {
-                    using (var stream = File.OpenRead(PathOf))
-                    {
-                        var serializer = new DataContractSerializer(typeof(Dictionary<string, object>));
-                        result = (IDictionary<string, object>)serializer.ReadObject(stream);
-                    }
-                }
-            }
-            catch (Exception e)
-            {
-                Log.Warning("Xamarin.Forms PropertyStore", $"Exception while reading Application properties: {e}");
-            }
-            return Task.FromResult(result);
-        }
-
-        public Task SerializePropertiesAsync(IDictionary<string, object> properties)
-        {
-            Directory.CreateDirectory(Forms.DataDirectory);
-            var temp = PathOf + ".tmp";
-            using (var stream = File.Create(temp))
-            {
-                var serializer = new DataContractSerializer(typeof(Dictionary<string, object>));
-                serializer.WriteObject(stream, new Dictionary<string, object>(properties));
-            }
-            File.Move(temp, PathOf, true);
-            return Task.CompletedTask;
-        }
-    }
-
-    /// <summary>The app's isolated storage: a folder.</summary>
-    class FolderStorage : IIsolatedStorageFile
-    {
-        readonly string root;
-
-        public FolderStorage(string root)
-        {
-            this.root = root;
-            Directory.CreateDirectory(root);
-        }
-
-        string Full(string path) => Path.Combine(root, path);
-
-        public Task CreateDirectoryAsync(string path)
-        {
-            Directory.CreateDirectory(Full(path));
-            return Task.CompletedTask;
-        }
-
-        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
-
-        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
-
-        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(Full(path))));
-
-        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access)
-        {
-            return Task.FromResult<Stream>(File.Open(Full(path), mode, access));
-        }
-
-        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share)
-        {
-            return Task.FromResult<Stream>(File.Open(Full(path), mode, access, share));
         }
     }
 }

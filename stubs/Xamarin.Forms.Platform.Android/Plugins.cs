@@ -1,6 +1,9 @@
 // Stands in for the Android parts of the plug-ins: Acr.UserDialogs' toasts, alerts and progress
-// dialogs (UserDialogs.Instance is set to ScreenUserDialogs, which shows them on the text screen)
-// and Xamarin.Essentials' dialer (PhoneDialer.Opened is shown as "-- dialer: NUMBER").
+// dialogs (UserDialogs.Instance is set to ScreenUserDialogs, which shows them on the text screen),
+// Xamarin.Essentials' dialer (PhoneDialer.Opened is shown as "-- dialer: NUMBER") and
+// Plugin.Media's photo picker (CrossMedia.PhotoAsked is shown as "-- photo picker: ...").
+// TextDevice's constructor calls Init after it made itself TextDevice.Current, so from then on a
+// device is there to show them.
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -20,7 +23,8 @@ namespace Xamarin.Forms.Platform.Android
             }
             initialized = true;
             UserDialogs.Instance = new ScreenUserDialogs();
-            Xamarin.Essentials.PhoneDialer.Opened += number => TextDevice.Current?.Notice("-- dialer: " + number);
+            Xamarin.Essentials.PhoneDialer.Opened += number => TextDevice.Current.Notice("-- dialer: " + number);
+            Plugin.Media.CrossMedia.PhotoAsked += () => TextDevice.Current.Notice("-- photo picker: a photo (no photo library on this machine: nothing picked)");
         }
     }
 
@@ -49,7 +53,7 @@ namespace Xamarin.Forms.Platform.Android
 
         public IDisposable Toast(string title, TimeSpan? dismissTimer = null)
         {
-            TextDevice.Current?.Notice("-- toast: " + title);
+            TextDevice.Current.Notice("-- toast: " + title);
             return new Closer(null);
         }
 
@@ -89,13 +93,7 @@ namespace Xamarin.Forms.Platform.Android
         {
             var device = TextDevice.Current;
             var ok = okText ?? "OK";
-            var closer = new Closer(null);
-            if (device == null)
-            {
-                done?.TrySetResult(true);
-                return closer;
-            }
-            object handle = device.OpenDialog("-- alert \"" + (title ?? "") + "\": \"" + message + "\" [" + ok + "]", new[] { ok },
+            object handle = device.OpenDialog(TextDevice.AlertText(title, message, new[] { ok }), new[] { ok },
                 answer =>
                 {
                     if (!string.Equals(answer, ok, StringComparison.OrdinalIgnoreCase))
@@ -135,12 +133,12 @@ namespace Xamarin.Forms.Platform.Android
 
             public void Show()
             {
-                TextDevice.Current?.SetLoading(this, title ?? "");
+                TextDevice.Current.SetLoading(this, title ?? "");
             }
 
             public void Hide()
             {
-                TextDevice.Current?.SetLoading(this, null);
+                TextDevice.Current.SetLoading(this, null);
             }
 
             public void Dispose()

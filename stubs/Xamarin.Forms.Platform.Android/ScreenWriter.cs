@@ -21,8 +21,8 @@ namespace Xamarin.Forms.Platform.Android
     {
         public int Number { get; set; }
 
-        /// <summary>label, entry, editor, search, button, imagebutton, image, tap, picker, date,
-        /// time, checkbox, radio, switch, list, web, chart, calendar, toolbar, ...</summary>
+        /// <summary>label, entry, editor, search, button, image, tap, picker, date, time,
+        /// checkbox, radio, progress, chart, calendar, list, web</summary>
         public string Kind { get; set; }
 
         /// <summary>The x:Name (or StyleId) of the element, when it has one.</summary>
@@ -76,13 +76,6 @@ namespace Xamarin.Forms.Platform.Android
             Scan(page);
             var title = string.IsNullOrEmpty(page.Title) ? "" : " \"" + page.Title + "\"";
             AddLine(null, "== " + page.GetType().Name + title + (tag == null ? "" : " (" + tag + ")"), 0);
-            foreach (var item in page.ToolbarItems)
-            {
-                if (item.IsEnabled)
-                {
-                    Emit(item, "toolbar", null, Quote(item.Text), item.Text, true, 0);
-                }
-            }
             if (page is ContentPage content && content.Content != null)
             {
                 Visit(content.Content, null, 0);
@@ -111,8 +104,7 @@ namespace Xamarin.Forms.Platform.Android
                 case Label label:
                     var text = LabelText(label);
                     collector?.Add(text);
-                    bool tappable = HasTap(label) || (label.FormattedText?.Spans.Any(HasTap) ?? false);
-                    if (tappable)
+                    if (HasTap(label))
                     {
                         Emit(label, "label", name, Quote(text) + " (tap)", text, true, indent);
                     }
@@ -132,10 +124,6 @@ namespace Xamarin.Forms.Platform.Android
                     return;
                 case Button button:
                     Emit(button, "button", name, Quote(button.Text) + Disabled(button), button.Text, true, indent);
-                    return;
-                case ImageButton imageButton:
-                    Emit(imageButton, "imagebutton", name, Quote(ImageName(imageButton.Source)) + Disabled(imageButton),
-                        ImageName(imageButton.Source), true, indent);
                     return;
                 case Image image:
                     if (HasTap(image))
@@ -162,32 +150,14 @@ namespace Xamarin.Forms.Platform.Android
                 case CheckBox check:
                     Emit(check, "checkbox", name, check.IsChecked ? "[x]" : "[ ]", null, true, indent);
                     return;
-                case RadioButton radio:
-                    Emit(radio, "radio", name, (radio.IsChecked ? "(o) " : "( ) ") + Quote(radio.ContentAsString()), radio.ContentAsString(), true, indent);
-                    return;
                 case InputKitCheckBox kitCheck:
                     Emit(kitCheck, "checkbox", name, (kitCheck.IsChecked ? "[x] " : "[ ] ") + Quote(kitCheck.Text), kitCheck.Text, true, indent);
                     return;
                 case InputKitRadioButton kitRadio:
                     Emit(kitRadio, "radio", name, (kitRadio.IsChecked ? "(o) " : "( ) ") + Quote(kitRadio.Text), kitRadio.Text, true, indent);
                     return;
-                case Switch toggle:
-                    Emit(toggle, "switch", name, toggle.IsToggled ? "on" : "off", null, true, indent);
-                    return;
-                case Slider slider:
-                    Emit(slider, "slider", name, slider.Value.ToString(CultureInfo.InvariantCulture), null, false, indent);
-                    return;
-                case Stepper stepper:
-                    Emit(stepper, "stepper", name, stepper.Value.ToString(CultureInfo.InvariantCulture), null, false, indent);
-                    return;
                 case ProgressBar progress:
                     Emit(progress, "progress", name, Math.Round(progress.Progress * 100) + "%", null, false, indent);
-                    return;
-                case ActivityIndicator spinner:
-                    if (spinner.IsRunning)
-                    {
-                        Emit(spinner, "busy", name, "(activity indicator running)", null, false, indent);
-                    }
                     return;
                 case Microcharts.Forms.ChartView chart:
                     var entries = chart.Chart?.Entries ?? Enumerable.Empty<Microcharts.Entry>();
@@ -243,39 +213,17 @@ namespace Xamarin.Forms.Platform.Android
         {
             var templated = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
             var rows = new List<Cell>();
-            if (list.IsGroupingEnabled)
+            for (int i = 0; i < templated.Count; i++)
             {
-                for (int g = 0; g < templated.Count; g++)
-                {
-                    var group = templated.GetGroup(g);
-                    for (int i = 0; i < group.Count; i++)
-                    {
-                        rows.Add(group[i]);
-                    }
-                }
-            }
-            else
-            {
-                for (int i = 0; i < templated.Count; i++)
-                {
-                    rows.Add(templated[i]);
-                }
+                rows.Add(templated[i]);
             }
             Emit(list, "list", name, "(" + rows.Count + (rows.Count == 1 ? " row)" : " rows)"), null, false, indent);
-            if (list.Header is View header)
-            {
-                Visit(header, null, indent + 4);
-            }
             for (int i = 0; i < rows.Count; i++)
             {
                 var row = new Collector(null, false);
                 var line = AddLine(null, "", indent + 4);
                 Cell(rows[i], row, indent + 6);
                 line.Text = "[" + i + "] " + row.Text;
-            }
-            if (list.Footer is View footer)
-            {
-                Visit(footer, null, indent + 4);
             }
         }
 
@@ -287,14 +235,6 @@ namespace Xamarin.Forms.Platform.Android
                 case TextCell text:
                     row.Add(text.Text);
                     row.Add(text.Detail);
-                    break;
-                case EntryCell entry:
-                    row.Add(entry.Label);
-                    row.Add(entry.Text);
-                    break;
-                case SwitchCell toggle:
-                    row.Add(toggle.Text);
-                    row.Add(toggle.On ? "on" : "off");
                     break;
                 case ViewCell view when view.View != null:
                     Visit(view.View, row, indent);
@@ -374,7 +314,7 @@ namespace Xamarin.Forms.Platform.Android
             {
                 return OneLine(string.Concat(label.FormattedText.Spans.Select(s => s.Text)));
             }
-            return OneLine(label.TextType == TextType.Html ? WebText.ToText(label.Text) : label.Text);
+            return OneLine(label.Text);
         }
 
         static string InputText(InputView input, bool password)
@@ -386,7 +326,7 @@ namespace Xamarin.Forms.Platform.Android
             {
                 shown += " placeholder " + Quote(placeholder);
             }
-            if (input.IsReadOnly || !input.IsEnabled)
+            if (!input.IsEnabled)
             {
                 shown += " (read-only)";
             }
@@ -395,17 +335,8 @@ namespace Xamarin.Forms.Platform.Android
 
         static string CalendarText(XamForms.Controls.Calendar calendar)
         {
-            var month = calendar.StartDate;
-            var text = month.ToString("MMMM yyyy", CultureInfo.InvariantCulture) + ", selected "
+            return calendar.StartDate.ToString("MMMM yyyy", CultureInfo.InvariantCulture) + ", selected "
                 + (calendar.SelectedDate?.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) ?? "none");
-            var marked = (calendar.SpecialDates ?? new List<XamForms.Controls.SpecialDate>())
-                .Select(s => s.Date.Date).Where(d => d.Year == month.Year && d.Month == month.Month)
-                .Distinct().OrderBy(d => d).Select(d => d.Day.ToString(CultureInfo.InvariantCulture)).ToList();
-            if (marked.Count > 0)
-            {
-                text += ", marked days " + string.Join(" ", marked);
-            }
-            return text;
         }
 
         public static bool HasTap(object element)

@@ -4,8 +4,7 @@
 //
 // API (a typed session and a test take the same path):
 //     var device = new TextDevice();         // calls Forms.Init()
-//     string screen = device.Start(() => new App()); // makes the app on the main loop, SendStart,
-//                                            // runs until idle, prints the top page
+//     string screen = device.Start(app);     // SendStart, runs until idle, prints the top page
 //     screen = device.Do("tap 3");           // one command, runs until idle, prints again
 //     device.Screen / device.Items           // the last screen and its numbered elements
 //     device.Run(Console.In, Console.Out);   // the console loop: prints the screen, then reads
@@ -19,10 +18,10 @@
 //
 // After start and after each command the device runs the queued UI work and waits until the app
 // is idle: no posted work, async void handler, timer or HTTP request pending (an async void handler
-// that awaits an open alert does not count), for at most $FENDELOR_IDLE_SECONDS (10 s). Then it
-// prints the top page (popup over modal over navigation), then what came up since the last print:
-// toasts, loading dialogs, alerts, action sheets, prompts, the dialer, opened URIs, and exceptions
-// thrown by the app's work ("! exception: ..."). Xamarin.Forms keeps its state in statics, so one
+// that awaits an open alert does not count), for at most IdleCap (10 s). Then it prints the top
+// page (popup over modal over navigation), then what came up since the last print: toasts,
+// loading dialogs, alerts, action sheets, the dialer, the photo picker, and exceptions thrown by
+// the app's work ("! exception: ..."). Xamarin.Forms keeps its state in statics, so one
 // device runs at a time in a process (tests that use it must not run in parallel).
 using System;
 using System.Collections.Generic;
@@ -52,8 +51,6 @@ namespace Xamarin.Forms.Platform.Android
         {
             Forms.Init();
             loop = MainLoop.Instance;
-            var seconds = Environment.GetEnvironmentVariable("FENDELOR_IDLE_SECONDS");
-            IdleCap = TimeSpan.FromSeconds(double.TryParse(seconds, NumberStyles.Float, CultureInfo.InvariantCulture, out var s) ? s : 10);
             if (Current != null)
             {
                 // A device made after another (the next test) starts with no popups left over.
@@ -69,9 +66,6 @@ namespace Xamarin.Forms.Platform.Android
             Current = this;
             MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, OnAlert);
             MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, OnActionSheet);
-            MessagingCenter.Subscribe<Page, PromptArguments>(this, Page.PromptSignalName, OnPrompt);
-            Forms.PlatformServices.UriOpened += OnUriOpened;
-            Forms.PlatformServices.QuitRequested += OnQuitRequested;
             Plugins.Init();
         }
 
@@ -81,7 +75,7 @@ namespace Xamarin.Forms.Platform.Android
         public Application App { get; private set; }
 
         /// <summary>How long a command may keep the app busy before the screen is printed anyway.</summary>
-        public TimeSpan IdleCap { get; set; }
+        public TimeSpan IdleCap { get; set; } = TimeSpan.FromSeconds(10);
 
         /// <summary>The last printed screen.</summary>
         public string Screen { get; private set; }
@@ -89,11 +83,11 @@ namespace Xamarin.Forms.Platform.Android
         /// <summary>The numbered elements of the last screen (Items[N - 1] is number N).</summary>
         public IReadOnlyList<ScreenItem> Items => items;
 
-        /// <summary>True after "quit" or Application.Quit().</summary>
+        /// <summary>True after "quit".</summary>
         public bool HasQuit { get; private set; }
 
         /// <summary>The page on top: the top popup, else the top modal page, else the main page,
-        /// each down to the current page of a NavigationPage, TabbedPage or CarouselPage.</summary>
+        /// each down to the current page of a NavigationPage.</summary>
         public Page TopPage
         {
             get
@@ -114,19 +108,6 @@ namespace Xamarin.Forms.Platform.Android
                 var modal = App?.NavigationProxy?.ModalStack;
                 return modal != null && modal.Count > 0 ? modal[modal.Count - 1] : App?.MainPage;
             }
-        }
-
-        /// <summary>Makes the app on the main loop (so that async work its pages start in their
-        /// constructors comes back to the loop), then starts it as Start(Application) does.</summary>
-        public string Start(Func<Application> create)
-        {
-            Application app = null;
-            loop.Invoke(() => app = create());
-            if (app == null)
-            {
-                return Settle();
-            }
-            return Start(app);
         }
 
         /// <summary>Shows app on the device (as LoadApplication and OnStart do) and prints the screen.</summary>
@@ -160,7 +141,7 @@ namespace Xamarin.Forms.Platform.Android
 
         /// <summary>The console loop: prints the screen, then runs each line of input as a command
         /// ("> command" echoed before its screen) until quit or the end of input (which, like quit,
-        /// sends the app OnSleep and so saves Application.Properties).</summary>
+        /// sends the app OnSleep).</summary>
         public void Run(TextReader input, TextWriter output)
         {
             // What the app writes to the console goes where Android sends it (logcat): here to
@@ -329,9 +310,6 @@ namespace Xamarin.Forms.Platform.Android
             switch (page)
             {
                 case NavigationPage navigation: return navigation.CurrentPage;
-                case TabbedPage tabbed: return tabbed.CurrentPage;
-                case CarouselPage carousel: return carousel.CurrentPage;
-                case FlyoutPage flyout: return flyout.IsPresented ? flyout.Flyout : flyout.Detail;
                 default: return null;
             }
         }
@@ -525,38 +503,19 @@ namespace Xamarin.Forms.Platform.Android
         {
             switch (item.Element)
             {
-                case ToolbarItem toolbar:
-                    ((IMenuItemController)toolbar).Activate();
-                    return;
                 case Button button:
                     Enabled(button);
                     ((IButtonController)button).SendPressed();
                     ((IButtonController)button).SendReleased();
                     ((IButtonController)button).SendClicked();
                     return;
-                case ImageButton imageButton:
-                    Enabled(imageButton);
-                    ((IButtonController)imageButton).SendPressed();
-                    ((IButtonController)imageButton).SendReleased();
-                    ((IButtonController)imageButton).SendClicked();
-                    return;
                 case CheckBox _:
-                case RadioButton _:
-                case Switch _:
                 case InputKitCheckBox _:
                 case InputKitRadioButton _:
                     Check(item);
                     return;
                 case ListView _:
                     throw new CommandException("tap a row with: row " + item.Number + " INDEX");
-                case Label label when !ScreenWriter.HasTap(label) && label.FormattedText != null:
-                    var spans = label.FormattedText.Spans.SelectMany(s => s.GestureRecognizers.OfType<TapGestureRecognizer>()).ToList();
-                    if (spans.Count > 0)
-                    {
-                        spans.ForEach(t => t.SendTapped(label));
-                        return;
-                    }
-                    break;
             }
             // The element, or the nearest ancestor, that has a TapGestureRecognizer gets the tap.
             for (var element = item.Element as Element; element != null; element = element.Parent)
@@ -581,14 +540,7 @@ namespace Xamarin.Forms.Platform.Android
             {
                 throw new CommandException(item.Number + " (" + item.Kind + ") is not a text field");
             }
-            if (!input.IsEnabled || input.IsReadOnly)
-            {
-                throw new CommandException(item.Number + " is read-only");
-            }
-            if (input.MaxLength >= 0 && text.Length > input.MaxLength)
-            {
-                text = text.Substring(0, input.MaxLength);
-            }
+            Enabled(input);
             input.Text = text;
             switch (input)
             {
@@ -673,14 +625,6 @@ namespace Xamarin.Forms.Platform.Android
                     Enabled(check);
                     check.IsChecked = !check.IsChecked;
                     return;
-                case RadioButton radio:
-                    Enabled(radio);
-                    radio.IsChecked = true;
-                    return;
-                case Switch toggle:
-                    Enabled(toggle);
-                    toggle.IsToggled = !toggle.IsToggled;
-                    return;
                 case InputKitCheckBox kitCheck:
                     Enabled(kitCheck);
                     kitCheck.Tap();
@@ -690,7 +634,7 @@ namespace Xamarin.Forms.Platform.Android
                     kitRadio.Tap();
                     return;
                 default:
-                    throw new CommandException(item.Number + " (" + item.Kind + ") is not a check box, radio button or switch");
+                    throw new CommandException(item.Number + " (" + item.Kind + ") is not a check box or radio button");
             }
         }
 
@@ -706,20 +650,7 @@ namespace Xamarin.Forms.Platform.Android
             }
             Enabled(list);
             var templated = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
-            if (list.IsGroupingEnabled)
-            {
-                for (int g = 0; g < templated.Count; g++)
-                {
-                    var group = templated.GetGroup(g);
-                    if (index < group.Count)
-                    {
-                        list.NotifyRowTapped(g, index, group[index]);
-                        return;
-                    }
-                    index -= group.Count;
-                }
-            }
-            else if (index >= 0 && index < templated.Count)
+            if (index >= 0 && index < templated.Count)
             {
                 list.NotifyRowTapped(0, index, templated[index]);
                 return;
@@ -798,7 +729,7 @@ namespace Xamarin.Forms.Platform.Android
                 buttons.Add(args.Accept);
             }
             buttons.Add(args.Cancel);
-            OpenDialog("-- alert " + Quoted(args.Title) + ": " + Quoted(args.Message) + " [" + string.Join("] [", buttons) + "]", buttons,
+            OpenDialog(AlertText(args.Title, args.Message, buttons), buttons,
                 answer =>
                 {
                     if (args.Accept != null && string.Equals(answer, args.Accept, StringComparison.OrdinalIgnoreCase))
@@ -841,36 +772,16 @@ namespace Xamarin.Forms.Platform.Android
                 () => args.SetResult(args.Cancel));
         }
 
-        void OnPrompt(Page sender, PromptArguments args)
-        {
-            OpenDialog("-- prompt " + Quoted(args.Title) + ": " + Quoted(args.Message) + " placeholder " + Quoted(args.Placeholder)
-                + " (answer TEXT, or answer " + args.Cancel + ")", new[] { "TEXT", args.Cancel },
-                answer =>
-                {
-                    args.SetResult(string.Equals(answer, args.Cancel, StringComparison.OrdinalIgnoreCase) ? null : answer);
-                    return true;
-                },
-                () => args.SetResult(null));
-        }
-
-        void OnUriOpened(Uri uri)
-        {
-            Notice("-- open: " + uri);
-        }
-
-        void OnQuitRequested()
-        {
-            HasQuit = true;
-            Notice("-- quit");
-        }
-
         void Detach()
         {
             MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
             MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
-            MessagingCenter.Unsubscribe<Page, PromptArguments>(this, Page.PromptSignalName);
-            Forms.PlatformServices.UriOpened -= OnUriOpened;
-            Forms.PlatformServices.QuitRequested -= OnQuitRequested;
+        }
+
+        /// <summary>How an alert shows: -- alert "TITLE": "MESSAGE" [BUTTON] [BUTTON].</summary>
+        internal static string AlertText(string title, string message, IEnumerable<string> buttons)
+        {
+            return "-- alert " + Quoted(title) + ": " + Quoted(message) + " [" + string.Join("] [", buttons) + "]";
         }
 
         static string Quoted(string text)

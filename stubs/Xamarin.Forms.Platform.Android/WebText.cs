@@ -1,7 +1,6 @@
-// Stands in for Android's WebView (WebViewRenderer): it loads the page at a WebView's source
-// (UrlWebViewSource: fetched with HttpClient; HtmlWebViewSource: its Html), raises Navigating and
-// Navigated as the renderer does, and keeps the page as plain text (HtmlAgilityPack), one line per
-// block element, for the screen.
+// Stands in for Android's WebView (WebViewRenderer): it loads the page at a WebView's source (a
+// UrlWebViewSource, fetched with HttpClient), raises Navigating and Navigated as the renderer does,
+// and keeps the page as plain text (HtmlAgilityPack), one line per block element, for the screen.
 using System;
 using System.Net.Http;
 using System.Runtime.CompilerServices;
@@ -27,17 +26,16 @@ namespace Xamarin.Forms.Platform.Android
         public void Update(WebView web)
         {
             var source = web.Source;
-            object key = (object)(source as UrlWebViewSource)?.Url ?? (source as HtmlWebViewSource)?.Html;
-            if (loaded.TryGetValue(web, out var page) && Equals(page.Key, key))
+            var url = (source as UrlWebViewSource)?.Url;
+            if (loaded.TryGetValue(web, out var page) && page.Url == url)
             {
                 return;
             }
-            loaded.AddOrUpdate(web, new Loaded { Key = key, Text = "" });
-            if (key == null)
+            loaded.AddOrUpdate(web, new Loaded { Url = url, Text = "" });
+            if (url == null)
             {
                 return;
             }
-            var url = (source as UrlWebViewSource)?.Url ?? (source as HtmlWebViewSource)?.BaseUrl ?? "about:blank";
             var navigating = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, source, url);
             ((IWebViewController)web).SendNavigating(navigating);
             if (navigating.Cancel)
@@ -48,20 +46,19 @@ namespace Xamarin.Forms.Platform.Android
             string text;
             try
             {
-                var html = source is UrlWebViewSource ? http.GetStringAsync(url).GetAwaiter().GetResult() : (string)key;
-                text = ToText(html);
+                text = ToText(http.GetStringAsync(url).GetAwaiter().GetResult());
             }
             catch (Exception e)
             {
                 result = e is TaskCanceledException ? WebNavigationResult.Timeout : WebNavigationResult.Failure;
                 text = "(page not loaded: " + e.Message + ")";
             }
-            loaded.AddOrUpdate(web, new Loaded { Key = key, Text = text });
+            loaded.AddOrUpdate(web, new Loaded { Url = url, Text = text });
             ((IWebViewController)web).SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, source, url, result));
         }
 
         /// <summary>The visible text of an HTML page: one line per block, spaces collapsed.</summary>
-        public static string ToText(string html)
+        static string ToText(string html)
         {
             var document = new HtmlDocument();
             document.LoadHtml(html ?? "");
@@ -116,7 +113,7 @@ namespace Xamarin.Forms.Platform.Android
 
         class Loaded
         {
-            public object Key;
+            public string Url;
             public string Text;
         }
     }

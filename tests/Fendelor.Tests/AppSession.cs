@@ -26,7 +26,6 @@ namespace Fendelor.Tests
             folder = Path.Combine(Path.GetTempPath(), "fendelor-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             Environment.SetEnvironmentVariable("FENDELOR_DATA_DIR", folder);
-            Forms.DataDirectory = folder;
 
             string testBin = AppContext.BaseDirectory;
             string root = testBin;

@@ -1,19 +1,13 @@
 // Stand-in for the Rg.Plugins.Popup package (not served by any registry here): the popup stack
 // that PopupNavigation.Instance exposes.
-using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Rg.Plugins.Popup.Events;
 using Rg.Plugins.Popup.Pages;
 
 namespace Rg.Plugins.Popup.Contracts
 {
     public interface IPopupNavigation
     {
-        event EventHandler<PopupNavigationEventArgs> Pushed;
-
-        event EventHandler<PopupNavigationEventArgs> Popped;
-
         /// <summary>The open popups, bottom first; the last one is on top.</summary>
         IReadOnlyList<PopupPage> PopupStack { get; }
 

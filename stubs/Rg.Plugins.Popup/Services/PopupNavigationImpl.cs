@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Rg.Plugins.Popup.Contracts;
-using Rg.Plugins.Popup.Events;
 using Rg.Plugins.Popup.Pages;
 using Xamarin.Forms;
 
@@ -16,10 +15,6 @@ namespace Rg.Plugins.Popup.Services
     {
         readonly object locker = new object();
         readonly List<PopupPage> stack = new List<PopupPage>();
-
-        public event EventHandler<PopupNavigationEventArgs> Pushed;
-
-        public event EventHandler<PopupNavigationEventArgs> Popped;
 
         public IReadOnlyList<PopupPage> PopupStack
         {
@@ -50,7 +45,6 @@ namespace Rg.Plugins.Popup.Services
             {
                 page.Parent = Application.Current?.MainPage;
                 page.SendAppearing();
-                Pushed?.Invoke(this, new PopupNavigationEventArgs(page, animate));
             });
         }
 
@@ -66,7 +60,7 @@ namespace Rg.Plugins.Popup.Services
                 page = stack[stack.Count - 1];
                 stack.RemoveAt(stack.Count - 1);
             }
-            return OnMainThread(() => Remove(page, animate));
+            return OnMainThread(() => Remove(page));
         }
 
         public Task PopAllAsync(bool animate = true)
@@ -85,32 +79,21 @@ namespace Rg.Plugins.Popup.Services
             {
                 for (int i = pages.Length - 1; i >= 0; i--)
                 {
-                    Remove(pages[i], animate);
+                    Remove(pages[i]);
                 }
             });
         }
 
-        void Remove(PopupPage page, bool animate)
+        void Remove(PopupPage page)
         {
             page.SendDisappearing();
             page.Parent = null;
-            Popped?.Invoke(this, new PopupNavigationEventArgs(page, animate));
         }
 
-        // The package runs its page work on the main thread; this runs it inline when already
-        // there, or when no platform has set Device.PlatformServices (its getter then throws).
+        // The package runs its page work on the main thread; this runs it inline when already there.
         static Task OnMainThread(Action action)
         {
-            bool invokeRequired;
-            try
-            {
-                invokeRequired = Device.IsInvokeRequired;
-            }
-            catch (InvalidOperationException)
-            {
-                invokeRequired = false;
-            }
-            if (invokeRequired)
+            if (Device.IsInvokeRequired)
             {
                 return Device.InvokeOnMainThreadAsync(action);
             }
