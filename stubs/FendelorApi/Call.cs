@@ -1,5 +1,7 @@
 // Stand-in for the Fendelor web API: one request as the route handlers see it (its query, the
-// agent its api key names, its own host for the links it hands out) and the JSON reply writer.
+// agent its api key names, the lead it names, its own host for the links it hands out) and the
+// JSON reply writer.
+using System.Net;
 using System.Text.Encodings.Web;
 using System.Text.Json;
 
@@ -8,6 +10,9 @@ namespace FendelorApi
     public class Call
     {
         static readonly JsonSerializerOptions JsonOptions = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+
+        /// <summary>The reply of a route for one lead when the api key or the lead is unknown.</summary>
+        static readonly object NoLead = new { status = 0, message = "Lead not found" };
 
         public Call(HttpContext http, Store store)
         {
@@ -31,8 +36,34 @@ namespace FendelorApi
             return Store.AgentByKey(key == "" ? Q("api_key") : key, Q("userId"));
         }
 
+        /// <summary>
+        /// A route for the lead named by "customerId": the body runs with the api key's agent and
+        /// the lead when the agent may see it, else the reply is the failure given (or NoLead).
+        /// </summary>
+        public static Func<Call, IResult> ForLead(Func<Call, Agent, Lead, IResult> body, object failure = null)
+        {
+            return c =>
+            {
+                var agent = c.Agent();
+                var lead = agent == null ? null : c.Store.LeadFor(agent, c.Q("customerId"));
+                return lead == null ? Json(failure ?? NoLead) : body(c, agent, lead);
+            };
+        }
+
         /// <summary>This API's address as the caller reached it, e.g. "http://127.0.0.1:5187".</summary>
         public string BaseUrl => Http.Request.Scheme + "://" + Http.Request.Host;
+
+        /// <summary>The page of a listing on this API (its picture is this plus "/image").</summary>
+        public string ListingUrl(string listingId)
+        {
+            return BaseUrl + "/listing/" + Uri.EscapeDataString(listingId);
+        }
+
+        /// <summary>Text made safe for an HTML page; null gives "".</summary>
+        public static string Html(string text)
+        {
+            return WebUtility.HtmlEncode(text ?? "");
+        }
 
         public static string Serialize(object value)
         {

@@ -24,39 +24,23 @@ NoteRoutes.Add(routes);
 PropertyRoutes.Add(routes);
 MailRoutes.Add(routes);
 
-app.MapGet("/Buyer/USER/{method}", (string method, HttpContext http) =>
+// One request at a time reads or changes the store.
+IResult Serve(HttpContext http, Func<Call, IResult> handler)
 {
-    Func<Call, IResult> handler;
-    if (!routes.TryGetValue(method, out handler))
-    {
-        return Results.NotFound();
-    }
     lock (store)
     {
         return handler(new Call(http, store));
     }
-});
-app.MapGet("/mailbox_mobile_message", (HttpContext http) =>
+}
+
+app.MapGet("/Buyer/USER/{method}", (string method, HttpContext http) =>
 {
-    lock (store)
-    {
-        return MailRoutes.MessagePage(new Call(http, store));
-    }
+    Func<Call, IResult> handler;
+    return routes.TryGetValue(method, out handler) ? Serve(http, handler) : Results.NotFound();
 });
-app.MapGet("/listing/{id}", (string id, HttpContext http) =>
-{
-    lock (store)
-    {
-        return PropertyRoutes.ListingPage(new Call(http, store), id);
-    }
-});
-app.MapGet("/listing/{id}/image", (string id, HttpContext http) =>
-{
-    lock (store)
-    {
-        return PropertyRoutes.ListingImage(new Call(http, store), id);
-    }
-});
+app.MapGet("/mailbox_mobile_message", (HttpContext http) => Serve(http, MailRoutes.MessagePage));
+app.MapGet("/listing/{id}", (string id, HttpContext http) => Serve(http, c => PropertyRoutes.ListingPage(c, id)));
+app.MapGet("/listing/{id}/image", (string id, HttpContext http) => Serve(http, c => PropertyRoutes.ListingImage(c, id)));
 
 app.Lifetime.ApplicationStarted.Register(() => Console.WriteLine("FendelorApi listening on " + string.Join(", ", app.Urls)));
 app.Run();

@@ -1,5 +1,6 @@
 // Stand-in for the Fendelor web API: the in-memory store, loaded from seed.json at start, and the
-// helpers every route uses (the agent of an api key, the agent's leads, lead rows, activity).
+// helpers every route uses (the agent of an api key, the agent's leads, the rows of leads,
+// reminders, notes and agents as the replies carry them, activity).
 using System.Globalization;
 using System.Text.Json;
 
@@ -10,14 +11,11 @@ namespace FendelorApi
         public string UserId { get; set; }
         public string BrokerId { get; set; }
         public string CompanyId { get; set; }
-        public string Brokerage { get; set; }
         public string Email { get; set; }
         public string Password { get; set; }
         public string ApiKey { get; set; }
         public string FirstName { get; set; }
         public string LastName { get; set; }
-        public string RoleId { get; set; }
-        public string RoleName { get; set; }
         public List<string> Domains { get; set; } = new List<string>();
         public string MailPid { get; set; }
         public string FcmToken { get; set; }
@@ -31,14 +29,10 @@ namespace FendelorApi
         public string Uid { get; set; }
         public string Folder { get; set; }
         public List<string> To { get; set; } = new List<string>();
-        public List<string> ReplyTo { get; set; } = new List<string>();
         public string From { get; set; }
         public string Date { get; set; }
         public string Subject { get; set; }
         public string Body { get; set; }
-        public bool Unread { get; set; }
-        public bool Answered { get; set; }
-        public string CustomerId { get; set; }
         public List<MailAttachment> Attachments { get; set; } = new List<MailAttachment>();
     }
 
@@ -86,22 +80,18 @@ namespace FendelorApi
         public string Email { get; set; }
         public string Address { get; set; }
         public string City { get; set; }
-        public string State { get; set; }
-        public string Zip { get; set; }
         public string LeadType { get; set; }
         public string LeadStatusId { get; set; }
         public string StatusDate { get; set; }
         public string LastCallStatus { get; set; }
         public int CallAttempts { get; set; }
         public bool Online { get; set; }
-        public string LastLogin { get; set; }
         public int LoginCount { get; set; }
         public string RegDateTime { get; set; }
         public string LastTouchDate { get; set; }
         public string Domain { get; set; }
         public string LeadSource { get; set; }
         public string Price { get; set; }
-        public string Budget { get; set; }
         public int HelpCount { get; set; }
         public List<string> LabelIds { get; set; } = new List<string>();
         public List<SavedListing> Saved { get; set; } = new List<SavedListing>();
@@ -114,7 +104,6 @@ namespace FendelorApi
     public class SavedListing
     {
         public string ListingId { get; set; }
-        public string SavedOn { get; set; }
         public bool Favourite { get; set; }
     }
 
@@ -122,7 +111,6 @@ namespace FendelorApi
     {
         public string ListingId { get; set; }
         public int Count { get; set; }
-        public string LastViewed { get; set; }
     }
 
     /// <summary>A note the lead left on the web site (section "1" of the notes page).</summary>
@@ -138,7 +126,6 @@ namespace FendelorApi
     {
         public string NoteId { get; set; }
         public string CustomerId { get; set; }
-        public string UserId { get; set; }
         public string Notes { get; set; }
         public string NoteDate { get; set; }
         public string NoteTime { get; set; }
@@ -156,14 +143,12 @@ namespace FendelorApi
         public string RemTypeName { get; set; }
         public string RemDetails { get; set; }
         public string RemDateTime { get; set; }
-        public string SetAnytime { get; set; }
         public string Interval { get; set; }
-        public string CreatedOn { get; set; }
     }
 
+    /// <summary>An appointment the app stored (kept, not read back).</summary>
     public class CalendarEvent
     {
-        public string EventId { get; set; }
         public string CustomerId { get; set; }
         public string UserId { get; set; }
         public string Name { get; set; }
@@ -177,15 +162,13 @@ namespace FendelorApi
     {
         public string ActivityId { get; set; }
         public string CustomerId { get; set; }
-        public string UserId { get; set; }
-        public string Kind { get; set; }
         public string Message { get; set; }
         public string CreatedOn { get; set; }
     }
 
+    /// <summary>An SMS the app sent (kept, not read back).</summary>
     public class Sms
     {
-        public string SmsId { get; set; }
         public string CustomerId { get; set; }
         public string UserId { get; set; }
         public string MobileNo { get; set; }
@@ -193,9 +176,9 @@ namespace FendelorApi
         public string SentOn { get; set; }
     }
 
+    /// <summary>App feedback an agent sent (kept, not read back).</summary>
     public class Feedback
     {
-        public string FeedbackId { get; set; }
         public string UserId { get; set; }
         public string Text { get; set; }
         public string SentOn { get; set; }
@@ -272,17 +255,23 @@ namespace FendelorApi
             return Agents.FirstOrDefault(a => a.UserId == userId);
         }
 
+        /// <summary>The agents of the agent's company, the agent included.</summary>
+        public List<Agent> Colleagues(Agent agent)
+        {
+            return Agents.Where(a => a.CompanyId == agent.CompanyId).ToList();
+        }
+
+        /// <summary>The agent's leads, newest first; none for no agent (a wrong api key).</summary>
         public List<Lead> LeadsOf(Agent agent)
         {
-            return Leads.Where(l => l.AgentId == agent.UserId).OrderByDescending(l => Date(l.RegDateTime)).ToList();
+            return agent == null ? new List<Lead>() : Leads.Where(l => l.AgentId == agent.UserId).OrderByDescending(l => Date(l.RegDateTime)).ToList();
         }
 
         /// <summary>A lead the agent may see: any lead of an agent of the same company.</summary>
         public Lead LeadFor(Agent agent, string customerId)
         {
             var lead = Leads.FirstOrDefault(l => l.CustomerId == customerId);
-            var owner = lead == null ? null : AgentById(lead.AgentId);
-            return owner != null && owner.CompanyId == agent.CompanyId ? lead : null;
+            return lead != null && Colleagues(agent).Any(a => a.UserId == lead.AgentId) ? lead : null;
         }
 
         public List<Label> LabelsOf(Agent agent)
@@ -301,10 +290,13 @@ namespace FendelorApi
             return status == null ? "" : status.StatusName;
         }
 
-        /// <summary>The agent's reminders: those set for the agent and those the agent set.</summary>
+        /// <summary>
+        /// The agent's reminders, soonest first: those set for the agent and those the agent set;
+        /// none for no agent.
+        /// </summary>
         public List<Reminder> RemindersOf(Agent agent)
         {
-            return Reminders.Where(r => r.AgentId == agent.UserId || r.UserId == agent.UserId).OrderBy(r => Date(r.RemDateTime)).ToList();
+            return agent == null ? new List<Reminder>() : Reminders.Where(r => r.AgentId == agent.UserId || r.UserId == agent.UserId).OrderBy(r => Date(r.RemDateTime)).ToList();
         }
 
         public List<Reminder> RemindersOfLead(Lead lead)
@@ -322,21 +314,18 @@ namespace FendelorApi
             return Listings.FirstOrDefault(l => l.ListingId == listingId);
         }
 
-        /// <summary>Records what happened to a lead, touches it, and returns the entry.</summary>
-        public Activity AddActivity(Lead lead, Agent agent, string kind, string message)
+        /// <summary>Records what happened to a lead and touches it.</summary>
+        public void AddActivity(Lead lead, string message)
         {
             var activity = new Activity
             {
                 ActivityId = NextId(Activities, a => a.ActivityId, 1),
                 CustomerId = lead.CustomerId,
-                UserId = agent == null ? "" : agent.UserId,
-                Kind = kind,
                 Message = message,
                 CreatedOn = Now()
             };
             Activities.Add(activity);
             lead.LastTouchDate = activity.CreatedOn;
-            return activity;
         }
 
         /// <summary>
@@ -350,8 +339,6 @@ namespace FendelorApi
             {
                 ActivityId = "reg-" + lead.CustomerId,
                 CustomerId = lead.CustomerId,
-                UserId = lead.AgentId,
-                Kind = "new",
                 Message = "New lead registered on " + lead.Domain + " (" + lead.LeadSource + ")",
                 CreatedOn = lead.RegDateTime
             });
@@ -376,81 +363,62 @@ namespace FendelorApi
         }
 
         /// <summary>
-        /// One lead as the list replies carry it: the LeadsDetailss fields the cards read, plus the
-        /// FilterModelNew / CusLeadsList fields the filter, domain and online lists read.
+        /// One lead as the list replies carry it (GetLeadsList, newFilteroptionDetails, DomainList,
+        /// LeadsListDisplay, onlineuserList): the fields the lead cards, the filters and the online
+        /// list read.
         /// </summary>
-        public Dictionary<string, object> LeadRow(Lead lead)
+        public static Dictionary<string, object> LeadRow(Lead lead)
         {
-            var agent = AgentById(lead.AgentId);
             var reg = Date(lead.RegDateTime);
-            var labels = string.Join(",", lead.LabelIds);
-            var lastNote = NotesOfLead(lead).FirstOrDefault();
             return new Dictionary<string, object>
             {
                 ["CustomerId"] = lead.CustomerId,
                 ["FirstName"] = lead.FirstName,
                 ["LastName"] = lead.LastName,
-                ["PhoneNo"] = string.IsNullOrEmpty(lead.Phone) ? lead.Mobile : lead.Phone,
-                ["MobileNo"] = lead.Mobile,
-                ["EmailID"] = lead.Email,
                 ["Address"] = lead.Address,
-                ["City"] = lead.City,
-                ["State"] = lead.State,
-                ["Zip"] = lead.Zip,
                 ["LeadType"] = lead.LeadType,
                 ["LeadtypeID"] = lead.LeadType,
                 ["LeadStatusId"] = lead.LeadStatusId,
-                ["StatusId"] = lead.LeadStatusId,
-                ["leadStatusName"] = StatusName(lead.LeadStatusId),
                 ["view_count"] = lead.Viewed.Count.ToString(),
                 ["save_count"] = lead.Saved.Count.ToString(),
                 ["favcount"] = lead.Saved.Count(s => s.Favourite).ToString(),
                 ["helpcount"] = lead.HelpCount.ToString(),
-                ["reg_date"] = reg.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture),
                 ["reg_datetime"] = lead.RegDateTime,
                 ["Duration"] = Duration(reg),
-                ["Calculation"] = ((long)Math.Max(0, (DateTime.Now - reg).TotalMinutes)).ToString(),
                 ["Leadsourcename"] = lead.LeadSource,
                 ["fld_price"] = lead.Price,
-                ["Budget"] = lead.Budget,
                 ["On_Off_message"] = lead.Online ? "Online" : "Offline",
-                ["On_Off_status"] = lead.Online ? "1" : "0",
-                ["LastLoginDateTime"] = lead.LastLogin,
-                ["LabelIds"] = labels,
-                ["LabelID"] = labels,
-                ["web_site"] = lead.Domain,
-                ["domainName"] = lead.Domain,
-                ["brokerId"] = agent == null ? "" : agent.BrokerId,
-                ["brokerageName"] = agent == null ? "" : agent.Brokerage,
-                ["AgentID"] = lead.AgentId,
-                ["Agent1"] = agent == null ? "" : agent.Name,
-                ["Notes"] = lastNote == null ? "" : lastNote.Notes,
-                ["EmailEvent"] = Agents.Sum(a => a.Mailbox.Count(m => m.CustomerId == lead.CustomerId && m.Folder == "SENT")).ToString(),
-                ["TextEvent"] = SmsSent.Count(s => s.CustomerId == lead.CustomerId).ToString(),
-                ["PropertyEvent"] = lead.Viewed.Sum(v => v.Count).ToString(),
-                ["FavoriteEvent"] = lead.Saved.Count(s => s.Favourite).ToString()
+                ["LabelIds"] = string.Join(",", lead.LabelIds)
             };
         }
 
-        /// <summary>A reminder as the lists read it (ModuleInfo, agentReminderList, LeadReminder).</summary>
-        public Dictionary<string, object> ReminderRow(Reminder r)
+        /// <summary>A reminder as the lists read it (ModuleInfo, LeadReminder, agentReminderList).</summary>
+        public static Dictionary<string, object> ReminderRow(Reminder r)
         {
-            var agent = AgentById(r.AgentId);
             return new Dictionary<string, object>
             {
                 ["LeadRemId"] = r.ReminderId,
-                ["CustomerId"] = r.CustomerId,
                 ["RemType"] = r.RemType,
                 ["RemTypeName"] = r.RemTypeName,
                 ["RemDetails"] = r.RemDetails,
                 ["RemDateTime"] = r.RemDateTime,
-                ["RemTime"] = r.Interval,
-                ["RemAgentId"] = r.AgentId,
-                ["RemCheckTime"] = r.SetAnytime,
-                ["RemCreatedOn"] = r.CreatedOn,
-                ["firstName"] = agent == null ? "" : agent.FirstName,
-                ["lastName"] = agent == null ? "" : agent.LastName
+                ["RemTime"] = r.Interval
             };
+        }
+
+        /// <summary>
+        /// An agent's follow-up note as the notes page ("2" of leads_details) and the note edit
+        /// popup (LeadIndivdualDetails) read it.
+        /// </summary>
+        public static object NoteRow(Note n)
+        {
+            return new { CustLeadNoteId = n.NoteId, Notes = n.Notes, NoteDate = n.NoteDate, NoteTime = n.NoteTime, NoteCategory = n.NoteCategory, NotifyPeople = n.NotifyPeople };
+        }
+
+        /// <summary>An agent as the agent pickers read it (agentList, lstAgents of leads_details).</summary>
+        public static object AgentRow(Agent a)
+        {
+            return new { brokerId = a.BrokerId, firstName = a.FirstName, userId = a.UserId };
         }
     }
 }

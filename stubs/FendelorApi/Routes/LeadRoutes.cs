@@ -9,52 +9,33 @@ namespace FendelorApi
     {
         public static void Add(Dictionary<string, Func<Call, IResult>> routes)
         {
-            routes["leads_details"] = LeadsDetails;
-            routes["StatusUpdated"] = StatusUpdated;
-            routes["attemptCallDetailsupdated"] = CallAttempted;
-            routes["SMSsent"] = SmsSent;
-            routes["leadsDetailsUpdate"] = LeadUpdate;
-            routes["labelListDisplay"] = LabelChoices;
-            routes["updateCustomerLabel"] = UpdateLabels;
-            routes["reAssignLeads"] = Reassign;
-            routes["eventStored"] = EventStored;
+            routes["leads_details"] = Call.ForLead(LeadsDetails, new { status_data = false });
+            routes["StatusUpdated"] = Call.ForLead(StatusUpdated, new { status_data = false });
+            routes["attemptCallDetailsupdated"] = Call.ForLead(CallAttempted);
+            routes["SMSsent"] = Call.ForLead(SmsSent);
+            routes["leadsDetailsUpdate"] = Call.ForLead(LeadUpdate);
+            routes["labelListDisplay"] = Call.ForLead(LabelChoices, new { lead_customer_label_list_checked = new object[0] });
+            routes["updateCustomerLabel"] = Call.ForLead(UpdateLabels);
+            routes["reAssignLeads"] = Call.ForLead(Reassign);
+            routes["eventStored"] = Call.ForLead(EventStored);
             routes["GetLogs"] = GetLogs;
-            routes["GetCustomerLogs"] = GetCustomerLogs;
-        }
-
-        /// <summary>The lead a write names, if the api key's agent may see it; else the failure reply.</summary>
-        static Lead Target(Call c, out Agent agent, out IResult failure, Func<string, object> reply)
-        {
-            agent = c.Agent();
-            var lead = agent == null ? null : c.Store.LeadFor(agent, c.Q("customerId"));
-            failure = agent == null ? Call.Json(reply(Store.BadKey)) : lead == null ? Call.Json(reply("Lead not found")) : null;
-            return lead;
+            routes["GetCustomerLogs"] = Call.ForLead(GetCustomerLogs, new { StatusResult = new { Success = false } });
         }
 
         /// <summary>
         /// One object for every caller: CusromerDetailPage (status_data, data, lable_code,
-        /// leadStatusDetails, last_call_status, labels, list, Thread, LeadReminder,
-        /// SavedPropertyCount), AssignAgentPopup (lstAgents), NotestDetailListPage ("1"/"2" →
-        /// "Result" maps), RemainderListDetailsPage (ModuleInfo) and AddAlaramViewModel
-        /// (AlaramManagerDetails: status, leads_details, leads_status, agent_list, ...).
+        /// last_call_status, labels, list, Thread, LeadReminder, SavedPropertyCount),
+        /// AssignAgentPopup (lstAgents), NotestDetailListPage ("1"/"2" → "Result" maps, keyed by
+        /// note id) and RemainderListDetailsPage (ModuleInfo). Of labels, list, Thread and
+        /// LeadReminder the page reads only how many there are.
         /// </summary>
-        static IResult LeadsDetails(Call c)
+        static IResult LeadsDetails(Call c, Agent agent, Lead lead)
         {
-            Agent agent;
-            IResult failure;
-            var lead = Target(c, out agent, out failure, m => new { status_data = false, status = 0, message = m });
-            if (lead == null)
-            {
-                return failure;
-            }
             var store = c.Store;
             var labels = store.LabelsOfLead(lead);
             var notes = store.NotesOfLead(lead);
             var leadNotes = lead.LeadNotes.OrderByDescending(n => Store.Date(n.RegDateTime)).ToList();
-            var reminders = store.RemindersOfLead(lead).Select(store.ReminderRow).ToList();
-            var companyAgents = store.Agents.Where(a => a.CompanyId == agent.CompanyId).Select(a => new { brokerId = a.BrokerId, firstName = a.FirstName, lastName = a.LastName, userId = a.UserId }).ToList();
-            var statusName = store.StatusName(lead.LeadStatusId);
-            var owner = store.AgentById(lead.AgentId);
+            var reminders = store.RemindersOfLead(lead).Select(Store.ReminderRow).ToList();
 
             var leadNoteMap = new Dictionary<string, object>();
             foreach (var n in leadNotes)
@@ -64,20 +45,14 @@ namespace FendelorApi
             var noteMap = new Dictionary<string, object>();
             foreach (var n in notes)
             {
-                noteMap[n.NoteId] = new { Notes = n.Notes, CustLeadNoteId = n.NoteId, NoteCategory = n.NoteCategory, NoteDate = n.NoteDate, NoteTime = n.NoteTime, NotifyPeople = n.NotifyPeople };
+                noteMap[n.NoteId] = Store.NoteRow(n);
             }
-            var thread = leadNotes.Select(n => new { NoteId = n.NoteId, Notes = n.Notes, Date = n.RegDateTime, Section = "1" })
-                .Concat(notes.Select(n => new { NoteId = n.NoteId, Notes = n.Notes, Date = n.NoteDate + " " + n.NoteTime, Section = "2" })).ToList();
 
             return Call.Json(new Dictionary<string, object>
             {
                 ["status_data"] = true,
-                ["status"] = 1,
-                ["message"] = "Lead details",
-                ["userId"] = agent.UserId,
                 ["data"] = new
                 {
-                    CustomerId = lead.CustomerId,
                     FirstName = lead.FirstName,
                     LastName = lead.LastName,
                     Phone = lead.Phone ?? "",
@@ -85,121 +60,78 @@ namespace FendelorApi
                     Email = lead.Email ?? "",
                     Address1 = lead.Address ?? "",
                     City = lead.City ?? "",
-                    State = lead.State ?? "",
-                    Zip = lead.Zip ?? "",
                     Reg_date = Store.Date(lead.RegDateTime).ToString("dd MMM yyyy", CultureInfo.InvariantCulture),
                     LastTouchDate = lead.LastTouchDate ?? "",
                     Created = lead.RegDateTime ?? "",
                     Channel = lead.Domain ?? "",
-                    Count = lead.LoginCount.ToString(),
-                    LeadType = lead.LeadType,
-                    AgentName = owner == null ? "" : owner.Name
+                    Count = lead.LoginCount.ToString()
                 },
                 ["lable_code"] = new { data = new { colorcode = labels.Count == 0 ? "" : labels[0].ColorCode } },
-                ["leadStatusDetails"] = new { LeadStatusID = lead.LeadStatusId, LeadStatusName = statusName, UpdatedOn = lead.StatusDate ?? "" },
                 ["last_call_status"] = lead.LastCallStatus ?? "",
-                ["call_attempts"] = lead.CallAttempts,
-                ["labels"] = labels.Select(l => new { colorcode = l.ColorCode, labelid = l.LabelId, labelname = l.LabelName }).ToList(),
+                ["labels"] = labels.Select(l => new { colorcode = l.ColorCode }).ToList(),
                 ["list"] = PropertyRoutes.ViewedRows(c, lead),
-                ["Thread"] = thread,
+                ["Thread"] = leadNotes.Select(n => n.NoteId).Concat(notes.Select(n => n.NoteId)).ToList(),
                 ["LeadReminder"] = reminders,
                 ["SavedPropertyCount"] = PropertyRoutes.SavedRows(c, lead).Count,
-                ["lstAgents"] = companyAgents,
+                ["lstAgents"] = store.Colleagues(agent).Select(Store.AgentRow).ToList(),
                 ["1"] = new { Result = leadNoteMap },
                 ["2"] = new { Result = noteMap },
-                ["ModuleInfo"] = reminders,
-                ["leads_details"] = new[] { store.LeadRow(lead) },
-                ["leads_status"] = store.Statuses.ToDictionary(s => s.StatusId, s => s.StatusName),
-                ["agent_list"] = companyAgents,
-                ["lead_cust_note_details"] = notes.Select(n => new { n.NoteId, CustLeadNoteId = n.NoteId, n.CustomerId, n.Notes, n.NoteDate, n.NoteTime, n.NoteCategory, n.NotifyPeople }).ToList(),
-                ["reminder_details"] = reminders,
-                ["updated_customer_status"] = new[] { new { leadStatusName = statusName, leadstatusId = lead.LeadStatusId } },
-                ["search_lists"] = lead.Saved.Select(s => store.ListingById(s.ListingId)).Where(l => l != null)
-                    .Select(l => new { fld_address_details = l.Address + ", " + l.City, fld_building_type = l.PropertyType, fld_building_detail = l.Beds + " bed, " + l.Baths + " bath", fld_price = l.Price }).ToList()
+                ["ModuleInfo"] = reminders
             });
         }
 
         /// <summary>Call, pipeline popup, appointment: moves the lead to a stage; status_data true.</summary>
-        static IResult StatusUpdated(Call c)
+        static IResult StatusUpdated(Call c, Agent agent, Lead lead)
         {
-            Agent agent;
-            IResult failure;
-            var lead = Target(c, out agent, out failure, m => new { status_data = false, message = m });
-            if (lead == null)
-            {
-                return failure;
-            }
             var status = c.Store.Statuses.FirstOrDefault(s => s.StatusId == c.Q("statusId"));
             if (status == null)
             {
-                return Call.Json(new { status_data = false, message = "Unknown status" });
+                return Call.Json(new { status_data = false });
             }
             var when = Store.Date(c.Q("updatedOn"));
             var changed = lead.LeadStatusId != status.StatusId;
             lead.LeadStatusId = status.StatusId;
             lead.StatusDate = when == DateTime.MinValue ? Store.Now() : Store.Stamp(when);
             lead.LastCallStatus = status.StatusName;
-            c.Store.AddActivity(lead, agent, "status", changed ? "Pipeline status changed to " + status.StatusName + " by " + agent.Name : "Pipeline status confirmed as " + status.StatusName + " by " + agent.Name);
-            return Call.Json(new { status_data = true, message = "Lead status updated", leadStatusId = status.StatusId, leadStatusName = status.StatusName });
+            c.Store.AddActivity(lead, changed ? "Pipeline status changed to " + status.StatusName + " by " + agent.Name : "Pipeline status confirmed as " + status.StatusName + " by " + agent.Name);
+            return Call.Json(new { status_data = true });
         }
 
         /// <summary>CusromerDetailPage's call: records the attempt; the app tests "Lead call attempted".</summary>
-        static IResult CallAttempted(Call c)
+        static IResult CallAttempted(Call c, Agent agent, Lead lead)
         {
-            Agent agent;
-            IResult failure;
-            var lead = Target(c, out agent, out failure, m => new { status = 0, message = m });
-            if (lead == null)
-            {
-                return failure;
-            }
             lead.CallAttempts++;
             lead.LastCallStatus = c.Store.StatusName(lead.LeadStatusId);
             var number = string.IsNullOrEmpty(lead.Phone) ? lead.Mobile : lead.Phone;
-            c.Store.AddActivity(lead, agent, "call", "Call attempted by " + agent.Name + " to " + number + " (attempt " + lead.CallAttempts + ")");
-            return Call.Json(new { status = 1, message = "Lead call attempted", callAttempts = lead.CallAttempts, last_call_status = lead.LastCallStatus });
+            c.Store.AddActivity(lead, "Call attempted by " + agent.Name + " to " + number + " (attempt " + lead.CallAttempts + ")");
+            return Call.Json(new { message = "Lead call attempted" });
         }
 
         /// <summary>SMSPopup: keeps the message; the app tests "Lead Customer SMS Sent Successfully".</summary>
-        static IResult SmsSent(Call c)
+        static IResult SmsSent(Call c, Agent agent, Lead lead)
         {
-            Agent agent;
-            IResult failure;
-            var lead = Target(c, out agent, out failure, m => new { status = 0, message = m });
-            if (lead == null)
-            {
-                return failure;
-            }
             var text = c.Q("message");
             var mobile = c.Q("mobileNo").Trim();
             if (text.Trim() == "")
             {
-                return Call.Json(new { status = 0, message = "SMS message is empty" });
+                return Call.Json(new { message = "SMS message is empty" });
             }
             if (mobile == "")
             {
-                return Call.Json(new { status = 0, message = "Mobile number is missing" });
+                return Call.Json(new { message = "Mobile number is missing" });
             }
-            var sms = new Sms { SmsId = Store.NextId(c.Store.SmsSent, s => s.SmsId, 1), CustomerId = lead.CustomerId, UserId = agent.UserId, MobileNo = mobile, Message = text, SentOn = Store.Now() };
-            c.Store.SmsSent.Add(sms);
-            c.Store.AddActivity(lead, agent, "sms", "SMS sent to " + mobile + " by " + agent.Name + ": " + text);
-            return Call.Json(new { status = 1, message = "Lead Customer SMS Sent Successfully", smsId = sms.SmsId });
+            c.Store.SmsSent.Add(new Sms { CustomerId = lead.CustomerId, UserId = agent.UserId, MobileNo = mobile, Message = text, SentOn = Store.Now() });
+            c.Store.AddActivity(lead, "SMS sent to " + mobile + " by " + agent.Name + ": " + text);
+            return Call.Json(new { message = "Lead Customer SMS Sent Successfully" });
         }
 
         /// <summary>EditLeadsPopupPage: status 1 when saved; every field is required.</summary>
-        static IResult LeadUpdate(Call c)
+        static IResult LeadUpdate(Call c, Agent agent, Lead lead)
         {
-            Agent agent;
-            IResult failure;
-            var lead = Target(c, out agent, out failure, m => new { status = 0, message = m });
-            if (lead == null)
-            {
-                return failure;
-            }
             string first = c.Q("firstName").Trim(), last = c.Q("lastName").Trim(), phone = c.Q("phoneNo").Trim(), email = c.Q("emailId").Trim();
             if (first == "" || last == "" || phone == "" || email == "")
             {
-                return Call.Json(new { status = 0, message = "First name, last name, phone and e-mail are required" });
+                return Call.Json(new { status = 0 });
             }
             lead.FirstName = first;
             lead.LastName = last;
@@ -209,24 +141,15 @@ namespace FendelorApi
                 lead.Phone = phone;
             }
             lead.Email = email;
-            c.Store.AddActivity(lead, agent, "edit", "Lead details updated by " + agent.Name + ": " + lead.Name + ", " + phone + ", " + email);
-            return Call.Json(new { status = 1, message = "Lead details updated" });
+            c.Store.AddActivity(lead, "Lead details updated by " + agent.Name + ": " + lead.Name + ", " + phone + ", " + email);
+            return Call.Json(new { status = 1 });
         }
 
         /// <summary>AddLabelList: the agent's labels, each marked selected or not for this lead.</summary>
-        static IResult LabelChoices(Call c)
+        static IResult LabelChoices(Call c, Agent agent, Lead lead)
         {
-            Agent agent;
-            IResult failure;
-            var lead = Target(c, out agent, out failure, m => new { status = 0, message = m, lead_customer_label_list_checked = new object[0] });
-            if (lead == null)
-            {
-                return failure;
-            }
             return Call.Json(new
             {
-                status = 1,
-                message = "Label list",
                 lead_customer_label_list_checked = c.Store.LabelsOf(agent).Select(l => new
                 {
                     labelid = l.LabelId,
@@ -237,80 +160,54 @@ namespace FendelorApi
             });
         }
 
-        /// <summary>AddLabelList: sets the lead's labels from "3,7," (trailing comma allowed).</summary>
-        static IResult UpdateLabels(Call c)
+        /// <summary>AddLabelList: sets the lead's labels from "3,7," (trailing comma allowed); the app tests the message.</summary>
+        static IResult UpdateLabels(Call c, Agent agent, Lead lead)
         {
-            Agent agent;
-            IResult failure;
-            var lead = Target(c, out agent, out failure, m => new { status = 0, message = m });
-            if (lead == null)
-            {
-                return failure;
-            }
             var ids = c.Q("labelIds").Split(',').Select(s => s.Trim()).Where(s => s != "").Distinct().ToList();
             var known = c.Store.LabelsOf(agent);
             var unknown = ids.FirstOrDefault(id => !known.Any(l => l.LabelId == id));
             if (unknown != null)
             {
-                return Call.Json(new { status = 0, message = "Unknown label " + unknown });
+                return Call.Json(new { message = "Unknown label " + unknown });
             }
             lead.LabelIds = ids;
             var names = c.Store.LabelsOfLead(lead).Select(l => l.LabelName).ToList();
-            c.Store.AddActivity(lead, agent, "label", names.Count == 0 ? "Labels cleared by " + agent.Name : "Labels set by " + agent.Name + ": " + string.Join(", ", names));
-            return Call.Json(new { status = 1, message = "Lead Customer Label Updated" });
+            c.Store.AddActivity(lead, names.Count == 0 ? "Labels cleared by " + agent.Name : "Labels set by " + agent.Name + ": " + string.Join(", ", names));
+            return Call.Json(new { message = "Lead Customer Label Updated" });
         }
 
-        /// <summary>AssignAgentPopup: gives the lead to another agent of the company; status 1.</summary>
-        static IResult Reassign(Call c)
+        /// <summary>AssignAgentPopup: gives the lead to the agent of the company whose user id it sends; status 1.</summary>
+        static IResult Reassign(Call c, Agent agent, Lead lead)
         {
-            Agent agent;
-            IResult failure;
-            var lead = Target(c, out agent, out failure, m => new { status = 0, message = m });
-            if (lead == null)
-            {
-                return failure;
-            }
             var targetId = c.Q("brokerIds").Split(',').Select(s => s.Trim()).FirstOrDefault(s => s != "");
-            var target = c.Store.Agents.FirstOrDefault(a => a.CompanyId == agent.CompanyId && (a.UserId == targetId || a.BrokerId == targetId));
+            var target = c.Store.Colleagues(agent).FirstOrDefault(a => a.UserId == targetId);
             if (target == null)
             {
-                return Call.Json(new { status = 0, message = "Please select an agent" });
+                return Call.Json(new { status = 0 });
             }
             var from = c.Store.AgentById(lead.AgentId);
             if (from == target)
             {
-                return Call.Json(new { status = 1, message = "Lead is already assigned to " + target.Name });
+                return Call.Json(new { status = 1 });
             }
             lead.AgentId = target.UserId;
             // The labels are the old agent's, so they do not travel with the lead.
             lead.LabelIds = lead.LabelIds.Where(id => c.Store.LabelsOf(target).Any(l => l.LabelId == id)).ToList();
-            c.Store.AddActivity(lead, agent, "assign", "Lead reassigned from " + (from == null ? "nobody" : from.Name) + " to " + target.Name + " by " + agent.Name);
-            return Call.Json(new { status = 1, message = "Lead reassigned to " + target.Name });
+            c.Store.AddActivity(lead, "Lead reassigned from " + (from == null ? "nobody" : from.Name) + " to " + target.Name + " by " + agent.Name);
+            return Call.Json(new { status = 1 });
         }
 
         /// <summary>AppCreateEventPage: stores the appointment; status 1.</summary>
-        static IResult EventStored(Call c)
+        static IResult EventStored(Call c, Agent agent, Lead lead)
         {
-            Agent agent;
-            IResult failure;
-            var lead = Target(c, out agent, out failure, m => new { status = 0, message = m });
-            if (lead == null)
-            {
-                return failure;
-            }
             var start = Store.Date(c.Q("startDate"));
             var end = Store.Date(c.Q("endDate"));
-            if (c.Q("name").Trim() == "")
+            if (c.Q("name").Trim() == "" || start == DateTime.MinValue || end == DateTime.MinValue || end < start)
             {
-                return Call.Json(new { status = 0, message = "Event name is required" });
-            }
-            if (start == DateTime.MinValue || end == DateTime.MinValue || end < start)
-            {
-                return Call.Json(new { status = 0, message = "Invalid start or end date" });
+                return Call.Json(new { status = 0 });
             }
             var ev = new CalendarEvent
             {
-                EventId = Store.NextId(c.Store.Events, e => e.EventId, 1),
                 CustomerId = lead.CustomerId,
                 UserId = agent.UserId,
                 Name = c.Q("name").Trim(),
@@ -320,13 +217,13 @@ namespace FendelorApi
                 EndDate = Store.Stamp(end)
             };
             c.Store.Events.Add(ev);
-            c.Store.AddActivity(lead, agent, "event", "Appointment set by " + agent.Name + ": " + ev.Name + (ev.Location == "" ? "" : " at " + ev.Location) + " on " + ev.StartDate);
-            return Call.Json(new { status = 1, message = "Event saved", eventId = ev.EventId });
+            c.Store.AddActivity(lead, "Appointment set by " + agent.Name + ": " + ev.Name + (ev.Location == "" ? "" : " at " + ev.Location) + " on " + ev.StartDate);
+            return Call.Json(new { status = 1 });
         }
 
         static object LogRow(Lead lead, Activity a)
         {
-            return new { TrackId = lead.CustomerId, FirstName = lead.FirstName, LastName = lead.LastName, Message = a.Message, CreatedTo = a.CreatedOn, ActivityId = a.ActivityId, Kind = a.Kind };
+            return new { TrackId = lead.CustomerId, FirstName = lead.FirstName, LastName = lead.LastName, Message = a.Message, CreatedTo = a.CreatedOn };
         }
 
         /// <summary>ActivityFeed: {"companyId": {"Activities": [...]}} for the agent's leads, or the text false.</summary>
@@ -343,18 +240,10 @@ namespace FendelorApi
             return Call.Json(new Dictionary<string, object> { [agent.CompanyId] = new { Activities = rows } });
         }
 
-        /// <summary>ActivityFeedListIndivdualCustomer: StatusResult and that lead's LogList.</summary>
-        static IResult GetCustomerLogs(Call c)
+        /// <summary>ActivityFeedListIndivdualCustomer: StatusResult.Success and that lead's LogList.</summary>
+        static IResult GetCustomerLogs(Call c, Agent agent, Lead lead)
         {
-            Agent agent;
-            IResult failure;
-            var lead = Target(c, out agent, out failure, m => new { StatusResult = new { Success = false, Message = m }, LogList = new object[0] });
-            if (lead == null)
-            {
-                return failure;
-            }
-            var rows = c.Store.ActivityOfLead(lead).Select(a => LogRow(lead, a)).ToList();
-            return Call.Json(new { StatusResult = new { Success = true, Message = rows.Count + " activities of " + lead.Name }, LogList = rows });
+            return Call.Json(new { StatusResult = new { Success = true }, LogList = c.Store.ActivityOfLead(lead).Select(a => LogRow(lead, a)).ToList() });
         }
     }
 }

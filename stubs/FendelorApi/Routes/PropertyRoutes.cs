@@ -1,29 +1,28 @@
 // Stand-in for the Fendelor web API: a lead's saved and viewed listings, and each listing's page
 // (the links point back at this API, built from the request's own host).
-using System.Net;
-
 namespace FendelorApi
 {
     public static class PropertyRoutes
     {
         public static void Add(Dictionary<string, Func<Call, IResult>> routes)
         {
-            routes["savedPropertiesList"] = Saved;
-            routes["viewPropertityList"] = Viewed;
+            var noLead = new { resultset = new object[0] };
+            // PropertitySavedListPage: {"resultset": [...]}.
+            routes["savedPropertiesList"] = Call.ForLead((c, agent, lead) => Call.Json(new { resultset = SavedRows(c, lead) }), noLead);
+            // ViewPropertityList (through DataControllerRepository): {"resultset": [...]}.
+            routes["viewPropertityList"] = Call.ForLead((c, agent, lead) => Call.Json(new { resultset = ViewedRows(c, lead) }), noLead);
         }
 
-        static Dictionary<string, object> Row(Call c, Listing listing, int count, string when)
+        static Dictionary<string, object> Row(Call c, Listing listing, int count)
         {
             return new Dictionary<string, object>
             {
                 ["ListingID"] = listing.ListingId,
                 ["Name"] = listing.Name,
-                ["Img"] = c.BaseUrl + "/listing/" + Uri.EscapeDataString(listing.ListingId) + "/image",
-                ["Url"] = c.BaseUrl + "/listing/" + Uri.EscapeDataString(listing.ListingId),
+                ["Img"] = c.ListingUrl(listing.ListingId) + "/image",
+                ["Url"] = c.ListingUrl(listing.ListingId),
                 ["Property Count"] = count.ToString(),
-                ["Property City"] = listing.City,
-                ["Price"] = listing.Price,
-                ["Date"] = when
+                ["Property City"] = listing.City
             };
         }
 
@@ -31,37 +30,14 @@ namespace FendelorApi
         public static List<Dictionary<string, object>> SavedRows(Call c, Lead lead)
         {
             return lead.Saved.Select(s => new { Saved = s, Listing = c.Store.ListingById(s.ListingId) }).Where(x => x.Listing != null)
-                .Select(x => Row(c, x.Listing, lead.Viewed.Where(v => v.ListingId == x.Saved.ListingId).Sum(v => v.Count), x.Saved.SavedOn)).ToList();
+                .Select(x => Row(c, x.Listing, lead.Viewed.Where(v => v.ListingId == x.Saved.ListingId).Sum(v => v.Count))).ToList();
         }
 
         /// <summary>The lead's viewed listings; "Property Count" is the number of views.</summary>
         public static List<Dictionary<string, object>> ViewedRows(Call c, Lead lead)
         {
             return lead.Viewed.Select(v => new { Viewed = v, Listing = c.Store.ListingById(v.ListingId) }).Where(x => x.Listing != null)
-                .Select(x => Row(c, x.Listing, x.Viewed.Count, x.Viewed.LastViewed)).ToList();
-        }
-
-        static IResult Reply(Call c, Func<Call, Lead, List<Dictionary<string, object>>> rows)
-        {
-            var agent = c.Agent();
-            var lead = agent == null ? null : c.Store.LeadFor(agent, c.Q("customerId"));
-            if (lead == null)
-            {
-                return Call.Json(new { status = 0, message = agent == null ? Store.BadKey : "Lead not found", resultset = new object[0] });
-            }
-            return Call.Json(new { status = 1, message = lead.Name, resultset = rows(c, lead) });
-        }
-
-        /// <summary>PropertitySavedListPage: {"resultset": [...]}.</summary>
-        static IResult Saved(Call c)
-        {
-            return Reply(c, SavedRows);
-        }
-
-        /// <summary>ViewPropertityList (through DataControllerRepository): {"resultset": [...]}.</summary>
-        static IResult Viewed(Call c)
-        {
-            return Reply(c, ViewedRows);
+                .Select(x => Row(c, x.Listing, x.Viewed.Count)).ToList();
         }
 
         /// <summary>PropertityWebviewPage: the listing as an HTML page.</summary>
@@ -70,17 +46,16 @@ namespace FendelorApi
             var l = c.Store.ListingById(id);
             if (l == null)
             {
-                return Results.Content("<html><body><p>Listing " + WebUtility.HtmlEncode(id) + " not found.</p></body></html>", "text/html; charset=utf-8", null, 404);
+                return Results.Content("<html><body><p>Listing " + Call.Html(id) + " not found.</p></body></html>", "text/html; charset=utf-8", null, 404);
             }
-            string e(string s) => WebUtility.HtmlEncode(s ?? "");
-            var html = "<!DOCTYPE html><html><head><title>" + e(l.Name) + "</title></head><body>"
-                + "<h1>" + e(l.Name) + "</h1>"
-                + "<p>" + e(l.Address) + ", " + e(l.City) + "</p>"
-                + "<p>Price: " + e(l.Price) + "</p>"
-                + "<p>" + e(l.PropertyType) + " · " + l.Beds + " bedrooms · " + l.Baths + " bathrooms</p>"
-                + "<p>" + e(l.Description) + "</p>"
-                + "<p>Listing ID: " + e(l.ListingId) + "</p>"
-                + "<img src=\"" + e(c.BaseUrl + "/listing/" + Uri.EscapeDataString(l.ListingId) + "/image") + "\" alt=\"" + e(l.Name) + "\"/>"
+            var html = "<!DOCTYPE html><html><head><title>" + Call.Html(l.Name) + "</title></head><body>"
+                + "<h1>" + Call.Html(l.Name) + "</h1>"
+                + "<p>" + Call.Html(l.Address) + ", " + Call.Html(l.City) + "</p>"
+                + "<p>Price: " + Call.Html(l.Price) + "</p>"
+                + "<p>" + Call.Html(l.PropertyType) + " · " + l.Beds + " bedrooms · " + l.Baths + " bathrooms</p>"
+                + "<p>" + Call.Html(l.Description) + "</p>"
+                + "<p>Listing ID: " + Call.Html(l.ListingId) + "</p>"
+                + "<img src=\"" + Call.Html(c.ListingUrl(l.ListingId) + "/image") + "\" alt=\"" + Call.Html(l.Name) + "\"/>"
                 + "</body></html>";
             return Results.Content(html, "text/html; charset=utf-8");
         }
@@ -94,8 +69,8 @@ namespace FendelorApi
                 return Results.NotFound();
             }
             var svg = "<svg xmlns=\"http://www.w3.org/2000/svg\" width=\"320\" height=\"200\"><rect width=\"320\" height=\"200\" fill=\"#004b8d\"/>"
-                + "<text x=\"16\" y=\"90\" fill=\"#fff\" font-size=\"18\">" + WebUtility.HtmlEncode(l.Name) + "</text>"
-                + "<text x=\"16\" y=\"125\" fill=\"#fff\" font-size=\"16\">" + WebUtility.HtmlEncode(l.Price) + "</text></svg>";
+                + "<text x=\"16\" y=\"90\" fill=\"#fff\" font-size=\"18\">" + Call.Html(l.Name) + "</text>"
+                + "<text x=\"16\" y=\"125\" fill=\"#fff\" font-size=\"16\">" + Call.Html(l.Price) + "</text></svg>";
             return Results.Content(svg, "image/svg+xml");
         }
     }
