@@ -59,7 +59,7 @@ namespace Fendelor
         /// </summary>
         public static System.Collections.Generic.List<Fendelor.Api.DataModels.DataObjects.LeadModel> Leads { get; set; } = new System.Collections.Generic.List<Fendelor.Api.DataModels.DataObjects.LeadModel>();
         /// <summary>
-        /// Whether the dashboard has loaded and need not load again.
+        /// Whether the dashboard has loaded; the lead list piece sets it and nothing reads it.
         /// </summary>
         public static bool DashboardLoaded { get; set; }
 

@@ -22,10 +22,7 @@ namespace Fendelor.Common
 
         public async Task<List<Leads>> NewLeads()
         {
-            UrlRepository urlRepository = new UrlRepository();
-            string url = urlRepository.GetLeadsList(SaveSettings.API_KEY, SaveSettings.USER_ID);
-            var responseString = await _clientHttp.GetStringAsync(url);
-            var jsonObject = JsonConvert.DeserializeObject<LeadsDetails>(responseString);
+            var jsonObject = await GetLeadsList();
             newLeads = jsonObject.leadsDetailss.Select(x => new Leads
             {
                 LeadDataID = x.CustomerId,
@@ -34,6 +31,17 @@ namespace Fendelor.Common
                 siteName = x.Leadsourcename,
             }).ToList();
             return newLeads;
+        }
+
+        /// <summary>
+        /// The agent's GetLeadsList reply; RestService reads it too.
+        /// </summary>
+        internal async Task<LeadsDetails> GetLeadsList()
+        {
+            UrlRepository urlRepository = new UrlRepository();
+            string url = urlRepository.GetLeadsList(SaveSettings.API_KEY, SaveSettings.USER_ID);
+            var responseString = await _clientHttp.GetStringAsync(url);
+            return JsonConvert.DeserializeObject<LeadsDetails>(responseString);
         }
 
         /// <summary>

@@ -65,7 +65,8 @@ namespace Fendelor.Helper
         }
 
         /// <summary>
-        /// The label terms a lead's label ids are matched against; empty until terms are loaded.
+        /// The label terms a lead's label ids are matched against; nothing fills it, so it stays
+        /// empty.
         /// </summary>
         public static List<TermsListData2> termListGetData = new List<TermsListData2>();
     }

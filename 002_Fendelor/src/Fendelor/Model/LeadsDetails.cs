@@ -49,7 +49,8 @@ namespace Fendelor.Model
 
     }
     /// <summary>
-    /// Lead detail reply. Its header fields repeat those of UserLog and AlaramManagerDetails.
+    /// Lead detail reply. Its header fields repeat those of UserDetailsModel and
+    /// AlaramManagerDetails.
     /// </summary>
     public class LeadsDetails
     {

@@ -12,7 +12,7 @@ namespace Fendelor.Model
         public string msg { get; set; }
 
         /// <summary>
-        /// Status is a string here, so numeric or text values both load, unlike the int status in
+        /// Status is a string here, so numeric or text values both load, unlike the bool status in
         /// LeadsDetails.
         /// </summary>
         [JsonProperty("status")]

@@ -1,11 +1,10 @@
 namespace Fendelor.Models
 {
     /// <summary>
-    /// A follow-up label: its id and name.
+    /// A follow-up label: its name.
     /// </summary>
     public class LABELS
     {
-        public long LabelId { get; set; }
         public string LabelName { get; set; }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using Fendelor.Models;
 using Newtonsoft.Json;
@@ -10,16 +9,14 @@ namespace Fendelor.Services
     /// </summary>
     public class PassRfidDataToFile
     {
-        private static readonly string Folder = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-
         public void Selected_RememberId(string ldid)
         {
-            File.WriteAllText(Path.Combine(Folder, "rfid_selected.txt"), ldid);
+            File.WriteAllText(Path.Combine(LocalService.DataFolder(), "rfid_selected.txt"), ldid);
         }
 
         public void JsonPassRFID(CustomScanResults scanResults)
         {
-            File.WriteAllText(Path.Combine(Folder, "rfid_scan.json"), JsonConvert.SerializeObject(scanResults));
+            File.WriteAllText(Path.Combine(LocalService.DataFolder(), "rfid_scan.json"), JsonConvert.SerializeObject(scanResults));
         }
     }
 }

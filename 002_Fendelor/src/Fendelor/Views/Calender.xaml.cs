@@ -4,7 +4,9 @@ using Xamarin.Forms.Xaml;
 using XamForms.Controls;
 using System.Windows.Input;
 using HtmlAgilityPack;
+using Fendelor.Services;
 using Fendelor.ViewModels;
+using Fendelor.Models;
 namespace Fendelor.Views
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]

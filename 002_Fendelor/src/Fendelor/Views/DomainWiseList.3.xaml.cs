@@ -1,5 +1,6 @@
 using System;
 using Xamarin.Forms;
+using Fendelor.Common;
 using Fendelor.Model;
 using Syvidor.Model;
 using Acr.UserDialogs;

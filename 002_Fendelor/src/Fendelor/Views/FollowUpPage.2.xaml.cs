@@ -40,63 +40,6 @@ namespace Fendelor.Views
         private LABELS[] Async_response_Labels;
         private CustomScanResults myCustomScanResults;
 
-        public void FollowUpPage_ctor2()
-        {
-            InitializeComponent();
-            // The page and its later handlers depend on this view model. Several handlers replace
-            // BindingContext with a fresh instance, which drops any state held on the old one.
-            FollowUpViewModel VM = new FollowUpViewModel();
-            BindingContext = VM;
-            // The subscriptions are keyed to this page and the payload type string. A sender must
-            // publish with the same message name and string payload, or the handler never runs.
-            MessagingCenter.Subscribe<string>(this, "LeadRemoved", (e) =>
-            {
-                // The binding is set first and then overwritten by the direct ItemsSource
-                // assignments below. Clearing to null before assigning makes the ListView rebuild
-                // its rows even when VM.AllLeads is the same list instance it already shows.
-                lstleads.SetBinding(ListView.ItemsSourceProperty, new Binding("AllLeads"));
-                lstleads.ItemsSource = null;
-                lstleads.ItemsSource = VM.AllLeads;
-            });
-            MessagingCenter.Subscribe<string>(this, "FilterLeadRemoved", (e) =>
-            {
-                // This refresh follows the same pattern as "LeadRemoved", but it points the list
-                // at FilteredLeads so a removal made while a filter is active stays inside the
-                // filtered view.
-                lstleads.SetBinding(ListView.ItemsSourceProperty, new Binding("FilteredLeads"));
-                lstleads.ItemsSource = null;
-                lstleads.ItemsSource = VM.FilteredLeads;
-                // Assigning the list to itself runs the FilteredLeads setter again without
-                // changing its contents.
-                VM.FilteredLeads = VM.FilteredLeads;
-                FollowUpsMaster Mod = ItemTapRecordModel;
-                // ItemTapIndex is kept as a string and converted back here. Convert.ToInt32 turns
-                // a null string into 0, so an unset index reads as the first row, not as an error.
-                int index = Convert.ToInt32(ItemTapIndex);
-                if (VM.LabelsModel != null)
-                {
-                    // The index comes from the row tapped in the main list. It only matches
-                    // FilteredLeads when that list is the one on screen, in the same order.
-                    Mod = VM.FilteredLeads[index];
-                }
-                else if (Pipeline_Selected)
-                {
-                    Mod = VM.FilteredLeads[index];
-                    if (Mod.LABELS == VM.LabelsModel.LabelId)
-                    {
-                        // The position is looked up again by reference rather than reusing index,
-                        // so the removal targets that exact record.
-                        int i = VM.FilteredLeads.IndexOf(Mod);
-                        VM.FilteredLeads.RemoveAt(i);
-                        // Both tap markers are cleared together, so a later message cannot act on
-                        // a record that has already been removed.
-                        ItemTapIndex = null;
-                        ItemTapRecordModel = null;
-                    }
-                }
-            });
-        }
-
         private void InitializeComponent()
         {
             NavigationPage.SetHasNavigationBar(this, false);
@@ -717,8 +660,7 @@ namespace Fendelor.Views
                     }
                 }
 
-                // The row position and record are stored so that the "FilterLeadRemoved" handler
-                // can find this record after the edit page sends its message.
+                // The tapped row's position and record are kept on the page.
                 ItemTapIndex = e.ItemIndex.ToString();
                 ItemTapRecordModel = FollowUpViewinfo;
                 if (ItemTapRecordModel != null)

@@ -14,7 +14,6 @@ namespace Fendelor.Views
 {
     public partial class FollowUpPage : ContentPage
     {
-        string toDay_3;
         string reg_date_3;
 
         /// <summary>
@@ -151,16 +150,6 @@ namespace Fendelor.Views
         }
 
 
-        public void FollowUpPage_ctor3()
-        {
-            InitializeComponent();
-            // Tag filters are requested once per page instance, while leads reload on every
-            // appearance.
-            FollowUpTagsList();
-        }
-
-      
-
         void FollowUpTagsList()
         {
             try
@@ -200,7 +189,7 @@ namespace Fendelor.Views
         /// <summary>
         /// Reloading here keeps the list current when the user returns to the page.
         /// </summary>
-        protected override void OnAppearing()
+        protected void OnAppearing_3()
         {
             base.OnAppearing();
 

@@ -28,16 +28,6 @@ namespace Fendelor.Views
         Label ZeroRecord;
         ListView lstleads;
 
-        public void Leads_ctor2()
-        {
-            this.InitializeComponent();
-          
-            // This runs after InitializeComponent, so this colour replaces the one set there.
-            this.BackgroundColor =Color.FromHex("354557");
-            
-            
-        }
-
         private void InitializeComponent()
         {
             NavigationPage.SetHasNavigationBar(this, false);

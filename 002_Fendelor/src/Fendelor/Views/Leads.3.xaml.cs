@@ -19,7 +19,7 @@ namespace Fendelor.Views
     public partial class Leads : ContentPage
     {
         /// <summary>
-        /// The body of the last lead request, which GetData and CallLabelListData parse.
+        /// The body GetData and CallLabelListData parse; nothing sets it, so its json stays null.
         /// </summary>
         private RequestResult _getreq = new RequestResult();
         private Acr.UserDialogs.IUserDialogs _dialog = Acr.UserDialogs.UserDialogs.Instance;

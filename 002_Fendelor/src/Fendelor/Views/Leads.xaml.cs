@@ -25,8 +25,10 @@ namespace Fendelor.Views
 		public Leads()
 		{
 			InitializeComponent();
-			// Runs before toDay is set, so anything GetLeadList reads from toDay during this call
-			// sees null.
+			// This runs after InitializeComponent, so this colour replaces the one set there.
+			this.BackgroundColor =Color.FromHex("354557");
+			// Runs before toDay is set; GetLeadList reads toDay only after its await, when this
+			// constructor has already set it.
 			ConnectAndFetch();
 			DateTime.Now.ToString(" dd MMM yyyy hh:mm tt");
 			toDay = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
@@ -53,7 +55,6 @@ namespace Fendelor.Views
         {
             var result = JObject.Parse(await _clientHttp.GetStringAsync(url));
             lstLeads = (bool)result["status"] ? LeadRows(result["leadsDetailss"], toDay) : new List<LeadsDetailss>();
-            labelLists = result["labelLists"]?.ToObject<List<LabelList>>();
             lstleads.ItemsSource = lstLeads;
             ZeroRecord.IsVisible = lstLeads.Count == 0;
         }
@@ -86,8 +87,7 @@ namespace Fendelor.Views
                     fld_price = (string)x["fld_price"],
                     Duration = String.Format("{0} days, {1} hours, {2} minutes ago", elapsed.Days, elapsed.Hours, elapsed.Minutes),
                     On_Off_message = (string)x["On_Off_message"] == "Offline" ? "#004b8d" : (string)x["On_Off_message"] == "Online" ? "Green" : "",
-                    LeadStatusId = (string)x["LeadStatusId"],
-                    LabelIds = (string)x["LabelIds"]
+                    LeadStatusId = (string)x["LeadStatusId"]
                 };
             }).ToList();
         }

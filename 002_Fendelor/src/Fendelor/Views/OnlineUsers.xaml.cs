@@ -1,4 +1,5 @@
 using System;
+using Fendelor.Helpers;
 using Syvidor.Model;
 using Fendelor.Model;
 using Fendelor.ViewModels;

@@ -29,22 +29,6 @@ namespace Fendelor.Views
         private Fendelor.Controls.CheckboxControl chkCheckBox;
         private IsSaveSearch objPopup;
 
-        public void ViewPropertityList_ctor2()
-        {
-            InitializeComponent();
-            // The list is loaded off the UI thread; the list only gets a new ItemsSource when the
-            // result has at least one entry, so an empty result keeps whatever was shown before.
-            Task.Run(async () =>
-            {
-                List<PropertyModel> properties = await PropertyService.Instance.GetEntries_();
-                if (properties.Count > 0)
-                {
-                    propertyViewList.ItemsSource = properties;
-                }
-                BindData();
-            });
-        }
-
         private void InitializeComponent()
         {
             NavigationPage.SetHasNavigationBar(this, false);
@@ -265,8 +249,8 @@ namespace Fendelor.Views
                 // and then labelled " PST"; the label is fixed text, so the offset setting alone
                 // decides which zone it really is.
                 CurrentTime.Text = DateTime.UtcNow.AddMinutes(App.Settings.Default.TimeDiffrence).ToString(Utill.DateFormat + " " + Utill.TimeFormat) + " PST";
-                // Unlike the constructor, this reload assigns the result even when it is empty, so
-                // each appearance replaces the previous list.
+                // This reload assigns the result even when it is empty, so each appearance replaces
+                // the previous list.
                 Task.Run(async () =>
             {
                 List<PropertyModel> properties = await PropertyService.Instance.GetEntries_();

@@ -1,9 +1,8 @@
-using Xamarin.Forms;
-
 namespace Fendelor.Views
 {
     /// <summary>
-    /// The Dashboard opened from a saved search; Post hands it the day of that search.
+    /// The Dashboard opened from a saved search; Post takes the day of that search, which the
+    /// dashboard does not use.
     /// </summary>
     public class dashboard : Dashboard
     {
@@ -19,11 +18,8 @@ namespace Fendelor.Views
 
         public bool FromSavedSearch { get; set; }
 
-        public string SavedSearchDay { get; private set; }
-
         public void Post(string day)
         {
-            SavedSearchDay = day;
         }
     }
 }

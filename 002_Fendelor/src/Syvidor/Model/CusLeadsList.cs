@@ -21,7 +21,7 @@ namespace Syvidor.Model
         public string LeadsourceMId { get; set; }
         /// <summary>
         /// AgentID, PartnerID, ListingAgentID and LabelID hold keys into the agent and label lists
-        /// in CustomerLeadList, not names.
+        /// in OfflineonlineUsers, not names.
         /// </summary>
         public string AgentID { get; set; }
         public string PartnerID { get; set; }

@@ -99,7 +99,7 @@ namespace Syvidor.Views
                       On_Off_message = x.On_Off_message,
                       LeadStatusId = x.LeadStatusId
                   }).ToList();
-                    var download = ZeroRecord;
+                    var download = this.Content.FindByName<Label>("ZeroRecord");
                     // The count is kept outside the parse block so the filter label shows "All"
                     // and 0 when nothing is parsed.
                     company = data.Count;

@@ -26,104 +26,6 @@ namespace Syvidor.Views
         Label ZeroRecord;
         ListView lstleads;
 
-        public void NewLeadPage_ctor2()
-        {
-            InitializeComponent();
-            lstleads.ItemsSource = null;
-            // Deferring to the main-thread queue lets the constructor return before the leads are
-            // fetched, and keeps every later control update on the UI thread.
-            Device.BeginInvokeOnMainThread(async () =>
-            {
-                // ConfigureAwait(true) resumes on the captured UI context, so the ListView and
-                // button changes below run on the main thread.
-                var t = await HController.Instance.NewLeads().ConfigureAwait(true);
-                lstleads.BatchBegin();
-                lstleads.ItemsSource = t;
-                lstleads.BatchCommit();
-                // This is the Text setter of the Labels button's style, if there is one. It is
-                // kept equal to the shown text so that reapplying the style writes the same
-                // category name back.
-                var lbl = (Labels.Style as Xamarin.Forms.Style)?.Setters.Where(x => x.Property == Label.TextProperty)
-                            .FirstOrDefault();
-                // With no leads, the Labels button keeps whatever text and visibility it had
-                // before.
-                if (t.Count > 0)
-                {
-                    // domain.ClassId acts as the current tab tag: "domain", "pipeline" or
-                    // "labels". Any value other than the first two falls through to the siteName
-                    // grouping.
-                    if (domain.ClassId == "domain")
-                    {
-                        // The first group's key is the first lead's label, because GroupBy keeps
-                        // the order in which keys first appear. For labels [A, B, A] this gives
-                        // categoryName A with count 2.
-                        var s = t.GroupBy(x => x.label, (key, label) => new
-                        {
-                            categoryName = key,
-                            count = label.Count(),
-                        }).FirstOrDefault();
-
-                        if (s == null)
-                        {
-                            Labels.IsVisible = false;
-                            Labels.Text = "Labels";
-                        }
-                        else
-                        {
-                            Labels.Text = s.categoryName;
-                            if (lbl != null) lbl.Value = s.categoryName;
-                            Labels.IsVisible = true;
-                        }
-                    }
-                    else if (domain.ClassId == "pipeline")
-                    {
-                        var s = t.GroupBy(x => x.pipeline, (key, pipeline) => new
-                        {
-                            categoryName = key,
-                            count = pipeline.Count(),
-                        }).FirstOrDefault();
-                        if (s == null)
-                        {
-                            Labels.IsVisible = false;
-                            Labels.Text = "Labels";
-                            if (lbl != null) lbl.Value = "Labels";
-                        }
-                        else
-                        {
-                            Labels.Text = s.categoryName;
-                            if (lbl != null) lbl.Value = s.categoryName;
-                            Labels.IsVisible = true;
-                        }
-                    }
-                    else
-                    {
-                        var s = t.GroupBy(x => x.siteName, (key, site) => new
-                        {
-                            categoryName = key,
-                            count = site.Count(),
-                        }).FirstOrDefault();
-                        if (s == null)
-                        {
-                            Labels.IsVisible = false;
-                            Labels.Text = "Labels";
-                            if (lbl != null) lbl.Value = "Labels";
-                        }
-                        else
-                        {
-                            Labels.Text = s.categoryName;
-                            if (lbl != null) lbl.Value = s.categoryName;
-                            Labels.IsVisible = true;
-                        }
-                    }
-                }
-            });
-
-
-            // BackDashboard only exists after InitializeComponent has built it, so this must come
-            // after that call.
-            BackDashboard.TextColor = Color.White;
-        }
-
         /// <summary>
         /// Builds the whole visual tree in code and assigns every control field. The constructor
         /// and all handlers depend on these fields being non-null.
@@ -397,7 +299,7 @@ namespace Syvidor.Views
                 lstleads.BatchCommit();
                 if (t.Count > 0)
                 {
-                    // Label grouping, the same as the "domain" branch in the constructor.
+                    // Label grouping, for the "domain" tag.
                     var s = t.GroupBy(x => x.label, (key, label) => new
                     {
                         categoryName = key,
@@ -459,7 +361,7 @@ namespace Syvidor.Views
 
         void Labels_Clicked_2(object sender, EventArgs e)
         {
-            // The "labels" tag groups by siteName, matching the constructor's fallback branch.
+            // The "labels" tag groups by siteName.
             domain.ClassId = "labels";
             Fillter.BackgroundColor = Color.FromHex("#37425B");
             pipline.BackgroundColor = Color.FromHex("#37425B");

@@ -10,10 +10,6 @@ namespace Syvidor.Views
     public partial class NewLeadPage : ContentPage
     {
         public static string address = "";
-        public void NewLeadPage_ctor4()
-        {
-            InitializeComponent();
-        }
 
         /// <summary>
         /// A new DataTemplate is created on every read of this property; each one builds cells
