@@ -8,38 +8,38 @@ namespace Fendelor.Tests
     {
         static readonly string Day = DateTime.Today.AddDays(6).ToString("yyyy-MM-dd");
 
-        /// <summary>From a lead's page: fills the appointment page and saves it.</summary>
-        static string SetAppointment(AppSession session)
-        {
-            session.Do("tap Appointment");
-            session.Do("type eventName Second viewing");
-            session.Do("type eventLocation 12 Birch Lane");
-            session.Do("type decription Bring the floor plans.");
-            session.Do("date alaramDatePickerStart " + Day);
-            session.Do("time timePickerAlaramStart 10:00");
-            session.Do("date alaramDatePickerEnd " + Day);
-            session.Do("time timePickerAlaramEnd 11:00");
-            return session.Do("tap saveAppointment");
-        }
-
         [Fact]
-        public void SettingAnAppointmentMovesTheLeadToAppSetAndFillsTheDeviceCalendar()
+        public void SettingAnAppointmentMovesTheLeadToAppSetFillsTheDeviceCalendarAndTheAppointmentsList()
         {
             using (var session = new AppSession())
             {
-                Assert.Contains("Last Call Status :Contacted", NotesAndRemindersTests.OpenLead(session, "Lena Fischer"));
+                Assert.Contains("Last Call Status :Contacted", session.OpenLead("Lena Fischer"));
+                // The first tap opens the page: the calendar permission is granted already.
                 Assert.StartsWith("== AppCreateEventPage", session.Do("tap Appointment"));
-                session.Do("back");
-
-                string lead = SetAppointment(session);
+                session.Do("type eventName Second viewing");
+                session.Do("type eventLocation 12 Birch Lane");
+                session.Do("type decription Bring the floor plans.");
+                session.Do("date alaramDatePickerStart " + Day);
+                session.Do("time timePickerAlaramStart 10:00");
+                session.Do("date alaramDatePickerEnd " + Day);
+                session.Do("time timePickerAlaramEnd 11:00");
+                string lead = session.Do("tap saveAppointment");
 
                 Assert.StartsWith("== CusromerDetailPage", lead);
                 Assert.Contains("Last Call Status :App set", lead);
                 Assert.Contains("toast: Appointment has been added successfully", lead);
-                string calendar = NotesAndRemindersTests.DeviceCalendar();
+                string calendar = session.DeviceCalendar();
                 Assert.Contains("\"Name\": \"Syvidor Appointment Second viewing\"", calendar);
                 Assert.Contains("\"Start\": \"" + Day + "T10:00:00\"", calendar);
                 Assert.Contains("\"End\": \"" + Day + "T11:00:00\"", calendar);
+                Assert.Contains("| Appointments | 1", session.Do("tap TapDashboard"));
+
+                // The appointments are the device's own (sqlite), so they outlast a restart.
+                Assert.Contains("| Appointments | 1", session.Start());
+                string list = session.Do("tap Appointments");
+                Assert.StartsWith("== Appointment", list);
+                Assert.Contains("listAppointments (1 row)", list);
+                Assert.Contains("| Second viewing | Location | : | 12 Birch Lane | Description | : | Bring the floor plans.", list);
             }
         }
 
@@ -48,7 +48,7 @@ namespace Fendelor.Tests
         {
             using (var session = new AppSession())
             {
-                NotesAndRemindersTests.OpenLead(session, "Lena Fischer");
+                session.OpenLead("Lena Fischer");
                 session.Do("tap Appointment");
                 Assert.Contains("\" Please enter event name\"", session.Do("tap saveAppointment"));
                 session.Do("answer Ok");
@@ -64,24 +64,6 @@ namespace Fendelor.Tests
                 string refused = session.Do("tap saveAppointment");
                 Assert.Contains("\"Plaese enter valid date time\"", refused);
                 Assert.StartsWith("== AppCreateEventPage", refused);
-            }
-        }
-
-        [Fact]
-        public void AppointmentsListsTheStoredAppointmentsAndTheDashboardCountsThem()
-        {
-            using (var session = new AppSession())
-            {
-                NotesAndRemindersTests.OpenLead(session, "Lena Fischer");
-                SetAppointment(session);
-                Assert.Contains("| Appointments | 1", session.Do("tap TapDashboard"));
-
-                // The appointments are the device's own (sqlite), so they outlast a restart.
-                Assert.Contains("| Appointments | 1", session.Start());
-                string list = session.Do("tap Appointments");
-                Assert.StartsWith("== Appointment", list);
-                Assert.Contains("listAppointments (1 row)", list);
-                Assert.Contains("| Second viewing | Location | : | 12 Birch Lane | Description | : | Bring the floor plans.", list);
             }
         }
 
@@ -112,7 +94,7 @@ namespace Fendelor.Tests
                 Assert.Contains("| Due Reminders | 3", session.LogIn());
                 string list = session.Do("tap Due Reminders");
                 Assert.Contains("lstRemainders (3 rows)", list);
-                string details = session.Do("row lstRemainders " + NotesAndRemindersTests.RowOf(list, "Confirm Saturday viewing"));
+                string details = session.Do("row lstRemainders " + AppSession.RowOf(list, "Confirm Saturday viewing"));
                 Assert.StartsWith("== AgentReminderDetailsPage", details);
                 Assert.Contains("remindTypes \"Call\"", details);
                 Assert.Contains("remindDetails \"Confirm Saturday viewing at Birch Lane.\"", details);

@@ -18,7 +18,7 @@ namespace Fendelor.Tests
                 Assert.Contains("[0] Marcus Reid", sellers);
                 Assert.Contains("[1] Grace Okafor", sellers);
                 Assert.DoesNotContain("No Leads Found", sellers);
-                Assert.Equal("drawable/seller.png offline", LeadListTests.Card(session, "lstFillterLstleads", 0));
+                Assert.Equal("drawable/seller.png offline", session.Card("lstFillterLstleads", 0));
 
                 Assert.Contains("list lstFillterLstleads (1 row)", session.Do("type Find gr"));
                 Assert.Contains("txtCustomer \"Grace Okafor\"", session.Do("row lstFillterLstleads 0"));
@@ -38,7 +38,7 @@ namespace Fendelor.Tests
                 Assert.Contains("list lstleads (1 row)", contacted);
                 Assert.Contains("[0] Lena Fischer", contacted);
                 Assert.DoesNotContain("No Leads Found", contacted);
-                Assert.Equal("drawable/buyer.png online", LeadListTests.Card(session, "lstleads", 0));
+                Assert.Equal("drawable/buyer.png online", session.Card("lstleads", 0));
 
                 Assert.Contains("list lstleads (0 rows)", session.Do("type Find ma"));
                 Assert.Contains("list lstleads (1 row)", session.Do("type Find "));
@@ -78,10 +78,7 @@ namespace Fendelor.Tests
         {
             using (var session = new AppSession())
             {
-                session.Do("type EmailID omar.haddad@fendelor.example");
-                session.Do("type Password Harbour-2026");
-                session.Do("tap LoginTab");
-                session.Do("tap DashaboardTab");
+                session.LogIn("omar.haddad@fendelor.example", "Harbour-2026");
                 session.Do("tap TapLeads");
                 Assert.Contains("[2] Auction Watcher", session.Do("tap Labels"));
                 string empty = session.Do("row labelListsDetails 2");
@@ -104,7 +101,7 @@ namespace Fendelor.Tests
                 Assert.Contains("[0] Marcus Reid", domain);
                 Assert.Contains("[1] Tom Kowalski", domain);
                 Assert.DoesNotContain("No Leads Found", domain);
-                Assert.Equal("drawable/seller.png offline", LeadListTests.Card(session, "lstdomainleads", 0));
+                Assert.Equal("drawable/seller.png offline", session.Card("lstdomainleads", 0));
 
                 Assert.Contains("list lstdomainleads (1 row)", session.Do("type Find to"));
                 Assert.Contains("txtCustomer \"Tom Kowalski\"", session.Do("row lstdomainleads 0"));

@@ -1,29 +1,9 @@
-using System.Collections.Generic;
-using System.Linq;
-using Xamarin.Forms;
 using Xunit;
 
 namespace Fendelor.Tests
 {
     public class LeadListTests
     {
-        /// <summary>What a row's card shows besides its text: the lead type image and the online strip.</summary>
-        internal static string Card(AppSession session, string list, int row)
-        {
-            var view = (ListView)session.Device.Items.First(i => i.Name == list).Element;
-            var parts = Tree(((ViewCell)((ITemplatedItemsView<Cell>)view).TemplatedItems[row]).View).ToList();
-            var image = parts.OfType<Image>().Select(i => i.Source).OfType<FileImageSource>().Select(f => f.File)
-                .FirstOrDefault(f => f.StartsWith("drawable/"));
-            var boxes = parts.OfType<BoxView>().Select(b => b.BackgroundColor).ToList();
-            var strip = boxes.Contains(Color.Green) ? "online" : boxes.Contains(Color.FromHex("#004b8d")) ? "offline" : "none";
-            return image + " " + strip;
-        }
-
-        static IEnumerable<Element> Tree(Element element)
-        {
-            return new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(Tree));
-        }
-
         [Fact]
         public void LeadsTabListsTheAgentsLeadsSearchesAndOpensALead()
         {
@@ -35,8 +15,8 @@ namespace Fendelor.Tests
                 Assert.Contains("list lstleads (6 rows)", leads);
                 Assert.DoesNotContain("No Leads Found", leads);
                 Assert.DoesNotContain("Sofia", leads);
-                Assert.Equal("drawable/buyer.png online", Card(session, "lstleads", 0));
-                Assert.Equal("drawable/seller.png offline", Card(session, "lstleads", 1));
+                Assert.Equal("drawable/buyer.png online", session.Card("lstleads", 0));
+                Assert.Equal("drawable/seller.png offline", session.Card("lstleads", 1));
 
                 string found = session.Do("type Find gr");
                 Assert.Contains("list lstleads (1 row)", found);
@@ -59,7 +39,7 @@ namespace Fendelor.Tests
                 Assert.StartsWith("== NewLeadPage", leads);
                 Assert.Contains("list lstleads (6 rows)", leads);
                 Assert.DoesNotContain("No Leads Found", leads);
-                Assert.Equal("drawable/buyer_seller.png online", Card(session, "lstleads", 2));
+                Assert.Equal("drawable/buyer_seller.png online", session.Card("lstleads", 2));
 
                 string found = session.Do("type Find pri");
                 Assert.Contains("list lstleads (1 row)", found);
@@ -80,7 +60,7 @@ namespace Fendelor.Tests
                 Assert.Contains("list lstleads (2 rows)", leads);
                 Assert.Contains("[0] Priya Nair", leads);
                 Assert.Contains("[1] Tom Kowalski", leads);
-                Assert.Equal("drawable/buyer.png offline", Card(session, "lstleads", 1));
+                Assert.Equal("drawable/buyer.png offline", session.Card("lstleads", 1));
 
                 Assert.Contains("list lstleads (1 row)", session.Do("type serachLeads to"));
                 Assert.Contains("list lstleads (0 rows)", session.Do("type serachLeads zzz"));

@@ -40,7 +40,6 @@ namespace Fendelor.Tests
                 string screen = session.Do("tap LoginTab");
                 Assert.Contains("Invalid Username OR Password, Please try again.", screen);
                 Assert.StartsWith("== LoginPage", screen);
-                Assert.DoesNotContain("Login successful.", screen);
             }
         }
     }

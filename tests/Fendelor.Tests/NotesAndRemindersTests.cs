@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Fendelor.Tests
@@ -8,33 +6,12 @@ namespace Fendelor.Tests
     /// <summary>A lead's notes and reminders, from the lead's page (issue 8).</summary>
     public class NotesAndRemindersTests
     {
-        /// <summary>The index of the row of a list on the screen whose text starts with (or holds) text.</summary>
-        internal static string RowOf(string screen, string text)
-        {
-            var match = Regex.Match(screen, @"\[(\d+)\] [^\n]*" + Regex.Escape(text));
-            Assert.True(match.Success, "no row with \"" + text + "\" on\n" + screen);
-            return match.Groups[1].Value;
-        }
-
-        /// <summary>Logs in and opens a lead's page from the Leads tab.</summary>
-        internal static string OpenLead(AppSession session, string name)
-        {
-            session.LogIn();
-            string leads = session.Do("tap TapLeads");
-            return session.Do("row lstleads " + RowOf(leads, name));
-        }
-
-        internal static string DeviceCalendar()
-        {
-            return File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("FENDELOR_DATA_DIR"), "calendars.json"));
-        }
-
         [Fact]
         public void AddingANoteShowsItInTheLeadsNotes()
         {
             using (var session = new AppSession())
             {
-                OpenLead(session, "Lena Fischer");
+                session.OpenLead("Lena Fischer");
                 string notes = session.Do("tap Notes");
                 Assert.Contains("Looking for 3+ bedrooms near the school.", notes);
                 Assert.Contains("lstNotes (2 rows)", notes);
@@ -58,7 +35,7 @@ namespace Fendelor.Tests
         {
             using (var session = new AppSession())
             {
-                OpenLead(session, "Lena Fischer");
+                session.OpenLead("Lena Fischer");
                 session.Do("tap Notes");
                 session.Do("tap addNotes");
                 Assert.Contains("\"Please select status.\"", session.Do("tap saveNotes"));
@@ -68,8 +45,9 @@ namespace Fendelor.Tests
                 session.Do("answer Ok");
                 session.Do("pick listAgentPicker Anna");
 
-                // An editor never typed in holds no text at all, which the check lets through:
-                // the server refuses the empty note and the popup stays open, saying nothing.
+                // An editor never typed in holds no text at all, which the check lets through; the
+                // API stand-in refuses an empty note (its rule: what the real server does is not
+                // known) and the popup stays open, saying nothing.
                 string untouched = session.Do("tap saveNotes");
                 Assert.StartsWith("== Addpage (popup)", untouched);
                 Assert.DoesNotContain("toast", untouched);
@@ -78,8 +56,7 @@ namespace Fendelor.Tests
                 session.Do("type notesDetails");
                 Assert.Contains("\"Notes details is not empty.\"", session.Do("tap saveNotes"));
                 session.Do("answer Ok");
-                session.Do("back");
-                Assert.Contains("lstNotes (2 rows)", session.Do("show"));
+                Assert.Contains("lstNotes (2 rows)", session.Do("back"));
             }
         }
 
@@ -88,9 +65,9 @@ namespace Fendelor.Tests
         {
             using (var session = new AppSession())
             {
-                OpenLead(session, "Lena Fischer");
+                session.OpenLead("Lena Fischer");
                 string notes = session.Do("tap Notes");
-                string popup = session.Do("row lstNotes " + RowOf(notes, "Called Lena: she liked Birch Lane"));
+                string popup = session.Do("row lstNotes " + AppSession.RowOf(notes, "Called Lena: she liked Birch Lane"));
                 Assert.StartsWith("== NotesEditPopupPage (popup)", popup);
                 Assert.Contains("CustomerName \"LenaFischer\"", popup);
                 Assert.Contains("notesDetails_update \"Called Lena: she liked Birch Lane, second viewing to plan.\"", popup);
@@ -111,7 +88,7 @@ namespace Fendelor.Tests
         {
             using (var session = new AppSession())
             {
-                OpenLead(session, "Lena Fischer");
+                session.OpenLead("Lena Fischer");
                 Assert.Contains("lstRemainders (1 row)", session.Do("tap Reminders"));
                 session.Do("tap addNotes");
                 Assert.Contains("alarmActivityName \"Call_\"", session.Do("check OnCall"));
@@ -128,7 +105,7 @@ namespace Fendelor.Tests
                 Assert.Contains("toast: Reminder has been added sucessfully", list);
                 Assert.Contains("lstRemainders (2 rows)", list);
                 Assert.Contains("] " + day + " 11:30:00 | Ask whether she wants to bid on Birch Lane.", list);
-                string calendar = DeviceCalendar();
+                string calendar = session.DeviceCalendar();
                 Assert.Contains("\"Name\": \"Syvidor Reminder Call_Lena about the offer\"", calendar);
                 Assert.Contains("\"Start\": \"" + day + "T11:30:00\"", calendar);
                 Assert.Contains("| Due Reminders | 4", session.Do("tap TapDashboard"));
@@ -140,7 +117,7 @@ namespace Fendelor.Tests
         {
             using (var session = new AppSession())
             {
-                OpenLead(session, "Lena Fischer");
+                session.OpenLead("Lena Fischer");
                 session.Do("tap Reminders");
                 session.Do("tap addNotes");
                 session.Do("type notesDetails Ask about the offer.");
@@ -158,7 +135,7 @@ namespace Fendelor.Tests
         {
             using (var session = new AppSession())
             {
-                OpenLead(session, "Lena Fischer");
+                session.OpenLead("Lena Fischer");
                 string list = session.Do("tap Reminders");
                 Assert.Contains("| Confirm Saturday viewing at Birch Lane.", list);
 
