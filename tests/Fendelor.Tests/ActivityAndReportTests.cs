@@ -38,6 +38,7 @@ namespace Fendelor.Tests
 
                 string feed = session.Do("tap Activity");
                 Assert.StartsWith("== ActivityFeedListIndivdualCustomer", feed);
+                Assert.Contains("userName \"Marcus Reid\"", feed);
                 Assert.Contains("list lstActivityFeed (2 rows)", feed);
                 Assert.Equal("0", AppSession.RowOf(feed, "Marcus Reid | Pipeline status changed to Contacted by Anna Berg"));
                 Assert.Equal("1", AppSession.RowOf(feed, "Marcus Reid | New lead registered on lakeside-listings.example (Zillow)"));

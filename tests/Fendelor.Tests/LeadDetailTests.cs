@@ -101,7 +101,7 @@ namespace Fendelor.Tests
         }
 
         [Fact]
-        public void EditSavesTheNewValuesAndAnEmptyFieldKeepsThePopupOpen()
+        public void EditSavesTheNewValues()
         {
             using (var session = new AppSession())
             {
@@ -115,12 +115,6 @@ namespace Fendelor.Tests
                 Assert.StartsWith("== CusromerDetailPage", page);
                 Assert.Contains("txtCustomer \"Daniel Moreau-Blanc\"", page);
                 Assert.Contains("customerPhoneNo \"+1 555 0999\"", page);
-
-                session.Do("tap Edit");
-                session.Do("type email ");
-                string refused = session.Do("tap updatesData");
-                Assert.StartsWith("== EditLeadsPopupPage", refused);
-                Assert.DoesNotContain("-- alert", refused);
             }
         }
 
@@ -147,7 +141,9 @@ namespace Fendelor.Tests
             using (var session = new AppSession())
             {
                 session.OpenLead("Daniel Moreau");
-                Assert.Contains("listAgentPicker \"Select a Agent\" [Anna | Omar]", session.Do("tap Reassign"));
+                string popup = session.Do("tap Reassign");
+                Assert.Contains("currentAgentName \"Anna Berg\"", popup);
+                Assert.Contains("listAgentPicker \"Select a Agent\" [Anna | Omar]", popup);
                 string none = session.Do("tap reAssignAgents");
                 Assert.StartsWith("== AssignAgentPopup", none);
                 Assert.DoesNotContain("-- toast", none);

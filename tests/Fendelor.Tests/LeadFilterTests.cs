@@ -66,6 +66,7 @@ namespace Fendelor.Tests
                 Assert.Contains("[0] Priya Nair", hot);
                 Assert.Contains("[1] Lena Fischer", hot);
                 Assert.DoesNotContain("Record", hot);
+                Assert.Equal("drawable/buyer_seller.png online", session.Card("lstLabelleads", 0));
 
                 Assert.Contains("list lstLabelleads (1 row)", session.Do("type Find le"));
                 Assert.Contains("txtCustomer \"Lena Fischer\"", session.Do("row lstLabelleads 0"));
@@ -74,7 +75,7 @@ namespace Fendelor.Tests
         }
 
         [Fact]
-        public void LabelWithNoLeadShowsTheEmptyNotice()
+        public void LabelWithNoLeadShowsTheEmptyNoticeAndSearchesNothing()
         {
             using (var session = new AppSession())
             {
@@ -84,6 +85,7 @@ namespace Fendelor.Tests
                 string empty = session.Do("row labelListsDetails 2");
                 Assert.Contains("ZeroRecord \"0 Record\"", empty);
                 Assert.Contains("list lstLabelleads (0 rows)", empty);
+                Assert.Contains("list lstLabelleads (0 rows)", session.Do("type Find a"));
             }
         }
 

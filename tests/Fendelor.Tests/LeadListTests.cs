@@ -15,6 +15,7 @@ namespace Fendelor.Tests
                 Assert.Contains("list lstleads (6 rows)", leads);
                 Assert.DoesNotContain("No Leads Found", leads);
                 Assert.DoesNotContain("Sofia", leads);
+                Assert.Contains("| Facebook | $ | 275,000", leads);
                 Assert.Equal("drawable/buyer.png online", session.Card("lstleads", 0));
                 Assert.Equal("drawable/seller.png offline", session.Card("lstleads", 1));
 
@@ -30,22 +31,24 @@ namespace Fendelor.Tests
         }
 
         [Fact]
-        public void NewLeadsListsTheLeadsWithTheirCardsSearchesAndOpensALead()
+        public void NewLeadsListsOnlyTheNewLeadsWithTheirCardsSearchesAndOpensALead()
         {
             using (var session = new AppSession())
             {
                 Assert.Contains("BadgeLabel \"2\"", session.LogIn());
                 string leads = session.Do("tap NewLead");
                 Assert.StartsWith("== NewLeadPage", leads);
-                Assert.Contains("list lstleads (6 rows)", leads);
+                Assert.Contains("list lstleads (2 rows)", leads);
+                Assert.Contains("[0] Daniel Moreau", leads);
+                Assert.Contains("[1] Marcus Reid", leads);
                 Assert.DoesNotContain("No Leads Found", leads);
-                Assert.Equal("drawable/buyer_seller.png online", session.Card("lstleads", 2));
+                Assert.Equal("drawable/seller.png offline", session.Card("lstleads", 1));
 
-                string found = session.Do("type Find pri");
+                string found = session.Do("type Find mar");
                 Assert.Contains("list lstleads (1 row)", found);
-                Assert.Contains("txtCustomer \"Priya Nair\"", session.Do("row lstleads 0"));
-                Assert.Contains("Priya Nair", session.Do("back"));
-                Assert.Contains("list lstleads (6 rows)", session.Do("type Find "));
+                Assert.Contains("txtCustomer \"Marcus Reid\"", session.Do("row lstleads 0"));
+                Assert.Contains("Marcus Reid", session.Do("back"));
+                Assert.Contains("list lstleads (2 rows)", session.Do("type Find "));
             }
         }
 

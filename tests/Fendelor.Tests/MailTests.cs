@@ -23,6 +23,23 @@ namespace Fendelor.Tests
         }
 
         [Fact]
+        public void InboxSearchKeepsTheMessagesWhoseSenderOrSubjectHoldsTheText()
+        {
+            using (var session = new AppSession())
+            {
+                session.LogIn();
+                session.Do("tap TapInbox");
+                string bySubject = session.Do("type Find birch");
+                Assert.Contains("list lstinbox (1 row)", bySubject);
+                Assert.Contains("[0] Lakeside Title Co.", bySubject);
+                string bySender = session.Do("type Find OMAR");
+                Assert.Contains("list lstinbox (1 row)", bySender);
+                Assert.Contains("| Handover: Maple Court buyers", bySender);
+                Assert.Contains("list lstinbox (3 rows)", session.Do("type Find "));
+            }
+        }
+
+        [Fact]
         public void MailSentToOneselfLandsInTheInbox()
         {
             using (var session = new AppSession())

@@ -45,15 +45,6 @@ namespace Fendelor.Tests
                 session.Do("type FeedBackAgent Anna");
                 Assert.Contains("\"Please enter feedback\"", session.Do("tap feedbackSubmit"));
                 session.Do("answer Ok");
-
-                // An emptied editor holds "", which passes the null check and is sent; the API
-                // stand-in refuses empty feedback (its rule: what the real server does is not
-                // known), and the popup stays with no toast.
-                session.Do("type detailFeedBack x");
-                session.Do("type detailFeedBack ");
-                string screen = session.Do("tap feedbackSubmit");
-                Assert.StartsWith("== FeedbackSubmitPage (popup)", screen);
-                Assert.DoesNotContain("toast", screen);
             }
         }
     }

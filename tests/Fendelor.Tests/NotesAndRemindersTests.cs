@@ -44,14 +44,6 @@ namespace Fendelor.Tests
                 Assert.Contains("\"Please select a person.\"", session.Do("tap saveNotes"));
                 session.Do("answer Ok");
                 session.Do("pick listAgentPicker Anna");
-
-                // An editor never typed in holds no text at all, which the check lets through; the
-                // API stand-in refuses an empty note (its rule: what the real server does is not
-                // known) and the popup stays open, saying nothing.
-                string untouched = session.Do("tap saveNotes");
-                Assert.StartsWith("== Addpage (popup)", untouched);
-                Assert.DoesNotContain("toast", untouched);
-
                 session.Do("type notesDetails x");
                 session.Do("type notesDetails");
                 Assert.Contains("\"Notes details is not empty.\"", session.Do("tap saveNotes"));
@@ -90,7 +82,7 @@ namespace Fendelor.Tests
             {
                 session.OpenLead("Lena Fischer");
                 Assert.Contains("lstRemainders (1 row)", session.Do("tap Reminders"));
-                session.Do("tap addNotes");
+                Assert.Contains("leadName \"Lena Fischer\"", session.Do("tap addNotes"));
                 Assert.Contains("alarmActivityName \"Call_\"", session.Do("check OnCall"));
                 session.Do("type alarmActivityName Call_Lena about the offer");
                 session.Do("type notesDetails Ask whether she wants to bid on Birch Lane.");

@@ -1,6 +1,6 @@
-// Stand-in for the Fendelor web API: the agent's mailbox — inbox list, one message (as JSON and as
-// the mail portal's HTML page), the mailbox password id, and sending (kept in the sender's SENT
-// folder; mail to an agent of this API lands in that agent's INBOX).
+// Stand-in for the Fendelor web API: the agent's mailbox — inbox list, one message (as the mail
+// portal's HTML page), the mailbox password id, and sending (kept in the sender's SENT folder; mail
+// to an agent of this API lands in that agent's INBOX).
 namespace FendelorApi
 {
     public static class MailRoutes
@@ -10,11 +10,9 @@ namespace FendelorApi
         public static void Add(Dictionary<string, Func<Call, IResult>> routes)
         {
             routes["inboxList"] = InboxList;
-            routes["inboxDetails"] = InboxDetails;
             routes["emailPassword"] = EmailPassword;
-            routes["emailSentNew"] = Call.ForLead((c, agent, lead) => Send(c, agent, lead, true), NotSent);
-            routes["emailUnknownCustomerNew"] = c => Send(c, c.Agent(), null, true);
-            routes["composeMail"] = c => Send(c, c.Agent(), null, false);
+            routes["emailSentNew"] = Call.ForLead((c, agent, lead) => Send(c, agent, lead), NotSent);
+            routes["emailUnknownCustomerNew"] = c => Send(c, c.Agent(), null);
         }
 
         /// <summary>A message as the inbox list shows it: from, subject, date, and uid to open it.</summary>
@@ -42,20 +40,6 @@ namespace FendelorApi
             return Call.Json(new { messages = new { result = inbox.Select(MailRow) } });
         }
 
-        /// <summary>InboxDetailViewModel: Inbox_View_list_details, the inbox row of the message with its body.</summary>
-        static IResult InboxDetails(Call c)
-        {
-            var agent = c.Agent();
-            var mail = agent == null ? null : Find(agent, "INBOX", c.Q("uid"));
-            if (mail == null)
-            {
-                return Call.Json(new { result_inbox = (object)null });
-            }
-            var row = MailRow(mail);
-            row["body"] = mail.Body;
-            return Call.Json(new { result_inbox = row });
-        }
-
         /// <summary>Compose pages: the id of the agent's mailbox password (pid), sent back with each mail.</summary>
         static IResult EmailPassword(Call c)
         {
@@ -64,12 +48,12 @@ namespace FendelorApi
         }
 
         /// <summary>
-        /// emailSentNew (to a lead), emailUnknownCustomerNew (to anyone) and composeMail (reply):
-        /// mail_status 1 when sent. The first two need the mailbox password id.
+        /// emailSentNew (to a lead) and emailUnknownCustomerNew (to anyone): mail_status 1 when
+        /// sent with the mailbox password id.
         /// </summary>
-        static IResult Send(Call c, Agent agent, Lead lead, bool needsPassword)
+        static IResult Send(Call c, Agent agent, Lead lead)
         {
-            if (agent == null || (needsPassword && c.Q("password").Trim() != agent.MailPid))
+            if (agent == null || c.Q("password").Trim() != agent.MailPid)
             {
                 return Call.Json(NotSent);
             }

@@ -31,9 +31,11 @@ namespace Fendelor.Views
 
 	public partial class AddRemainderPopupPage : PopupPage
 	{
-		public AddRemainderPopupPage(string cusID)
+		public AddRemainderPopupPage(string cusID, string leadnames)
 		{
 			InitializeComponent();
+            this.leadnames = leadnames;
+            leadName.Text = leadnames;
             // This runs after InitializeComponent, so the TimePicker's PropertyChanged handler is
             // already attached. Setting Time here fills _triggerTime with the current time even if
             // the user never touches the picker.

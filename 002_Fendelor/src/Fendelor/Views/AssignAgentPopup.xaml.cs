@@ -35,6 +35,9 @@ namespace Fendelor.Views
             InitializeComponent();
             Console.WriteLine("CustomerIDS :" + customerID);
             cID = customerID;
+            agentFirstname = SaveSettings.FirstName;
+            agentLastName = SaveSettings.LastName;
+            currentAgentName.Text = agentFirstname + " " + agentLastName;
             // Starts the agent load without waiting; the picker is filled later when the response
             // arrives.
             agentList(cID);

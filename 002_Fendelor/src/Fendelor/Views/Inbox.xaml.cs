@@ -1,6 +1,7 @@
 using Fendelor.Model;
 using Fendelor.ViewModels;
 using System;
+using System.Linq;
 using System.Net.Http;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -55,6 +56,7 @@ namespace Fendelor.Views
             var tapGestureRecognizer = new TapGestureRecognizer();
             tapGestureRecognizer.Tapped += TapBackDashboard_Tapped;
             BackDashboard.GestureRecognizers.Add(tapGestureRecognizer);
+            Find.TextChanged += SearchBar_TextChanged;
         }
 
         protected override void OnAppearing()
@@ -77,6 +79,23 @@ namespace Fendelor.Views
             var email = e.Item as Result;
             string id = email.uid;
             Navigation.PushAsync(new ViewEmailPage(id));
+        }
+
+        /// <summary>
+        /// Narrows the loaded messages to those whose sender or subject holds the text, ignoring
+        /// case; an empty box binds the whole list again.
+        /// </summary>
+        private void SearchBar_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            if (string.IsNullOrEmpty(e.NewTextValue))
+            {
+                lstinbox.SetBinding(ListView.ItemsSourceProperty, "msgList");
+            }
+            else
+            {
+                var text = e.NewTextValue.ToLower();
+                lstinbox.ItemsSource = (BindingContext as InboxViewModel)?.msgList?.Where(x => (x.from ?? "").ToLower().Contains(text) || (x.subject ?? "").ToLower().Contains(text));
+            }
         }
 
         private async void TapGestureRecognizer_Tapped(object sender, EventArgs e)

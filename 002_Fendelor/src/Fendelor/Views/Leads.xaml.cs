@@ -47,50 +47,50 @@ namespace Fendelor.Views
 			{ GetLeadList(url); }
 			else { Acr.UserDialogs.UserDialogs.Instance.Toast("Please check internet connection"); }
 		}
-        /// <summary>
-        /// Loads the agent's leads from the GetLeadsList reply into lstLeads and the list; the
-        /// "No Leads Found" label shows only when there are none.
-        /// </summary>
-        private async void GetLeadList(string url)
-        {
-            var result = JObject.Parse(await _clientHttp.GetStringAsync(url));
-            lstLeads = (bool)result["status"] ? LeadRows(result["leadsDetailss"], toDay) : new List<LeadsDetailss>();
-            lstleads.ItemsSource = lstLeads;
-            ZeroRecord.IsVisible = lstLeads.Count == 0;
-        }
+		/// <summary>
+		/// Loads the agent's leads from the GetLeadsList reply into lstLeads and the list; the
+		/// "No Leads Found" label shows only when there are none.
+		/// </summary>
+		private async void GetLeadList(string url)
+		{
+			var result = JObject.Parse(await _clientHttp.GetStringAsync(url));
+			lstLeads = (bool)result["status"] ? LeadRows(result["leadsDetailss"], toDay) : new List<LeadsDetailss>();
+			lstleads.ItemsSource = lstLeads;
+			ZeroRecord.IsVisible = lstLeads.Count == 0;
+		}
 
-        /// <summary>
-        /// The rows of a GetLeadsList reply with the card's values computed as Leads.3 computes
-        /// them: the lead type's image, the online colour and the time since registration up to
-        /// toDay. A placeholder date of "0000-00-00 00:00:00" counts from now.
-        /// </summary>
-        internal static List<LeadsDetailss> LeadRows(JToken rows, string toDay)
-        {
-            var now = Convert.ToString(DateTime.Now);
-            return rows.Select(x =>
-            {
-                var elapsed = Convert.ToDateTime(toDay).Subtract(Convert.ToDateTime((string)x["reg_datetime"] == "0000-00-00 00:00:00" ? now : (string)x["reg_datetime"]));
-                return new LeadsDetailss
-                {
-                    CustomerId = (string)x["CustomerId"],
-                    FirstName = (string)x["FirstName"],
-                    LastName = (string)x["LastName"],
-                    view_count = (string)x["view_count"],
-                    Address = (string)x["Address"],
-                    LeadType = (string)x["LeadType"] == "1" ? ImageSource.FromFile("drawable/buyer.png").ToString().Replace("File: ", "") :
-                        (string)x["LeadType"] == "2" ? ImageSource.FromFile("drawable/seller.png").ToString().Replace("File: ", "") :
-                        (string)x["LeadType"] == "3" ? ImageSource.FromFile("drawable/buyer_seller.png").ToString().Replace("File: ", "") : "",
-                    save_count = (string)x["save_count"],
-                    favcount = (string)x["favcount"],
-                    helpcount = (string)x["helpcount"],
-                    Leadsourcename = (string)x["Leadsourcename"],
-                    fld_price = (string)x["fld_price"],
-                    Duration = String.Format("{0} days, {1} hours, {2} minutes ago", elapsed.Days, elapsed.Hours, elapsed.Minutes),
-                    On_Off_message = (string)x["On_Off_message"] == "Offline" ? "#004b8d" : (string)x["On_Off_message"] == "Online" ? "Green" : "",
-                    LeadStatusId = (string)x["LeadStatusId"]
-                };
-            }).ToList();
-        }
+		/// <summary>
+		/// The rows of a GetLeadsList reply with the card's values computed as Leads.3 computes
+		/// them: the lead type's image, the online colour and the time since registration up to
+		/// toDay. A placeholder date of "0000-00-00 00:00:00" counts from now.
+		/// </summary>
+		internal static List<LeadsDetailss> LeadRows(JToken rows, string toDay)
+		{
+			var now = Convert.ToString(DateTime.Now);
+			return rows.Select(x =>
+			{
+				var elapsed = Convert.ToDateTime(toDay).Subtract(Convert.ToDateTime((string)x["reg_datetime"] == "0000-00-00 00:00:00" ? now : (string)x["reg_datetime"]));
+				return new LeadsDetailss
+				{
+					CustomerId = (string)x["CustomerId"],
+					FirstName = (string)x["FirstName"],
+					LastName = (string)x["LastName"],
+					view_count = (string)x["view_count"],
+					Address = (string)x["Address"],
+					LeadType = (string)x["LeadType"] == "1" ? ImageSource.FromFile("drawable/buyer.png").ToString().Replace("File: ", "") :
+						(string)x["LeadType"] == "2" ? ImageSource.FromFile("drawable/seller.png").ToString().Replace("File: ", "") :
+						(string)x["LeadType"] == "3" ? ImageSource.FromFile("drawable/buyer_seller.png").ToString().Replace("File: ", "") : "",
+					save_count = (string)x["save_count"],
+					favcount = (string)x["favcount"],
+					helpcount = (string)x["helpcount"],
+					Leadsourcename = (string)x["Leadsourcename"],
+					fld_price = (string)x["fld_price"],
+					Duration = String.Format("{0} days, {1} hours, {2} minutes ago", elapsed.Days, elapsed.Hours, elapsed.Minutes),
+					On_Off_message = (string)x["On_Off_message"] == "Offline" ? "#004b8d" : (string)x["On_Off_message"] == "Online" ? "Green" : "",
+					LeadStatusId = (string)x["LeadStatusId"]
+				};
+			}).ToList();
+		}
 		private string reg_date = "2019-09-09 06:22:37";
 		public async void TapBackDashboard_Tapped(object sender, EventArgs e)
 		{

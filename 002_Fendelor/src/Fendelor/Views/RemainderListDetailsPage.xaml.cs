@@ -22,6 +22,7 @@ namespace Fendelor.Views
     {
         readonly HttpClient _clientHttp = new HttpClient();
         public string CusId;
+        string leadName;
         private DateTime remindDate;
         /// <summary>
         /// Starts the fetch before CusId is set; ConnectTofetch is given customerID directly, so
@@ -78,6 +79,8 @@ namespace Fendelor.Views
                     // the indexer return null, ToString throws, and the catch shows the connection
                     // toast.
                     var RemDetails = JObject.Parse(result)["ModuleInfo"];
+                    var lead = JObject.Parse(result)["data"];
+                    leadName = (string)lead["FirstName"] + " " + (string)lead["LastName"];
                     var reminders = (from y in RemDetails
                              select new
                              {
@@ -129,7 +132,7 @@ namespace Fendelor.Views
         private async void TapGestureRecognizer_Tapped(object sender, EventArgs e)
         {
             Console.WriteLine("CustomerIDS :" + CusId);
-            await PopupNavigation.Instance.PushAsync(new AddRemainderPopupPage(CusId), true);
+            await PopupNavigation.Instance.PushAsync(new AddRemainderPopupPage(CusId, leadName), true);
         }
         private async void TapGestureRecognizer_Tapped_delete_remider(object sender, EventArgs e)
         {

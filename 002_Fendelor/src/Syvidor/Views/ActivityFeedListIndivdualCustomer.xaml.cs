@@ -79,6 +79,7 @@ namespace Syvidor.Views
                                     }).ToList().Select(x => new ActvityFeedListModel { CustomerId = x.UserId, FirstName = x.FirstName, LastName = x.LastName, Message = x.Messages, Date = x.Date, Time = x.Time }).ToList();
 
                 lstActivityFeed.ItemsSource = actvityFeedLists;
+                userName.Text = actvityFeedLists.Select(x => x.FirstName + " " + x.LastName).FirstOrDefault();
 
                 dialog.Hide();
             }

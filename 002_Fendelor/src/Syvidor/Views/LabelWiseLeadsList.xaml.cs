@@ -3,6 +3,7 @@ using Fendelor.Helper;
 using Fendelor.Model;
 using Fendelor.Views;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -93,6 +94,12 @@ namespace Syvidor.Views
                     return;
                 }
                 lstLeads = leadsCount.results;
+                var rows = Leads.LeadRows(JObject.Parse(content)["results"], DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                for (int i = 0; i < rows.Count; i++)
+                {
+                    lstLeads[i].LeadType = rows[i].LeadType;
+                    lstLeads[i].On_Off_message = rows[i].On_Off_message;
+                }
 
                 foreach (var item in lstLeads)
                 {
@@ -155,7 +162,7 @@ namespace Syvidor.Views
             if (string.IsNullOrEmpty(e.NewTextValue))
                 lstLabelleads.ItemsSource = lstLeads;
             else
-                lstLabelleads.ItemsSource = lstLeads.Where(x => x.FirstName.ToLower().StartsWith(e.NewTextValue.ToLower()));
+                lstLabelleads.ItemsSource = lstLeads?.Where(x => x.FirstName.ToLower().StartsWith(e.NewTextValue.ToLower()));
 
         }
         /// <summary>

@@ -92,7 +92,7 @@ namespace Syvidor.Views
             {
                 if (jsonObject.status)
                 {
-                    lstLeads = JObject.Parse(responseString)["leadsDetailss"].Select(ToLeadRow).Select(ToLeadsDetails).ToList();
+                    lstLeads = JObject.Parse(responseString)["leadsDetailss"].Select(ToLeadRow).Select(ToLeadsDetails).Where(IsNewLead).ToList();
                     labelLists = jsonObject.labelLists;
                     // Only an empty list gets the defaults. A null labelLists would throw here
                     // before any defaults are added.
