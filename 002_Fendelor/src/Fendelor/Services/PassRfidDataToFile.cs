@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using Fendelor.Models;
 using Newtonsoft.Json;
@@ -5,18 +6,18 @@ using Newtonsoft.Json;
 namespace Fendelor.Services
 {
     /// <summary>
-    /// Writes RFID scan results, and the lead chosen from them, to files in the app's data folder.
+    /// Writes RFID scan results, and the lead chosen from them, to files in the app's local folder.
     /// </summary>
     public class PassRfidDataToFile
     {
         public void Selected_RememberId(string ldid)
         {
-            File.WriteAllText(Path.Combine(LocalService.DataFolder(), "rfid_selected.txt"), ldid);
+            File.WriteAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "rfid_selected.txt"), ldid);
         }
 
         public void JsonPassRFID(CustomScanResults scanResults)
         {
-            File.WriteAllText(Path.Combine(LocalService.DataFolder(), "rfid_scan.json"), JsonConvert.SerializeObject(scanResults));
+            File.WriteAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "rfid_scan.json"), JsonConvert.SerializeObject(scanResults));
         }
     }
 }

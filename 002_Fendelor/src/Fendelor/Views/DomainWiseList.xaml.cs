@@ -122,7 +122,7 @@ namespace Fendelor.Views
 		 
 		   	catch (Exception ex)
 			{
-				UserDialogs.Instance.Toast("No Record Found", TimeSpan.FromSeconds(1));
+				UserDialogs.Instance.Toast("No Record Found", new TimeSpan(1));
 			}
 		}
 

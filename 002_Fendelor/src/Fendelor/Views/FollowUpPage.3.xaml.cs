@@ -14,8 +14,6 @@ namespace Fendelor.Views
 {
     public partial class FollowUpPage : ContentPage
     {
-        string reg_date_3;
-
         /// <summary>
         /// Loads recent leads and binds only those with LeadStatusId "2". It is async void, so
         /// failures never reach the caller; every path must hide the progress dialog itself.

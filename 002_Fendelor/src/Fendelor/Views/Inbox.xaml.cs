@@ -94,7 +94,7 @@ namespace Fendelor.Views
             else
             {
                 var text = e.NewTextValue.ToLower();
-                lstinbox.ItemsSource = (BindingContext as InboxViewModel)?.msgList?.Where(x => (x.from ?? "").ToLower().Contains(text) || (x.subject ?? "").ToLower().Contains(text));
+                lstinbox.ItemsSource = ((InboxViewModel)BindingContext).msgList?.Where(x => x.from.ToLower().Contains(text) || x.subject.ToLower().Contains(text));
             }
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Fendelor.Repository.Database;
+using AkavacheHelper = Fendelor.Repository.Database.LocalDatabase;
 using Fendelor.Api;
 using Fendelor.Api.DataModels.DataObjects;
 using Fendelor.Controls;
@@ -15,7 +16,7 @@ namespace Fendelor.Views
 {
     public partial class Leads : ContentPage
     {
-        LocalDatabase akavache;
+        AkavacheHelper akavache;
         string previousPageName;
         string source;
 
@@ -334,7 +335,7 @@ namespace Fendelor.Views
                 {
                     if (App.Leads.Count == 0)
                     {
-                        akavache = new LocalDatabase();
+                        akavache = new AkavacheHelper();
                         var LeadsList = await akavache.GetGc_Leads();
                         // Hides deleted and inactive leads and those whose progress is Sell, Take
                         // to court or Relisted. The Labels branch applies no such filter.
@@ -353,7 +354,7 @@ namespace Fendelor.Views
                 {
                     if (App.Leads.Count == 0)
                     {
-                        akavache = new LocalDatabase();
+                        akavache = new AkavacheHelper();
                         var LeadsList = await akavache.GetSc_Leads();
                         LeadsList.RemoveAll(x => x.deleted == true || x.status == false || x.leadProgress == "Sell" || x.leadProgress == "Take to court" || x.leadProgress == "Relisted");
                         foreach (var item in LeadsList)
@@ -367,7 +368,7 @@ namespace Fendelor.Views
                 {
                     if (App.Leads.Count == 0)
                     {
-                        akavache = new LocalDatabase();
+                        akavache = new AkavacheHelper();
                         var LeadsList = await akavache.Get_PipelineLeads();
                         LeadsList.RemoveAll(x => x.deleted == true || x.status == false || x.leadProgress == "Sell" || x.leadProgress == "Take to court" || x.leadProgress == "Relisted");
                         // The source filter applies only when source is set. The Pipeline button
@@ -388,7 +389,7 @@ namespace Fendelor.Views
                 {
                     if (App.Leads.Count == 0)
                     {
-                        akavache = new LocalDatabase();
+                        akavache = new AkavacheHelper();
                         var LeadsList = await akavache.Get_PipelineLeadsWithLabels();
                         foreach (var item in LeadsList)
                         {
@@ -401,7 +402,7 @@ namespace Fendelor.Views
                 {
                     if (App.Leads.Count == 0)
                     {
-                        akavache = new LocalDatabase();
+                        akavache = new AkavacheHelper();
                         var LeadsList = await akavache.Get_PipelineLeadsForDomain();
                         LeadsList.RemoveAll(x => x.deleted == true || x.status == false || x.leadProgress == "Sell" || x.leadProgress == "Take to court" || x.leadProgress == "Relisted");
                         foreach (var item in LeadsList)
@@ -555,7 +556,7 @@ namespace Fendelor.Views
                 lstleads.IsRefreshing = true;
                 App.Leads.Clear();
                 lstleads.ItemsSource = null;
-                akavache = new LocalDatabase();
+                akavache = new AkavacheHelper();
                 // Neither call is awaited, so the reload can begin before the cached tables have
                 // been removed.
                 _ = akavache.RemoveLeadsTables();

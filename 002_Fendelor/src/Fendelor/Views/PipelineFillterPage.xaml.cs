@@ -88,7 +88,7 @@ namespace Fendelor.Views
             this.lstLeads = JObject.Parse(jsonContent)["leadsDetailss"].Select(ToLeadRow).Select(ToLeadsDetails).ToList();
             // Keeps leads whose LeadStatusId equals the stage ID given to the constructor. This is
             // exact string equality, so "3" and "03" do not match.
-            lstLeads1 = lstLeads.Where(x => x.LeadStatusId == statusID).Select(x => x).ToList();
+            lstLeads1 = lstLeads.Where(HasSelectedStatus).Select(x => x).ToList();
 
             lstleads.ItemsSource = lstLeads1;
             IsEmpty = (lstLeads == null || lstLeads.Count == 0);

@@ -9,8 +9,6 @@ namespace Fendelor.Repository.Database
     /// </summary>
     public static class LeadsTables
     {
-        private static readonly string[] Keys = { "GC", "SC", "Pipeline", "PipelineWithLabels", "PipelineForDomain" };
-
         public static Task<List<LeadModel>> GetGc_Leads(this LocalDatabase database)
         {
             return GetLeads(database, "GC");
@@ -36,12 +34,9 @@ namespace Fendelor.Repository.Database
             return GetLeads(database, "PipelineForDomain");
         }
 
-        public static async Task RemoveLeadsTables(this LocalDatabase database)
+        public static Task<bool> RemoveLeadsTables(this LocalDatabase database)
         {
-            foreach (var key in Keys)
-            {
-                await database.RemoveObjectAsync(key);
-            }
+            return database.RemoveAllObjectsOfTypeAsync<List<LeadModel>>();
         }
 
         private static async Task<List<LeadModel>> GetLeads(LocalDatabase database, string key)
