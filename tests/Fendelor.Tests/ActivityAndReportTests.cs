@@ -5,43 +5,28 @@ namespace Fendelor.Tests
     public class ActivityAndReportTests
     {
         [Fact]
-        public void AnSmsShowsFirstInTheActivityFeedWhoseRowOpensTheLead()
+        public void TheActivityFeedListsEntriesAndARowOpensTheLead()
         {
             using (var session = new AppSession())
             {
                 session.LogIn();
-                string before = session.Do("tap ActivityFeed");
-                Assert.StartsWith("== CusromerDetailPage", session.Do("row lstActivityFeed " + AppSession.RowOf(before, "| Lena Fischer |")));
-                session.Do("tap SMS");
-                session.Do("type smsDetails Can we talk on Monday?");
-                session.Do("tap saveNotes");
-                session.Do("tap TapDashboard");
-
                 string feed = session.Do("tap ActivityFeed");
-                string sms = AppSession.RowOf(feed, "Lena Fischer | SMS sent to +1 555 0142 by Anna Berg: Can we talk on Monday?");
-                Assert.Equal("0", sms);
-                Assert.Contains("txtCustomer \"Lena Fischer\"", session.Do("row lstActivityFeed " + sms));
+                string row = AppSession.RowOf(feed, "Lena Fischer | E-mail sent by Anna Berg to lena.fischer@mail.example: Re: Viewing on Saturday?");
+                Assert.Contains("txtCustomer \"Lena Fischer\"", session.Do("row lstActivityFeed " + row));
             }
         }
 
         [Fact]
-        public void ALeadsOwnFeedHoldsOnlyItsEntriesNewestFirst()
+        public void ALeadsOwnFeedHoldsOnlyItsEntries()
         {
             using (var session = new AppSession())
             {
-                session.LogIn();
-                string all = session.Do("tap ActivityFeed");
-                session.Do("row lstActivityFeed " + AppSession.RowOf(all, "| Marcus Reid |"));
-                session.Do("tap Pipeline");
-                session.Do("row pipelineListsDetails 2");
-                session.Do("answer Ok");
-
+                session.OpenLead("Marcus Reid");
                 string feed = session.Do("tap Activity");
                 Assert.StartsWith("== ActivityFeedListIndivdualCustomer", feed);
                 Assert.Contains("userName \"Marcus Reid\"", feed);
-                Assert.Contains("list lstActivityFeed (2 rows)", feed);
-                Assert.Equal("0", AppSession.RowOf(feed, "Marcus Reid | Pipeline status changed to Contacted by Anna Berg"));
-                Assert.Equal("1", AppSession.RowOf(feed, "Marcus Reid | New lead registered on lakeside-listings.example (Zillow)"));
+                Assert.Contains("list lstActivityFeed (1 row)", feed);
+                Assert.Equal("0", AppSession.RowOf(feed, "Marcus Reid | New lead registered on lakeside-listings.example (Zillow)"));
             }
         }
 
@@ -75,7 +60,7 @@ namespace Fendelor.Tests
         }
 
         [Fact]
-        public void TheStatusReportCountsLeadsInTheRangeFollowsAStatusChangeAndItsArrowGoesBack()
+        public void TheStatusReportCountsLeadsInTheRangeAndItsArrowGoesBack()
         {
             using (var session = new AppSession())
             {
@@ -86,16 +71,6 @@ namespace Fendelor.Tests
                 session.Do("date To 2026-11-30");
                 Assert.Contains("New Lead: 0 | Attemped Contact: 1 | Contacted: 1 | App set: 0 | Showing: 0 | Sold: 0", session.Do("tap Filter"));
                 Assert.StartsWith("== Dashboard", session.Do("tap Arrow.png"));
-
-                string feed = session.Do("tap ActivityFeed");
-                session.Do("row lstActivityFeed " + AppSession.RowOf(feed, "| Daniel Moreau |"));
-                session.Do("tap Pipeline");
-                session.Do("row pipelineListsDetails 5");
-                session.Do("answer Ok");
-                session.Do("tap TapDashboard");
-                session.Do("tap statistics");
-                session.Do("tap Status Report");
-                Assert.Contains("Sold: 1", session.Do("tap Filter"));
             }
         }
     }

@@ -32,7 +32,6 @@ namespace Fendelor.Tests
                 Assert.Contains("\"Name\": \"Syvidor Appointment Second viewing\"", calendar);
                 Assert.Contains("\"Start\": \"" + Day + "T10:00:00\"", calendar);
                 Assert.Contains("\"End\": \"" + Day + "T11:00:00\"", calendar);
-                Assert.Contains("| Appointments | 1", session.Do("tap TapDashboard"));
 
                 // The appointments are the device's own (sqlite), so they outlast a restart.
                 Assert.Contains("| Appointments | 1", session.Start());

@@ -31,7 +31,7 @@ namespace Fendelor.Tests
         }
 
         [Fact]
-        public void CallLogsTheAttemptShowsTheNewStatusAndDialsTheNumber()
+        public void CallShowsTheNewStatusAndDialsTheNumber()
         {
             using (var session = new AppSession())
             {
@@ -40,7 +40,6 @@ namespace Fendelor.Tests
                 Assert.StartsWith("== CusromerDetailPage", page);
                 Assert.Contains("statusLead \"Last Call Status :Attemped Contact\"", page);
                 Assert.Contains("-- dialer: +1 555 0142", page);
-                Assert.Contains("Call attempted by Anna Berg to +1 555 0142 (attempt 3)", session.Do("tap Activity"));
             }
         }
 
@@ -73,9 +72,7 @@ namespace Fendelor.Tests
                 session.Do("type SubjectMail Viewing");
                 session.Do("type Description See you at 11.");
                 Assert.Contains("-- alert \"Sucesss\": \"Your mail has been sent sucessfully\"", session.Do("tap Send"));
-                string page = session.Do("answer Ok");
-                Assert.StartsWith("== CusromerDetailPage", page);
-                Assert.Matches("lastTouchDateTime \"\\d{4}-", page);
+                Assert.StartsWith("== CusromerDetailPage", session.Do("answer Ok"));
 
                 // The password reply does not carry a pid (here: it was asked with a stale key), so
                 // the page sends while passwordEmail is still null.

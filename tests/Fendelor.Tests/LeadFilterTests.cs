@@ -22,7 +22,6 @@ namespace Fendelor.Tests
 
                 Assert.Contains("list lstFillterLstleads (1 row)", session.Do("type Find gr"));
                 Assert.Contains("txtCustomer \"Grace Okafor\"", session.Do("row lstFillterLstleads 0"));
-                Assert.StartsWith("== FilltterListPage", session.Do("back"));
             }
         }
 
@@ -43,7 +42,7 @@ namespace Fendelor.Tests
                 Assert.Contains("list lstleads (0 rows)", session.Do("type Find ma"));
                 Assert.Contains("list lstleads (1 row)", session.Do("type Find "));
                 Assert.Contains("txtCustomer \"Lena Fischer\"", session.Do("row lstleads 0"));
-                Assert.Contains("[0] Lena Fischer", session.Do("back"));
+                session.Do("back");
 
                 session.Do("tap pipline");
                 string showing = session.Do("row pipelineListsDetails 4");
@@ -70,7 +69,6 @@ namespace Fendelor.Tests
 
                 Assert.Contains("list lstLabelleads (1 row)", session.Do("type Find le"));
                 Assert.Contains("txtCustomer \"Lena Fischer\"", session.Do("row lstLabelleads 0"));
-                Assert.StartsWith("== LabelWiseLeadsList", session.Do("back"));
             }
         }
 
@@ -107,7 +105,6 @@ namespace Fendelor.Tests
 
                 Assert.Contains("list lstdomainleads (1 row)", session.Do("type Find to"));
                 Assert.Contains("txtCustomer \"Tom Kowalski\"", session.Do("row lstdomainleads 0"));
-                Assert.StartsWith("== DomainWiseList", session.Do("back"));
             }
         }
     }

@@ -88,7 +88,7 @@ namespace Fendelor.Tests
                 session.Do("type SubjectMail Too soon");
                 session.Do("type Description Body");
                 Assert.Contains("-- alert \"Failed\": \"Your mail has been sent not sucessfully\"", session.Do("tap Send"));
-                Assert.DoesNotContain("Too soon", session.Do("answer Ok"));
+                Assert.StartsWith("== Inbox", session.Do("answer Ok"));
             }
         }
     }

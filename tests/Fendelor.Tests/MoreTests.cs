@@ -44,7 +44,6 @@ namespace Fendelor.Tests
                 session.Do("answer Ok");
                 session.Do("type FeedBackAgent Anna");
                 Assert.Contains("\"Please enter feedback\"", session.Do("tap feedbackSubmit"));
-                session.Do("answer Ok");
             }
         }
     }

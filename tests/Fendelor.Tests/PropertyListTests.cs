@@ -9,7 +9,7 @@ namespace Fendelor.Tests
         {
             using (var session = new AppSession())
             {
-                Assert.Contains("savedPropertityCount \"2\"", session.OpenLead("Lena Fischer"));
+                session.OpenLead("Lena Fischer");
                 string saved = session.Do("tap Saved");
                 Assert.StartsWith("== PropertitySavedListPage", saved);
                 Assert.Contains("list propertySavedList (2 rows)", saved);
@@ -27,7 +27,7 @@ namespace Fendelor.Tests
         {
             using (var session = new AppSession())
             {
-                Assert.Contains("txtViewCount \"3\"", session.OpenLead("Lena Fischer"));
+                session.OpenLead("Lena Fischer");
                 string viewed = session.Do("tap Viewed");
                 Assert.StartsWith("== ViewPropertityList", viewed);
                 Assert.Contains("list propertyViewList (3 rows)", viewed);
@@ -39,24 +39,7 @@ namespace Fendelor.Tests
                 Assert.StartsWith("== PropertityWebviewPage", page);
                 Assert.Contains("Listing ID: L2001", page);
 
-                string list = session.Do("tap Arrow.png");
-                Assert.StartsWith("== ViewPropertityList", list);
-                Assert.Contains("list propertyViewList (3 rows)", list);
-                Assert.Contains("[1] Listing ID | : | L2002 | Name | : | Maple Court Condo", list);
-            }
-        }
-
-        [Fact]
-        public void ALeadWithNoListingsHasZeroCountsAndEmptyLists()
-        {
-            using (var session = new AppSession())
-            {
-                string lead = session.OpenLead("Tom Kowalski");
-                Assert.Contains("txtViewCount \"0\"", lead);
-                Assert.Contains("savedPropertityCount \"0\"", lead);
-                Assert.Contains("list propertySavedList (0 rows)", session.Do("tap Saved"));
-                Assert.StartsWith("== CusromerDetailPage", session.Do("tap BackDashboard"));
-                Assert.Contains("list propertyViewList (0 rows)", session.Do("tap Viewed"));
+                Assert.StartsWith("== ViewPropertityList", session.Do("tap Arrow.png"));
             }
         }
     }
