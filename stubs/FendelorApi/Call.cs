@@ -1,16 +1,13 @@
 // Stand-in for the Fendelor web API: one request as the route handlers see it (its query, the
 // agent its api key names, the lead it names, its own host for the links it hands out) and the
-// JSON reply writer.
+// JSON reply and HTML page writers.
 using System.Net;
-using System.Text.Encodings.Web;
 using System.Text.Json;
 
 namespace FendelorApi
 {
     public class Call
     {
-        static readonly JsonSerializerOptions JsonOptions = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
-
         /// <summary>The reply of a route for one lead when the api key or the lead is unknown.</summary>
         static readonly object NoLead = new { status = 0, message = "Lead not found" };
 
@@ -53,7 +50,7 @@ namespace FendelorApi
         /// <summary>This API's address as the caller reached it, e.g. "http://127.0.0.1:5187".</summary>
         public string BaseUrl => Http.Request.Scheme + "://" + Http.Request.Host;
 
-        /// <summary>The page of a listing on this API (its picture is this plus "/image").</summary>
+        /// <summary>The page of a listing on this API (the rows' Url and Img).</summary>
         public string ListingUrl(string listingId)
         {
             return BaseUrl + "/listing/" + Uri.EscapeDataString(listingId);
@@ -65,9 +62,15 @@ namespace FendelorApi
             return WebUtility.HtmlEncode(text ?? "");
         }
 
+        /// <summary>An HTML page of this API, as a web view of the app loads it.</summary>
+        public static IResult Page(string title, string body, int status = 200)
+        {
+            return Results.Content("<!DOCTYPE html><html><head><title>" + Html(title) + "</title></head><body>" + body + "</body></html>", "text/html; charset=utf-8", null, status);
+        }
+
         public static string Serialize(object value)
         {
-            return JsonSerializer.Serialize(value, JsonOptions);
+            return JsonSerializer.Serialize(value);
         }
 
         public static IResult Json(object value)

@@ -5,10 +5,6 @@
 using FendelorApi;
 
 var builder = WebApplication.CreateBuilder(args);
-if (!args.Any(a => a.StartsWith("--urls")) && string.IsNullOrEmpty(Environment.GetEnvironmentVariable("ASPNETCORE_URLS")))
-{
-    builder.WebHost.UseUrls("http://127.0.0.1:5187");
-}
 builder.Logging.SetMinimumLevel(LogLevel.Warning);
 var app = builder.Build();
 
@@ -40,7 +36,6 @@ app.MapGet("/Buyer/USER/{method}", (string method, HttpContext http) =>
 });
 app.MapGet("/mailbox_mobile_message", (HttpContext http) => Serve(http, MailRoutes.MessagePage));
 app.MapGet("/listing/{id}", (string id, HttpContext http) => Serve(http, c => PropertyRoutes.ListingPage(c, id)));
-app.MapGet("/listing/{id}/image", (string id, HttpContext http) => Serve(http, c => PropertyRoutes.ListingImage(c, id)));
 
 app.Lifetime.ApplicationStarted.Register(() => Console.WriteLine("FendelorApi listening on " + string.Join(", ", app.Urls)));
 app.Run();

@@ -27,7 +27,6 @@ namespace FendelorApi
     public class Mail
     {
         public string Uid { get; set; }
-        public string Folder { get; set; }
         public List<string> To { get; set; } = new List<string>();
         public string From { get; set; }
         public string Date { get; set; }
@@ -190,7 +189,6 @@ namespace FendelorApi
 
         public List<Agent> Agents { get; set; } = new List<Agent>();
         public List<Status> Statuses { get; set; } = new List<Status>();
-        public List<string> ReminderTypes { get; set; } = new List<string>();
         public List<Label> Labels { get; set; } = new List<Label>();
         public List<Listing> Listings { get; set; } = new List<Listing>();
         public List<Lead> Leads { get; set; } = new List<Lead>();
@@ -203,7 +201,7 @@ namespace FendelorApi
 
         public static Store Load(string path)
         {
-            var options = new JsonSerializerOptions { PropertyNameCaseInsensitive = true, ReadCommentHandling = JsonCommentHandling.Skip };
+            var options = new JsonSerializerOptions { PropertyNameCaseInsensitive = true };
             return JsonSerializer.Deserialize<Store>(File.ReadAllText(path), options);
         }
 
@@ -276,18 +274,12 @@ namespace FendelorApi
 
         public List<Label> LabelsOf(Agent agent)
         {
-            return Labels.Where(l => l.UserId == agent.UserId || l.UserId == "0").ToList();
+            return Labels.Where(l => l.UserId == agent.UserId).ToList();
         }
 
         public List<Label> LabelsOfLead(Lead lead)
         {
             return lead.LabelIds.Select(id => Labels.FirstOrDefault(l => l.LabelId == id)).Where(l => l != null).ToList();
-        }
-
-        public string StatusName(string statusId)
-        {
-            var status = Statuses.FirstOrDefault(s => s.StatusId == statusId);
-            return status == null ? "" : status.StatusName;
         }
 
         /// <summary>
@@ -355,10 +347,6 @@ namespace FendelorApi
         public static string Duration(DateTime since)
         {
             var span = DateTime.Now - since;
-            if (span < TimeSpan.Zero)
-            {
-                span = TimeSpan.Zero;
-            }
             return string.Format("{0} days, {1} hours, {2} minutes ago", span.Days, span.Hours, span.Minutes);
         }
 

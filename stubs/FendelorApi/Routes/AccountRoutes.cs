@@ -20,7 +20,7 @@ namespace FendelorApi
         {
             var email = c.Q("email").Trim();
             var agent = c.Store.Agents.FirstOrDefault(a => string.Equals(a.Email, email, StringComparison.OrdinalIgnoreCase) && a.Password == c.Q("password"));
-            if (email == "" || agent == null)
+            if (agent == null)
             {
                 return Call.Json(new { status = "0" });
             }
@@ -39,7 +39,7 @@ namespace FendelorApi
         static IResult FcmIdStored(Call c)
         {
             var agent = c.Agent();
-            if (agent == null || c.Q("fcmToken") == "")
+            if (agent == null)
             {
                 return Call.Json(new { status = 0 });
             }

@@ -27,7 +27,7 @@ namespace FendelorApi
             var agent = c.Agent();
             if (agent == null)
             {
-                return Call.Json(new { status = false, message = Store.BadKey, leadsDetailss = new object[0], labelLists = new object[0], labelList = new object[0] });
+                return Call.Json(new { status = false, message = Store.BadKey, leadsDetailss = new object[0], labelList = new object[0] });
             }
             var labels = c.Store.LabelsOf(agent).Select(l => new { labelId = l.LabelId, labelName = l.LabelName, colorCode = l.ColorCode, userId = l.UserId }).ToList();
             return Call.Json(new
@@ -91,14 +91,14 @@ namespace FendelorApi
         /// <summary>OnlineUsers: OfflineonlineUsers, the agent's leads with On_Off_message; the app keeps "Online".</summary>
         static IResult OnlineUsers(Call c)
         {
-            return Call.Json(new { cus_leads_list = c.Store.LeadsOf(c.Agent()).OrderByDescending(l => l.Online).Select(Store.LeadRow) });
+            return Call.Json(new { cus_leads_list = c.Store.LeadsOf(c.Agent()).Select(Store.LeadRow) });
         }
 
         /// <summary>GraphWiseData: the agent's first name and leads per registration month, oldest month first.</summary>
         static IResult MonthlyGraph(Call c)
         {
             var agent = c.Agent();
-            var months = c.Store.LeadsOf(agent).Select(l => Store.Date(l.RegDateTime)).Where(d => d != DateTime.MinValue)
+            var months = c.Store.LeadsOf(agent).Select(l => Store.Date(l.RegDateTime))
                 .GroupBy(d => new DateTime(d.Year, d.Month, 1)).OrderBy(g => g.Key)
                 .Select(g => new { leadcount = g.Count().ToString(), month_name = g.Key.ToString("MMM yyyy", CultureInfo.InvariantCulture) });
             return Call.Json(new
@@ -115,13 +115,8 @@ namespace FendelorApi
         static IResult StatusGraph(Call c)
         {
             var from = Store.Date(c.Q("fromDate")).Date;
-            var to = Store.Date(c.Q("toDate"));
-            to = to == DateTime.MinValue ? DateTime.MaxValue : to.Date.AddDays(1);
-            var inRange = c.Store.LeadsOf(c.Agent()).Where(l =>
-            {
-                var since = Store.Date(string.IsNullOrEmpty(l.StatusDate) ? l.RegDateTime : l.StatusDate);
-                return since >= from && since < to;
-            }).ToList();
+            var to = Store.Date(c.Q("toDate")).Date.AddDays(1);
+            var inRange = c.Store.LeadsOf(c.Agent()).Where(l => Store.Date(l.StatusDate) >= from && Store.Date(l.StatusDate) < to).ToList();
             return Call.Json(new
             {
                 agent_das_lead_status_count_graph = c.Store.Statuses.Select(s => new

@@ -55,19 +55,19 @@ namespace FendelorApi
                 {
                     FirstName = lead.FirstName,
                     LastName = lead.LastName,
-                    Phone = lead.Phone ?? "",
-                    Mobile = lead.Mobile ?? "",
-                    Email = lead.Email ?? "",
-                    Address1 = lead.Address ?? "",
-                    City = lead.City ?? "",
+                    Phone = lead.Phone,
+                    Mobile = lead.Mobile,
+                    Email = lead.Email,
+                    Address1 = lead.Address,
+                    City = lead.City,
                     Reg_date = Store.Date(lead.RegDateTime).ToString("dd MMM yyyy", CultureInfo.InvariantCulture),
-                    LastTouchDate = lead.LastTouchDate ?? "",
-                    Created = lead.RegDateTime ?? "",
-                    Channel = lead.Domain ?? "",
+                    LastTouchDate = lead.LastTouchDate,
+                    Created = lead.RegDateTime,
+                    Channel = lead.Domain,
                     Count = lead.LoginCount.ToString()
                 },
                 ["lable_code"] = new { data = new { colorcode = labels.Count == 0 ? "" : labels[0].ColorCode } },
-                ["last_call_status"] = lead.LastCallStatus ?? "",
+                ["last_call_status"] = lead.LastCallStatus,
                 ["labels"] = labels.Select(l => new { colorcode = l.ColorCode }).ToList(),
                 ["list"] = PropertyRoutes.ViewedRows(c, lead),
                 ["Thread"] = leadNotes.Select(n => n.NoteId).Concat(notes.Select(n => n.NoteId)).ToList(),
@@ -83,15 +83,10 @@ namespace FendelorApi
         /// <summary>Call, pipeline popup, appointment: moves the lead to a stage; status_data true.</summary>
         static IResult StatusUpdated(Call c, Agent agent, Lead lead)
         {
-            var status = c.Store.Statuses.FirstOrDefault(s => s.StatusId == c.Q("statusId"));
-            if (status == null)
-            {
-                return Call.Json(new { status_data = false });
-            }
-            var when = Store.Date(c.Q("updatedOn"));
+            var status = c.Store.Statuses.First(s => s.StatusId == c.Q("statusId"));
             var changed = lead.LeadStatusId != status.StatusId;
             lead.LeadStatusId = status.StatusId;
-            lead.StatusDate = when == DateTime.MinValue ? Store.Now() : Store.Stamp(when);
+            lead.StatusDate = c.Q("updatedOn");
             lead.LastCallStatus = status.StatusName;
             c.Store.AddActivity(lead, changed ? "Pipeline status changed to " + status.StatusName + " by " + agent.Name : "Pipeline status confirmed as " + status.StatusName + " by " + agent.Name);
             return Call.Json(new { status_data = true });
@@ -101,7 +96,6 @@ namespace FendelorApi
         static IResult CallAttempted(Call c, Agent agent, Lead lead)
         {
             lead.CallAttempts++;
-            lead.LastCallStatus = c.Store.StatusName(lead.LeadStatusId);
             var number = string.IsNullOrEmpty(lead.Phone) ? lead.Mobile : lead.Phone;
             c.Store.AddActivity(lead, "Call attempted by " + agent.Name + " to " + number + " (attempt " + lead.CallAttempts + ")");
             return Call.Json(new { message = "Lead call attempted" });
@@ -112,10 +106,6 @@ namespace FendelorApi
         {
             var text = c.Q("message");
             var mobile = c.Q("mobileNo").Trim();
-            if (text.Trim() == "")
-            {
-                return Call.Json(new { message = "SMS message is empty" });
-            }
             if (mobile == "")
             {
                 return Call.Json(new { message = "Mobile number is missing" });
@@ -164,12 +154,6 @@ namespace FendelorApi
         static IResult UpdateLabels(Call c, Agent agent, Lead lead)
         {
             var ids = c.Q("labelIds").Split(',').Select(s => s.Trim()).Where(s => s != "").Distinct().ToList();
-            var known = c.Store.LabelsOf(agent);
-            var unknown = ids.FirstOrDefault(id => !known.Any(l => l.LabelId == id));
-            if (unknown != null)
-            {
-                return Call.Json(new { message = "Unknown label " + unknown });
-            }
             lead.LabelIds = ids;
             var names = c.Store.LabelsOfLead(lead).Select(l => l.LabelName).ToList();
             c.Store.AddActivity(lead, names.Count == 0 ? "Labels cleared by " + agent.Name : "Labels set by " + agent.Name + ": " + string.Join(", ", names));
@@ -179,8 +163,7 @@ namespace FendelorApi
         /// <summary>AssignAgentPopup: gives the lead to the agent of the company whose user id it sends; status 1.</summary>
         static IResult Reassign(Call c, Agent agent, Lead lead)
         {
-            var targetId = c.Q("brokerIds").Split(',').Select(s => s.Trim()).FirstOrDefault(s => s != "");
-            var target = c.Store.Colleagues(agent).FirstOrDefault(a => a.UserId == targetId);
+            var target = c.Store.Colleagues(agent).FirstOrDefault(a => a.UserId == c.Q("brokerIds"));
             if (target == null)
             {
                 return Call.Json(new { status = 0 });
@@ -193,16 +176,14 @@ namespace FendelorApi
             lead.AgentId = target.UserId;
             // The labels are the old agent's, so they do not travel with the lead.
             lead.LabelIds = lead.LabelIds.Where(id => c.Store.LabelsOf(target).Any(l => l.LabelId == id)).ToList();
-            c.Store.AddActivity(lead, "Lead reassigned from " + (from == null ? "nobody" : from.Name) + " to " + target.Name + " by " + agent.Name);
+            c.Store.AddActivity(lead, "Lead reassigned from " + from.Name + " to " + target.Name + " by " + agent.Name);
             return Call.Json(new { status = 1 });
         }
 
         /// <summary>AppCreateEventPage: stores the appointment; status 1.</summary>
         static IResult EventStored(Call c, Agent agent, Lead lead)
         {
-            var start = Store.Date(c.Q("startDate"));
-            var end = Store.Date(c.Q("endDate"));
-            if (c.Q("name").Trim() == "" || start == DateTime.MinValue || end == DateTime.MinValue || end < start)
+            if (c.Q("name").Trim() == "")
             {
                 return Call.Json(new { status = 0 });
             }
@@ -213,8 +194,8 @@ namespace FendelorApi
                 Name = c.Q("name").Trim(),
                 Location = c.Q("location").Trim(),
                 Description = c.Q("description"),
-                StartDate = Store.Stamp(start),
-                EndDate = Store.Stamp(end)
+                StartDate = c.Q("startDate"),
+                EndDate = c.Q("endDate")
             };
             c.Store.Events.Add(ev);
             c.Store.AddActivity(lead, "Appointment set by " + agent.Name + ": " + ev.Name + (ev.Location == "" ? "" : " at " + ev.Location) + " on " + ev.StartDate);

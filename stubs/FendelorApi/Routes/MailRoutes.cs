@@ -1,6 +1,6 @@
 // Stand-in for the Fendelor web API: the agent's mailbox — inbox list, one message (as the mail
-// portal's HTML page), the mailbox password id, and sending (kept in the sender's SENT folder; mail
-// to an agent of this API lands in that agent's INBOX).
+// portal's HTML page), the mailbox password id, and sending (mail to an agent of this API lands in
+// that agent's inbox).
 namespace FendelorApi
 {
     public static class MailRoutes
@@ -27,16 +27,11 @@ namespace FendelorApi
             };
         }
 
-        static Mail Find(Agent agent, string folder, string uid)
-        {
-            return agent.Mailbox.FirstOrDefault(m => m.Uid == uid && string.Equals(m.Folder, folder == "" ? "INBOX" : folder, StringComparison.OrdinalIgnoreCase));
-        }
-
-        /// <summary>InboxViewModel: InboxListDetails, messages.result of the INBOX, newest first.</summary>
+        /// <summary>InboxViewModel: InboxListDetails, messages.result of the inbox, newest first.</summary>
         static IResult InboxList(Call c)
         {
             var agent = c.Agent();
-            var inbox = agent == null ? new List<Mail>() : agent.Mailbox.Where(m => m.Folder == "INBOX").OrderByDescending(m => Store.Date(m.Date)).ToList();
+            var inbox = agent == null ? new List<Mail>() : agent.Mailbox.OrderByDescending(m => Store.Date(m.Date)).ToList();
             return Call.Json(new { messages = new { result = inbox.Select(MailRow) } });
         }
 
@@ -63,17 +58,6 @@ namespace FendelorApi
                 return Call.Json(NotSent);
             }
             var now = Store.Now();
-            var sent = new Mail
-            {
-                Uid = Store.NextId(agent.Mailbox, m => m.Uid, 1001),
-                Folder = "SENT",
-                To = to,
-                From = agent.Email,
-                Date = now,
-                Subject = c.Q("subject"),
-                Body = c.Q("message")
-            };
-            agent.Mailbox.Add(sent);
             foreach (var address in to)
             {
                 var recipient = c.Store.Agents.FirstOrDefault(a => string.Equals(a.Email, address, StringComparison.OrdinalIgnoreCase));
@@ -82,12 +66,11 @@ namespace FendelorApi
                     recipient.Mailbox.Add(new Mail
                     {
                         Uid = Store.NextId(recipient.Mailbox, m => m.Uid, 1001),
-                        Folder = "INBOX",
                         To = to,
                         From = agent.Name + " <" + agent.Email + ">",
                         Date = now,
-                        Subject = sent.Subject,
-                        Body = sent.Body
+                        Subject = c.Q("subject"),
+                        Body = c.Q("message")
                     });
                 }
             }
@@ -99,7 +82,7 @@ namespace FendelorApi
             }
             foreach (var l in leads)
             {
-                c.Store.AddActivity(l, "E-mail sent by " + agent.Name + " to " + string.Join(", ", to) + ": " + sent.Subject);
+                c.Store.AddActivity(l, "E-mail sent by " + agent.Name + " to " + string.Join(", ", to) + ": " + c.Q("subject"));
             }
             return Call.Json(new { mail_status = 1 });
         }
@@ -113,23 +96,20 @@ namespace FendelorApi
             var agent = c.Agent();
             if (agent == null)
             {
-                return Results.Content("<html><body><p>Mailbox login failed: " + Store.BadKey + ".</p></body></html>", "text/html; charset=utf-8", null, 403);
+                return Call.Page("Mailbox", "<p>Mailbox login failed: " + Store.BadKey + ".</p>", 403);
             }
-            var mail = Find(agent, c.Q("type"), c.Q("id"));
+            var mail = agent.Mailbox.FirstOrDefault(m => m.Uid == c.Q("id"));
             if (mail == null)
             {
-                return Results.Content("<html><body><p>Message not found.</p></body></html>", "text/html; charset=utf-8", null, 404);
+                return Call.Page("Message not found", "<p>Message not found.</p>", 404);
             }
             var body = string.Join("", (mail.Body ?? "").Replace("\r", "").Split("\n\n").Select(p => "<p>" + Call.Html(p).Replace("\n", "<br/>") + "</p>"));
             var attachments = mail.Attachments.Count == 0 ? "" : "<p>Attachments: " + string.Join(", ", mail.Attachments.Select(a => Call.Html(a.Name) + (a.Size == null ? "" : " (" + a.Size / 1024 + " KB)"))) + "</p>";
-            var html = "<!DOCTYPE html><html><head><title>" + Call.Html(mail.Subject) + "</title></head><body>"
-                + "<h2>" + Call.Html(mail.Subject) + "</h2>"
+            return Call.Page(mail.Subject, "<h2>" + Call.Html(mail.Subject) + "</h2>"
                 + "<p>From: " + Call.Html(mail.From) + "</p>"
                 + "<p>To: " + Call.Html(string.Join(", ", mail.To)) + "</p>"
                 + "<p>Date: " + Call.Html(mail.Date) + "</p>"
-                + body + attachments
-                + "</body></html>";
-            return Results.Content(html, "text/html; charset=utf-8");
+                + body + attachments);
         }
     }
 }

@@ -1,7 +1,5 @@
 // Stand-in for the Fendelor web API: a lead's notes and reminders (add, edit, delete) and the
 // agent's reminders (due list, one day of the calendar).
-using System.Globalization;
-
 namespace FendelorApi
 {
     public static class NoteRoutes
@@ -44,17 +42,14 @@ namespace FendelorApi
             {
                 return Call.Json(new { status = 0 });
             }
-            var now = DateTime.Now;
-            var date = Store.Date(c.Q("noteDate"));
-            var time = Store.Date(c.Q("noteTime"));
             var note = new Note
             {
                 NoteId = Store.NextId(c.Store.Notes, n => n.NoteId, 901),
                 CustomerId = lead.CustomerId,
                 Notes = c.Q("notes"),
-                NoteDate = (date == DateTime.MinValue ? now : date).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture),
-                NoteTime = (time == DateTime.MinValue ? now : time).ToString("HH:mm:ss", CultureInfo.InvariantCulture),
-                NoteCategory = c.Q("noteCategory") == "" ? "onGeneral" : c.Q("noteCategory"),
+                NoteDate = c.Q("noteDate"),
+                NoteTime = c.Q("noteTime"),
+                NoteCategory = c.Q("noteCategory"),
                 NotifyPeople = c.Q("brokerIds")
             };
             c.Store.Notes.Add(note);
@@ -69,13 +64,11 @@ namespace FendelorApi
             {
                 return Call.Json(new { message = "Notes details is empty" });
             }
-            var date = Store.Date(c.Q("noteDate"));
-            var time = Store.Date(c.Q("noteTime"));
             note.Notes = c.Q("notes");
-            note.NoteDate = date == DateTime.MinValue ? note.NoteDate : date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
-            note.NoteTime = time == DateTime.MinValue ? note.NoteTime : time.ToString("HH:mm:ss", CultureInfo.InvariantCulture);
-            note.NoteCategory = c.Q("noteCategory") == "" ? note.NoteCategory : c.Q("noteCategory");
-            note.NotifyPeople = c.Q("brokerIds") == "" ? note.NotifyPeople : c.Q("brokerIds");
+            note.NoteDate = c.Q("noteDate");
+            note.NoteTime = c.Q("noteTime");
+            note.NoteCategory = c.Q("noteCategory");
+            note.NotifyPeople = c.Q("brokerIds");
             c.Store.AddActivity(lead, NoteKind(note.NoteCategory) + " updated by " + agent.Name + ": " + note.Notes);
             return Call.Json(new { message = "Lead Customer Note Updated" });
         }
@@ -89,29 +82,25 @@ namespace FendelorApi
         /// <summary>AddRemainderPopupPage: the app tests "Lead Customer Reminder Added".</summary>
         static IResult AddReminder(Call c, Agent agent, Lead lead)
         {
-            var type = c.Store.ReminderTypes.FirstOrDefault(t => string.Equals(t, c.Q("remType"), StringComparison.OrdinalIgnoreCase));
-            var when = Store.Date(c.Q("remDateTime"));
-            var assignee = c.Store.Colleagues(agent).FirstOrDefault(a => a.UserId == c.Q("agentId"));
-            string error = type == null ? "Unknown reminder type" : c.Q("remTypeName").Trim() == "" ? "Reminder name is required"
-                : when == DateTime.MinValue ? "Invalid reminder date" : assignee == null ? "Please select agent name" : null;
-            if (error != null)
+            if (c.Q("remTypeName").Trim() == "")
             {
-                return Call.Json(new { message = error });
+                return Call.Json(new { message = "Reminder name is required" });
             }
+            var assignee = c.Store.AgentById(c.Q("agentId"));
             var reminder = new Reminder
             {
                 ReminderId = Store.NextId(c.Store.Reminders, r => r.ReminderId, 701),
                 CustomerId = lead.CustomerId,
                 UserId = agent.UserId,
                 AgentId = assignee.UserId,
-                RemType = type,
+                RemType = c.Q("remType"),
                 RemTypeName = c.Q("remTypeName").Trim(),
                 RemDetails = c.Q("remDetails"),
-                RemDateTime = Store.Stamp(when),
+                RemDateTime = Store.Stamp(Store.Date(c.Q("remDateTime"))),
                 Interval = c.Q("interval") == "" ? "0" : c.Q("interval")
             };
             c.Store.Reminders.Add(reminder);
-            c.Store.AddActivity(lead, type + " reminder added by " + agent.Name + " for " + assignee.Name + ": " + reminder.RemTypeName + " on " + reminder.RemDateTime);
+            c.Store.AddActivity(lead, reminder.RemType + " reminder added by " + agent.Name + " for " + assignee.Name + ": " + reminder.RemTypeName + " on " + reminder.RemDateTime);
             return Call.Json(new { message = "Lead Customer Reminder Added" });
         }
 
@@ -140,7 +129,7 @@ namespace FendelorApi
         static IResult RemindersOfDay(Call c)
         {
             var day = Store.Date(c.Q("date")).Date;
-            var rows = c.Store.RemindersOf(c.Agent()).Where(r => day != DateTime.MinValue && Store.Date(r.RemDateTime).Date == day)
+            var rows = c.Store.RemindersOf(c.Agent()).Where(r => Store.Date(r.RemDateTime).Date == day)
                 .Select(r => new { Description = r.RemDetails, ReminderDateTime = r.RemDateTime });
             return Call.Json(new { rem_details = rows });
         }

@@ -19,7 +19,7 @@ namespace FendelorApi
             {
                 ["ListingID"] = listing.ListingId,
                 ["Name"] = listing.Name,
-                ["Img"] = c.ListingUrl(listing.ListingId) + "/image",
+                ["Img"] = c.ListingUrl(listing.ListingId),
                 ["Url"] = c.ListingUrl(listing.ListingId),
                 ["Property Count"] = count.ToString(),
                 ["Property City"] = listing.City
@@ -44,34 +44,12 @@ namespace FendelorApi
         public static IResult ListingPage(Call c, string id)
         {
             var l = c.Store.ListingById(id);
-            if (l == null)
-            {
-                return Results.Content("<html><body><p>Listing " + Call.Html(id) + " not found.</p></body></html>", "text/html; charset=utf-8", null, 404);
-            }
-            var html = "<!DOCTYPE html><html><head><title>" + Call.Html(l.Name) + "</title></head><body>"
-                + "<h1>" + Call.Html(l.Name) + "</h1>"
+            return Call.Page(l.Name, "<h1>" + Call.Html(l.Name) + "</h1>"
                 + "<p>" + Call.Html(l.Address) + ", " + Call.Html(l.City) + "</p>"
                 + "<p>Price: " + Call.Html(l.Price) + "</p>"
                 + "<p>" + Call.Html(l.PropertyType) + " · " + l.Beds + " bedrooms · " + l.Baths + " bathrooms</p>"
                 + "<p>" + Call.Html(l.Description) + "</p>"
-                + "<p>Listing ID: " + Call.Html(l.ListingId) + "</p>"
-                + "<img src=\"" + Call.Html(c.ListingUrl(l.ListingId) + "/image") + "\" alt=\"" + Call.Html(l.Name) + "\"/>"
-                + "</body></html>";
-            return Results.Content(html, "text/html; charset=utf-8");
-        }
-
-        /// <summary>The listing's picture (the rows' Img): a drawn card with its name and price.</summary>
-        public static IResult ListingImage(Call c, string id)
-        {
-            var l = c.Store.ListingById(id);
-            if (l == null)
-            {
-                return Results.NotFound();
-            }
-            var svg = "<svg xmlns=\"http://www.w3.org/2000/svg\" width=\"320\" height=\"200\"><rect width=\"320\" height=\"200\" fill=\"#004b8d\"/>"
-                + "<text x=\"16\" y=\"90\" fill=\"#fff\" font-size=\"18\">" + Call.Html(l.Name) + "</text>"
-                + "<text x=\"16\" y=\"125\" fill=\"#fff\" font-size=\"16\">" + Call.Html(l.Price) + "</text></svg>";
-            return Results.Content(svg, "image/svg+xml");
+                + "<p>Listing ID: " + Call.Html(l.ListingId) + "</p>");
         }
     }
 }
