@@ -2,19 +2,12 @@
 // and BarChart. A chart keeps its entries, which the platform stand-in shows (each bar's label and
 // value), and the settings the app gives it (Margin, LabelTextSize, MinValue, MaxValue).
 using System.Collections.Generic;
-using System.Linq;
 
 namespace Microcharts
 {
     public abstract class Chart
     {
-        private IEnumerable<Entry> entries = Enumerable.Empty<Entry>();
-
-        public IEnumerable<Entry> Entries
-        {
-            get { return entries; }
-            set { entries = value ?? Enumerable.Empty<Entry>(); }
-        }
+        public IEnumerable<Entry> Entries { get; set; }
 
         public float Margin { get; set; } = 20;
 

@@ -6,11 +6,6 @@ namespace Plugin.Calendars
 {
     public static class CrossCalendars
     {
-        static readonly ICalendars current = new CalendarsImplementation();
-
-        public static ICalendars Current
-        {
-            get { return current; }
-        }
+        public static ICalendars Current { get; } = new CalendarsImplementation();
     }
 }

@@ -6,11 +6,6 @@ namespace Plugin.Connectivity
 {
     public static class CrossConnectivity
     {
-        static readonly IConnectivity current = new ConnectivityImplementation();
-
-        public static IConnectivity Current
-        {
-            get { return current; }
-        }
+        public static IConnectivity Current { get; } = new ConnectivityImplementation();
     }
 }

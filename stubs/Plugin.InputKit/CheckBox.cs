@@ -11,10 +11,7 @@ namespace Plugin.InputKit.Shared.Controls
 
         public override void Tap()
         {
-            if (IsEnabled)
-            {
-                IsChecked = !IsChecked;
-            }
+            IsChecked = !IsChecked;
         }
 
         protected override void OnCheckedChanged()

@@ -1,6 +1,7 @@
 // Stand-in for the Plugin.InputKit package (not served by any registry here): what its CheckBox
-// and RadioButton share: IsChecked, Text, TextColor and TextFontSize, and Tap(), what a user's
-// tap does (the platform stand-in shows the control as one line and calls Tap on "tap"/"check").
+// and RadioButton share: IsChecked, Text, TextColor and TextFontSize (kept only: nothing draws),
+// and Tap(), what a user's tap does (the platform stand-in shows the control as one line and calls
+// Tap on "tap"/"check").
 using Xamarin.Forms;
 
 namespace Plugin.InputKit.Shared.Controls
@@ -11,10 +12,6 @@ namespace Plugin.InputKit.Shared.Controls
             typeof(bool), typeof(CheckableView), false, BindingMode.TwoWay, propertyChanged: (b, o, n) => ((CheckableView)b).OnCheckedChanged());
         public static readonly BindableProperty TextProperty = BindableProperty.Create(nameof(Text),
             typeof(string), typeof(CheckableView), null);
-        public static readonly BindableProperty TextColorProperty = BindableProperty.Create(nameof(TextColor),
-            typeof(Color), typeof(CheckableView), Color.Default);
-        public static readonly BindableProperty TextFontSizeProperty = BindableProperty.Create(nameof(TextFontSize),
-            typeof(double), typeof(CheckableView), 14.0);
 
         public bool IsChecked
         {
@@ -28,17 +25,9 @@ namespace Plugin.InputKit.Shared.Controls
             set { SetValue(TextProperty, value); }
         }
 
-        public Color TextColor
-        {
-            get { return (Color)GetValue(TextColorProperty); }
-            set { SetValue(TextColorProperty, value); }
-        }
+        public Color TextColor { get; set; }
 
-        public double TextFontSize
-        {
-            get { return (double)GetValue(TextFontSizeProperty); }
-            set { SetValue(TextFontSizeProperty, value); }
-        }
+        public double TextFontSize { get; set; }
 
         /// <summary>What a user's tap does.</summary>
         public abstract void Tap();

@@ -15,10 +15,6 @@ namespace Plugin.InputKit.Shared.Controls
 
         public override void Tap()
         {
-            if (!IsEnabled)
-            {
-                return;
-            }
             IsChecked = true;
             Clicked?.Invoke(this, EventArgs.Empty);
         }

@@ -8,12 +8,7 @@ namespace Plugin.Media
 {
     public static class CrossMedia
     {
-        static readonly IMedia current = new MediaImplementation();
-
-        public static IMedia Current
-        {
-            get { return current; }
-        }
+        public static IMedia Current { get; } = new MediaImplementation();
 
         /// <summary>Raised each time the app asks the picker for a photo.</summary>
         public static event Action PhotoAsked;

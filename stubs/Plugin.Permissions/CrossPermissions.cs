@@ -6,11 +6,6 @@ namespace Plugin.Permissions
 {
     public static class CrossPermissions
     {
-        static readonly IPermissions current = new PermissionsImplementation();
-
-        public static IPermissions Current
-        {
-            get { return current; }
-        }
+        public static IPermissions Current { get; } = new PermissionsImplementation();
     }
 }

@@ -6,11 +6,6 @@ namespace Plugin.Settings
 {
     public static class CrossSettings
     {
-        static readonly ISettings current = new SettingsImplementation();
-
-        public static ISettings Current
-        {
-            get { return current; }
-        }
+        public static ISettings Current { get; } = new SettingsImplementation();
     }
 }

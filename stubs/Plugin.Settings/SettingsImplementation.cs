@@ -25,8 +25,6 @@ namespace Plugin.Settings
             lock (locker)
             {
                 Dictionary<string, string> values = Load();
-                string old;
-                bool had = values.TryGetValue(key, out old);
                 if (value == null)
                 {
                     values.Remove(key);
@@ -34,10 +32,6 @@ namespace Plugin.Settings
                 else
                 {
                     values[key] = value;
-                }
-                if (had == (value != null) && old == value)
-                {
-                    return false;
                 }
                 DataFolder.Write(FileName, values);
                 return true;

@@ -6,8 +6,5 @@ namespace Xamarin.Essentials
 {
     public class FeatureNotSupportedException : NotSupportedException
     {
-        public FeatureNotSupportedException(string message) : base(message)
-        {
-        }
     }
 }

@@ -16,10 +16,10 @@ namespace Xamarin.Forms.Platform.Android
         public TextDevice TextDevice { get; private set; }
 
         /// <summary>What Android does to start the activity: OnCreate with no saved state.</summary>
-        public void Create(Bundle savedInstanceState = null)
+        public void Create()
         {
             TextDevice = new TextDevice();
-            MainLoop.Instance.Invoke(() => OnCreate(savedInstanceState));
+            MainLoop.Instance.Invoke(() => OnCreate(null));
         }
 
         /// <summary>Runs the text screen on the calling thread: see TextDevice.Run.</summary>

@@ -59,22 +59,11 @@ namespace Xamarin.Forms.Platform.Android
             return Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(input))).ToLowerInvariant();
         }
 
-        // The sizes of Android's text appearances, in dp, as XF's Android platform answers them.
+        // The sizes of Android's text appearances, in dp, for the sizes the app names: Medium and
+        // Default (as for every element without a size).
         public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes)
         {
-            switch (size)
-            {
-                case NamedSize.Micro: return 10;
-                case NamedSize.Small: return 14;
-                case NamedSize.Medium: return 18;
-                case NamedSize.Large: return 22;
-                case NamedSize.Body: return 16;
-                case NamedSize.Caption: return 12;
-                case NamedSize.Header: return 96;
-                case NamedSize.Subtitle: return 16;
-                case NamedSize.Title: return 24;
-                default: return 14;
-            }
+            return size == NamedSize.Medium ? 18 : 14;
         }
 
         public Color GetNamedColor(string name)

@@ -42,12 +42,7 @@ namespace Xamarin.Forms.Platform.Android
         public Task AlertAsync(string message, string title = null, string okText = null, CancellationToken? cancelToken = null)
         {
             var done = new TaskCompletionSource<bool>();
-            var dialog = Open(message, title, okText, done);
-            cancelToken?.Register(() =>
-            {
-                dialog.Dispose();
-                done.TrySetCanceled();
-            });
+            Open(message, title, okText, done);
             return done.Task;
         }
 

@@ -21,7 +21,7 @@ namespace Xamarin.Forms.Platform.Android
     {
         public int Number { get; set; }
 
-        /// <summary>label, entry, editor, search, button, image, tap, picker, date, time,
+        /// <summary>label, entry, editor, button, image, tap, picker, date, time,
         /// checkbox, radio, progress, chart, calendar, list, web</summary>
         public string Kind { get; set; }
 
@@ -119,11 +119,8 @@ namespace Xamarin.Forms.Platform.Android
                 case Editor editor:
                     Emit(editor, "editor", name, InputText(editor, false), editor.Text, false, indent);
                     return;
-                case SearchBar search:
-                    Emit(search, "search", name, InputText(search, false), search.Text, false, indent);
-                    return;
                 case Button button:
-                    Emit(button, "button", name, Quote(button.Text) + Disabled(button), button.Text, true, indent);
+                    Emit(button, "button", name, Quote(button.Text), button.Text, true, indent);
                     return;
                 case Image image:
                     if (HasTap(image))
@@ -230,15 +227,9 @@ namespace Xamarin.Forms.Platform.Android
         void Cell(Cell cell, Collector row, int indent)
         {
             Scan(cell);
-            switch (cell)
+            if (cell is ViewCell view && view.View != null)
             {
-                case TextCell text:
-                    row.Add(text.Text);
-                    row.Add(text.Detail);
-                    break;
-                case ViewCell view when view.View != null:
-                    Visit(view.View, row, indent);
-                    break;
+                Visit(view.View, row, indent);
             }
         }
 
@@ -326,16 +317,12 @@ namespace Xamarin.Forms.Platform.Android
             {
                 shown += " placeholder " + Quote(placeholder);
             }
-            if (!input.IsEnabled)
-            {
-                shown += " (read-only)";
-            }
             return shown;
         }
 
         static string CalendarText(XamForms.Controls.Calendar calendar)
         {
-            return calendar.StartDate.ToString("MMMM yyyy", CultureInfo.InvariantCulture) + ", selected "
+            return (calendar.SelectedDate ?? DateTime.Today).ToString("MMMM yyyy", CultureInfo.InvariantCulture) + ", selected "
                 + (calendar.SelectedDate?.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) ?? "none");
         }
 
@@ -344,20 +331,9 @@ namespace Xamarin.Forms.Platform.Android
             return element is IGestureRecognizers g && g.GestureRecognizers.OfType<TapGestureRecognizer>().Any();
         }
 
-        static string Disabled(VisualElement element)
-        {
-            return element.IsEnabled ? "" : " (disabled)";
-        }
-
         public static string ImageName(ImageSource source)
         {
-            switch (source)
-            {
-                case FileImageSource file: return file.File;
-                case UriImageSource uri: return uri.Uri?.ToString();
-                case null: return "";
-                default: return source.GetType().Name;
-            }
+            return (source as FileImageSource)?.File ?? "";
         }
 
         static string OneLine(string text)
@@ -365,7 +341,7 @@ namespace Xamarin.Forms.Platform.Android
             return text?.Replace("\r\n", "\n").Replace('\r', '\n').Replace("\n", " / ");
         }
 
-        static string Quote(string text)
+        public static string Quote(string text)
         {
             return "\"" + OneLine(text ?? "") + "\"";
         }

@@ -19,7 +19,7 @@
 // After start and after each command the device runs the queued UI work and waits until the app
 // is idle: no posted work, async void handler, timer or HTTP request pending (an async void handler
 // that awaits an open alert does not count), for at most IdleCap (10 s). Then it prints the top
-// page (popup over modal over navigation), then what came up since the last print: toasts,
+// page (popup over navigation), then what came up since the last print: toasts,
 // loading dialogs, alerts, action sheets, the dialer, the photo picker, and exceptions thrown by
 // the app's work ("! exception: ..."). Xamarin.Forms keeps its state in statics, so one
 // device runs at a time in a process (tests that use it must not run in parallel).
@@ -32,8 +32,7 @@ using System.Reflection;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms.Internals;
-using InputKitCheckBox = Plugin.InputKit.Shared.Controls.CheckBox;
-using InputKitRadioButton = Plugin.InputKit.Shared.Controls.RadioButton;
+using CheckableView = Plugin.InputKit.Shared.Controls.CheckableView;
 
 namespace Xamarin.Forms.Platform.Android
 {
@@ -86,8 +85,8 @@ namespace Xamarin.Forms.Platform.Android
         /// <summary>True after "quit".</summary>
         public bool HasQuit { get; private set; }
 
-        /// <summary>The page on top: the top popup, else the top modal page, else the main page,
-        /// each down to the current page of a NavigationPage.</summary>
+        /// <summary>The page on top: the top popup, else the main page down to the current page of
+        /// a NavigationPage.</summary>
         public Page TopPage
         {
             get
@@ -97,16 +96,7 @@ namespace Xamarin.Forms.Platform.Android
                 {
                     return popups[popups.Count - 1];
                 }
-                return Leaf(RootPage);
-            }
-        }
-
-        Page RootPage
-        {
-            get
-            {
-                var modal = App?.NavigationProxy?.ModalStack;
-                return modal != null && modal.Count > 0 ? modal[modal.Count - 1] : App?.MainPage;
+                return Leaf(App?.MainPage);
             }
         }
 
@@ -249,7 +239,7 @@ namespace Xamarin.Forms.Platform.Android
             {
                 now.Add(popup);
             }
-            for (var page = RootPage; page != null; page = Child(page))
+            for (var page = App.MainPage; page != null; page = Child(page))
             {
                 now.Add(page);
             }
@@ -287,7 +277,6 @@ namespace Xamarin.Forms.Platform.Android
             {
                 roots.Add(App.MainPage);
             }
-            roots.AddRange(App.NavigationProxy?.ModalStack ?? new Page[0]);
             var seen = new HashSet<Page>();
             var todo = new Stack<Page>(roots);
             while (todo.Count > 0)
@@ -349,8 +338,7 @@ namespace Xamarin.Forms.Platform.Android
             }
             else
             {
-                string tag = top is PopupPage ? "popup" : App.NavigationProxy.ModalStack.Count > 0 ? "modal" : null;
-                writer.Page(top, tag);
+                writer.Page(top, top is PopupPage ? "popup" : null);
             }
             lock (notices)
             {
@@ -504,14 +492,10 @@ namespace Xamarin.Forms.Platform.Android
             switch (item.Element)
             {
                 case Button button:
-                    Enabled(button);
-                    ((IButtonController)button).SendPressed();
-                    ((IButtonController)button).SendReleased();
                     ((IButtonController)button).SendClicked();
                     return;
                 case CheckBox _:
-                case InputKitCheckBox _:
-                case InputKitRadioButton _:
+                case CheckableView _:
                     Check(item);
                     return;
                 case ListView _:
@@ -522,7 +506,6 @@ namespace Xamarin.Forms.Platform.Android
             {
                 if (element is View view && ScreenWriter.HasTap(view))
                 {
-                    Enabled(view);
                     foreach (var tap in view.GestureRecognizers.OfType<TapGestureRecognizer>().ToList())
                     {
                         tap.SendTapped(view);
@@ -531,7 +514,7 @@ namespace Xamarin.Forms.Platform.Android
                 }
             }
             throw new CommandException(item.Number + " (" + item.Kind + ") does not respond to a tap"
-                + (item.Kind == "entry" || item.Kind == "editor" || item.Kind == "search" ? ": use type" : ""));
+                + (item.Kind == "entry" || item.Kind == "editor" ? ": use type" : ""));
         }
 
         void Type(ScreenItem item, string text)
@@ -540,20 +523,7 @@ namespace Xamarin.Forms.Platform.Android
             {
                 throw new CommandException(item.Number + " (" + item.Kind + ") is not a text field");
             }
-            Enabled(input);
             input.Text = text;
-            switch (input)
-            {
-                case Entry entry:
-                    entry.SendCompleted();
-                    break;
-                case Editor editor:
-                    editor.SendCompleted();
-                    break;
-                case SearchBar search:
-                    ((ISearchBarController)search).OnSearchButtonPressed();
-                    break;
-            }
         }
 
         void Pick(ScreenItem item, string choice)
@@ -562,7 +532,6 @@ namespace Xamarin.Forms.Platform.Android
             {
                 throw new CommandException(item.Number + " (" + item.Kind + ") is not a picker");
             }
-            Enabled(picker);
             var options = picker.Items.ToList();
             int index = options.FindIndex(o => string.Equals(o?.Trim(), choice.Trim(), StringComparison.OrdinalIgnoreCase));
             if (index < 0)
@@ -586,14 +555,12 @@ namespace Xamarin.Forms.Platform.Android
             switch (item.Element)
             {
                 case DatePicker picker:
-                    Enabled(picker);
                     if (date < picker.MinimumDate || date > picker.MaximumDate)
                     {
                         throw new CommandException("the date picker only offers " + picker.MinimumDate.ToString("yyyy-MM-dd")
                             + " to " + picker.MaximumDate.ToString("yyyy-MM-dd"));
                     }
                     picker.Date = date;
-                    picker.Unfocus();
                     return;
                 case XamForms.Controls.Calendar calendar:
                     calendar.SelectDate(date);
@@ -613,7 +580,6 @@ namespace Xamarin.Forms.Platform.Android
             {
                 throw new CommandException("a time is written HH:mm");
             }
-            Enabled(picker);
             picker.Time = time;
         }
 
@@ -622,16 +588,10 @@ namespace Xamarin.Forms.Platform.Android
             switch (item.Element)
             {
                 case CheckBox check:
-                    Enabled(check);
                     check.IsChecked = !check.IsChecked;
                     return;
-                case InputKitCheckBox kitCheck:
-                    Enabled(kitCheck);
-                    kitCheck.Tap();
-                    return;
-                case InputKitRadioButton kitRadio:
-                    Enabled(kitRadio);
-                    kitRadio.Tap();
+                case CheckableView kit:
+                    kit.Tap();
                     return;
                 default:
                     throw new CommandException(item.Number + " (" + item.Kind + ") is not a check box or radio button");
@@ -648,7 +608,6 @@ namespace Xamarin.Forms.Platform.Android
             {
                 throw new CommandException("which row? row " + item.Number + " INDEX (0 is the first)");
             }
-            Enabled(list);
             var templated = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
             if (index >= 0 && index < templated.Count)
             {
@@ -659,7 +618,7 @@ namespace Xamarin.Forms.Platform.Android
         }
 
         // The device's back key: closes a dialog, else the top popup (unless it handles the key),
-        // else goes to the page's OnBackButtonPressed and the NavigationPage or modal stack.
+        // else goes to the page's OnBackButtonPressed and the NavigationPage.
         void Back()
         {
             Dialog dialog = null;
@@ -685,7 +644,7 @@ namespace Xamarin.Forms.Platform.Android
                 }
                 return;
             }
-            var root = RootPage;
+            var root = App?.MainPage;
             if (root != null && !root.SendBackButtonPressed())
             {
                 notices.Add("-- back: nothing left to go back to (Android would close the app)");
@@ -710,14 +669,6 @@ namespace Xamarin.Forms.Platform.Android
             lock (dialogs)
             {
                 dialogs.Remove(dialog);
-            }
-        }
-
-        static void Enabled(VisualElement element)
-        {
-            if (!element.IsEnabled)
-            {
-                throw new CommandException("it is disabled");
             }
         }
 
@@ -749,16 +700,8 @@ namespace Xamarin.Forms.Platform.Android
 
         void OnActionSheet(Page sender, ActionSheetArguments args)
         {
-            var buttons = new List<string>(args.Buttons ?? Enumerable.Empty<string>());
-            if (args.Destruction != null)
-            {
-                buttons.Add(args.Destruction);
-            }
-            if (args.Cancel != null)
-            {
-                buttons.Add(args.Cancel);
-            }
-            OpenDialog("-- action sheet " + Quoted(args.Title) + ": [" + string.Join("] [", buttons) + "]", buttons,
+            var buttons = args.Buttons.ToList();
+            OpenDialog("-- action sheet " + ScreenWriter.Quote(args.Title) + ": [" + string.Join("] [", buttons) + "]", buttons,
                 answer =>
                 {
                     var chosen = buttons.FirstOrDefault(b => string.Equals(b, answer, StringComparison.OrdinalIgnoreCase));
@@ -781,12 +724,7 @@ namespace Xamarin.Forms.Platform.Android
         /// <summary>How an alert shows: -- alert "TITLE": "MESSAGE" [BUTTON] [BUTTON].</summary>
         internal static string AlertText(string title, string message, IEnumerable<string> buttons)
         {
-            return "-- alert " + Quoted(title) + ": " + Quoted(message) + " [" + string.Join("] [", buttons) + "]";
-        }
-
-        static string Quoted(string text)
-        {
-            return "\"" + (text ?? "") + "\"";
+            return "-- alert " + ScreenWriter.Quote(title) + ": " + ScreenWriter.Quote(message) + " [" + string.Join("] [", buttons) + "]";
         }
 
         class Dialog

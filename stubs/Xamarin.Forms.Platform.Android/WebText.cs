@@ -1,12 +1,12 @@
 // Stands in for Android's WebView (WebViewRenderer): it loads the page at a WebView's source (a
 // UrlWebViewSource, fetched with HttpClient), raises Navigating and Navigated as the renderer does,
-// and keeps the page as plain text (HtmlAgilityPack), one line per block element, for the screen.
+// and keeps the page as plain text (HtmlAgilityPack), one line per paragraph, heading or line
+// break, for the screen (the pages come from the API stand-in: head, h1, h2, p, br).
 using System;
 using System.Net.Http;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Threading.Tasks;
 using HtmlAgilityPack;
 
 namespace Xamarin.Forms.Platform.Android
@@ -36,12 +36,7 @@ namespace Xamarin.Forms.Platform.Android
             {
                 return;
             }
-            var navigating = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, source, url);
-            ((IWebViewController)web).SendNavigating(navigating);
-            if (navigating.Cancel)
-            {
-                return;
-            }
+            ((IWebViewController)web).SendNavigating(new WebNavigatingEventArgs(WebNavigationEvent.NewPage, source, url));
             var result = WebNavigationResult.Success;
             string text;
             try
@@ -50,7 +45,7 @@ namespace Xamarin.Forms.Platform.Android
             }
             catch (Exception e)
             {
-                result = e is TaskCanceledException ? WebNavigationResult.Timeout : WebNavigationResult.Failure;
+                result = WebNavigationResult.Failure;
                 text = "(page not loaded: " + e.Message + ")";
             }
             loaded.AddOrUpdate(web, new Loaded { Url = url, Text = text });
@@ -79,20 +74,16 @@ namespace Xamarin.Forms.Platform.Android
 
         static void Append(HtmlNode node, StringBuilder text)
         {
-            switch (node.NodeType)
+            if (node.NodeType == HtmlNodeType.Text)
             {
-                case HtmlNodeType.Text:
-                    text.Append(HtmlEntity.DeEntitize(((HtmlTextNode)node).Text));
-                    return;
-                case HtmlNodeType.Comment:
-                    return;
+                text.Append(HtmlEntity.DeEntitize(((HtmlTextNode)node).Text));
+                return;
             }
-            var name = node.Name.ToLowerInvariant();
-            if (name == "script" || name == "style" || name == "head" || name == "noscript" || name == "template")
+            if (node.Name == "head")
             {
                 return;
             }
-            bool block = Regex.IsMatch(name, "^(p|div|br|li|tr|h[1-6]|table|ul|ol|section|article|header|footer|nav|form|blockquote|pre|hr|dt|dd|title|body)$");
+            bool block = node.Name == "p" || node.Name == "br" || node.Name == "h1" || node.Name == "h2";
             if (block)
             {
                 text.Append('\n');
@@ -100,10 +91,6 @@ namespace Xamarin.Forms.Platform.Android
             foreach (var child in node.ChildNodes)
             {
                 Append(child, text);
-            }
-            if (name == "td" || name == "th")
-            {
-                text.Append(' ');
             }
             if (block)
             {

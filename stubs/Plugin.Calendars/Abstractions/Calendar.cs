@@ -4,7 +4,5 @@ namespace Plugin.Calendars.Abstractions
     public class Calendar
     {
         public string ExternalID { get; set; }
-
-        public string Name { get; set; }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Plugin.Calendars package (not served by any registry here): an event in a
-// device calendar. AddOrUpdateEventAsync sets ExternalID on a new event.
+// device calendar.
 using System;
 using System.Collections.Generic;
 
@@ -7,8 +7,6 @@ namespace Plugin.Calendars.Abstractions
 {
     public class CalendarEvent
     {
-        public string ExternalID { get; set; }
-
         public string Name { get; set; }
 
         public string Description { get; set; }

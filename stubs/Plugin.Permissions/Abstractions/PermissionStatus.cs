@@ -4,8 +4,6 @@ namespace Plugin.Permissions.Abstractions
 {
     public enum PermissionStatus
     {
-        Denied,
-        Granted,
-        Unknown
+        Granted
     }
 }

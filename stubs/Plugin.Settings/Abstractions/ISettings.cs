@@ -6,7 +6,7 @@ namespace Plugin.Settings.Abstractions
     {
         string GetValueOrDefault(string key, string defaultValue);
 
-        /// <summary>Stores the value (null removes the key); true when the stored value changed.</summary>
+        /// <summary>Stores the value (null removes the key); true once it is stored.</summary>
         bool AddOrUpdateValue(string key, string value);
 
         bool Contains(string key);

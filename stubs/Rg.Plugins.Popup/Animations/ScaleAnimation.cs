@@ -8,22 +8,22 @@ namespace Rg.Plugins.Popup.Animations
 {
     public class ScaleAnimation
     {
-        public uint DurationIn { get; set; } = 200;
+        public uint DurationIn { get; set; }
 
-        public uint DurationOut { get; set; } = 200;
+        public uint DurationOut { get; set; }
 
-        public Easing EasingIn { get; set; } = Easing.Linear;
+        public Easing EasingIn { get; set; }
 
-        public Easing EasingOut { get; set; } = Easing.Linear;
+        public Easing EasingOut { get; set; }
 
-        public bool HasBackgroundAnimation { get; set; } = true;
+        public bool HasBackgroundAnimation { get; set; }
 
         public MoveAnimationOptions PositionIn { get; set; }
 
         public MoveAnimationOptions PositionOut { get; set; }
 
-        public double ScaleIn { get; set; } = 0.8;
+        public double ScaleIn { get; set; }
 
-        public double ScaleOut { get; set; } = 0.8;
+        public double ScaleOut { get; set; }
     }
 }

@@ -6,11 +6,6 @@ namespace Rg.Plugins.Popup.Services
 {
     public static class PopupNavigation
     {
-        static readonly IPopupNavigation instance = new PopupNavigationImpl();
-
-        public static IPopupNavigation Instance
-        {
-            get { return instance; }
-        }
+        public static IPopupNavigation Instance { get; } = new PopupNavigationImpl();
     }
 }

@@ -29,16 +29,8 @@ namespace Rg.Plugins.Popup.Services
 
         public Task PushAsync(PopupPage page, bool animate = true)
         {
-            if (page == null)
-            {
-                throw new ArgumentNullException(nameof(page));
-            }
             lock (locker)
             {
-                if (stack.Contains(page))
-                {
-                    throw new InvalidOperationException("The page has been pushed already. Pop or remove the page before to push it again");
-                }
                 stack.Add(page);
             }
             return OnMainThread(() =>
