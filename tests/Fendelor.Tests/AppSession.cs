@@ -110,6 +110,13 @@ namespace Fendelor.Tests
             }
         }
 
+        /// <summary>Stops the API stand-in, as when the network drops: every later request fails.</summary>
+        public void StopApi()
+        {
+            api.Kill();
+            api.WaitForExit(5000);
+        }
+
         /// <summary>Logs an agent in (the seeded Anna unless told) and opens the Dashboard.</summary>
         public string LogIn(string email = Email, string password = Password)
         {
