@@ -1,5 +1,5 @@
-// Stand-in for the Fendelor web API: one request as the route handlers see it (its query, the
-// agent its api key names, the lead it names, its own host for the links it hands out) and the
+// Stand-in for the Fendelor web API: one request as the route handlers see it (its query and form,
+// the agent its api key names, the lead it names, its own host for the links it hands out) and the
 // JSON reply and HTML page writers.
 using System.Net;
 using System.Text.Json;
@@ -24,6 +24,12 @@ namespace FendelorApi
         public string Q(string key)
         {
             return Http.Request.Query[key].ToString();
+        }
+
+        /// <summary>A value of the POST form body (the passwords), "" when absent.</summary>
+        public string F(string key)
+        {
+            return Http.Request.HasFormContentType ? Http.Request.Form[key].ToString() : "";
         }
 
         /// <summary>The agent of the "apikey" (or "api_key") value; null for a wrong key or user id.</summary>

@@ -1,6 +1,7 @@
 // Stand-in for the Fendelor web API. Serves GET {base}/Buyer/USER/{method}?{query} for every method
-// the app's UrlRepository builds, plus the pages the app shows in web views (a mail message, a
-// listing). Data comes from seed.json at start and lives in memory; writes change it.
+// the app's UrlRepository builds (POST, with the password in the form body, for the login and the
+// mail sends), plus the pages the app shows in web views (a mail message, a listing). Data comes
+// from seed.json at start and lives in memory; writes change it.
 // Start: dotnet run --project stubs/FendelorApi -- --urls http://127.0.0.1:5187
 using FendelorApi;
 
@@ -29,7 +30,7 @@ IResult Serve(HttpContext http, Func<Call, IResult> handler)
     }
 }
 
-app.MapGet("/Buyer/USER/{method}", (string method, HttpContext http) =>
+app.MapMethods("/Buyer/USER/{method}", new[] { "GET", "POST" }, (string method, HttpContext http) =>
 {
     Func<Call, IResult> handler;
     return routes.TryGetValue(method, out handler) ? Serve(http, handler) : Results.NotFound();

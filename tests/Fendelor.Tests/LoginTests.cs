@@ -31,7 +31,7 @@ namespace Fendelor.Tests
         }
 
         [Fact]
-        public void WrongPasswordStaysOnTheLoginPage()
+        public void WrongPasswordOrNoServerStaysOnTheLoginPage()
         {
             using (var session = new AppSession())
             {
@@ -39,6 +39,12 @@ namespace Fendelor.Tests
                 session.Do("type Password not-the-password");
                 string screen = session.Do("tap LoginTab");
                 Assert.Contains("Invalid Username OR Password, Please try again.", screen);
+                Assert.StartsWith("== LoginPage", screen);
+                Assert.Contains("-- back: nothing left to go back to", session.Do("back"));
+
+                session.StopApi();
+                screen = session.Do("tap LoginTab");
+                Assert.Contains("-- toast: Something went wrong, please try again.", screen);
                 Assert.StartsWith("== LoginPage", screen);
             }
         }

@@ -59,6 +59,33 @@ namespace Fendelor.Tests
         }
 
         [Fact]
+        public void ComposePagesAndTheInboxShowTheFailureWhenTheNetworkDrops()
+        {
+            using (var session = new AppSession())
+            {
+                session.OpenLead("Daniel Moreau");
+                session.StopApi();
+                string compose = session.Do("tap Mail");
+                Assert.StartsWith("== CustomerComposeMailPage", compose);
+                Assert.Contains("-- toast: Something went wrong, please try again.", compose);
+                session.Do("type SubjectMail Viewing");
+                session.Do("type Description See you at 11.");
+                Assert.Contains("-- alert \"Failed\": \"Your mail has been sent not sucessfully\"", session.Do("tap Send"));
+                Assert.StartsWith("== CustomerComposeMailPage", session.Do("answer Ok"));
+
+                string inbox = session.Do("tap TapInbox");
+                Assert.StartsWith("== Inbox", inbox);
+                Assert.Contains("-- toast: Something went wrong, please try again.", inbox);
+                Assert.Contains("-- toast: Something went wrong, please try again.", session.Do("tap FAB"));
+                session.Do("type ToEmailID " + AppSession.Email);
+                session.Do("type SubjectMail Note to self");
+                session.Do("type Description Body");
+                Assert.Contains("-- alert \"Failed\": \"Your mail has been sent not sucessfully\"", session.Do("tap Send"));
+                Assert.StartsWith("== ComposeMailPage", session.Do("answer Ok"));
+            }
+        }
+
+        [Fact]
         public void SendWithAnEmptyToIsRefusedOnThePage()
         {
             using (var session = new AppSession())

@@ -15,11 +15,11 @@ namespace FendelorApi
             routes["feedbackSubmit"] = FeedbackSubmit;
         }
 
-        /// <summary>LoginPage: status "1" (a string) with the agent's names and keys, else "0".</summary>
+        /// <summary>LoginPage, email and password posted: status "1" (a string) with the agent's names and keys, else "0".</summary>
         static IResult ValidationUrl(Call c)
         {
-            var email = c.Q("email").Trim();
-            var agent = c.Store.Agents.FirstOrDefault(a => string.Equals(a.Email, email, StringComparison.OrdinalIgnoreCase) && a.Password == c.Q("password"));
+            var email = c.F("email").Trim();
+            var agent = c.Store.Agents.FirstOrDefault(a => string.Equals(a.Email, email, StringComparison.OrdinalIgnoreCase) && a.Password == c.F("password"));
             if (agent == null)
             {
                 return Call.Json(new { status = "0" });

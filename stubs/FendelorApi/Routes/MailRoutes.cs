@@ -44,11 +44,11 @@ namespace FendelorApi
 
         /// <summary>
         /// emailSentNew (to a lead) and emailUnknownCustomerNew (to anyone): mail_status 1 when
-        /// sent with the mailbox password id.
+        /// sent with the mailbox password id posted.
         /// </summary>
         static IResult Send(Call c, Agent agent, Lead lead)
         {
-            if (agent == null || c.Q("password").Trim() != agent.MailPid)
+            if (agent == null || c.F("password").Trim() != agent.MailPid)
             {
                 return Call.Json(NotSent);
             }

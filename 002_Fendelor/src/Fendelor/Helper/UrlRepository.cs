@@ -99,7 +99,7 @@ namespace Fendelor.Helper
 
         public string AddActivity(string apikey, string Userid, string TrackId, string categoryid, string comment)
         {
-            return "Buyer/USER/AddLog?apikey=" + apikey + "&userId=" + Userid + "&trackId=" + TrackId + "&LogCatId=" + categoryid + "&Comments=" + comment;
+            return "Buyer/USER/AddLog?apikey=" + Escape(apikey) + "&userId=" + Escape(Userid) + "&trackId=" + Escape(TrackId) + "&LogCatId=" + Escape(categoryid) + "&Comments=" + Escape(comment);
         }
         
         public string filteractivity(string apikey, string Userid)
@@ -130,14 +130,14 @@ namespace Fendelor.Helper
 
         public string AddNewBuyer(string apikey, string Userid,string firstName,string lastname,string phno,string email,string address,string latitude,string longitde)
         {
-            return "Buyer/USER/AddNewBuyerApi?apikey=" + apikey + "&userId=" + Userid+
-                "&firstName="+ firstName+
-                "&lastName="+ lastname+
-                "&phoneNum="+ phno+
-                "&emailAdd="+email+
-                "&address="+address+
-                "&latitude="+latitude+
-                "&longitude="+longitde;
+            return "Buyer/USER/AddNewBuyerApi?apikey=" + Escape(apikey) + "&userId=" + Escape(Userid)+
+                "&firstName="+ Escape(firstName)+
+                "&lastName="+ Escape(lastname)+
+                "&phoneNum="+ Escape(phno)+
+                "&emailAdd="+Escape(email)+
+                "&address="+Escape(address)+
+                "&latitude="+Escape(latitude)+
+                "&longitude="+Escape(longitde);
         }
 
 
@@ -161,14 +161,14 @@ namespace Fendelor.Helper
 
         public string UpdateClaimedLead(string apikey, string userid, string trackid, string fname, string lname, string phnum, string email, string address, string latitude, string longitude)
         {
-            return "Buyer/USER/UpdateClaimedLead?apikey=" + apikey + "&userId=" + userid + "&trackId=" + trackid
-                + "&firstName="+ fname+
-                "&lastName="+lname+
-                "&phoneNum="+ phnum+
-                "&emailAdd="+email+
-                "&address="+address+
-                "&latitude="+latitude+
-                "&longitude="+longitude;
+            return "Buyer/USER/UpdateClaimedLead?apikey=" + Escape(apikey) + "&userId=" + Escape(userid) + "&trackId=" + Escape(trackid)
+                + "&firstName="+ Escape(fname)+
+                "&lastName="+Escape(lname)+
+                "&phoneNum="+ Escape(phnum)+
+                "&emailAdd="+Escape(email)+
+                "&address="+Escape(address)+
+                "&latitude="+Escape(latitude)+
+                "&longitude="+Escape(longitude);
         }
 
 
@@ -194,7 +194,7 @@ namespace Fendelor.Helper
 
         public string UploadActivity(string apikey, string userId, string trackId, string logCatId, string comments, string startTime, string endTime)
         {
-            return "Buyer/USER/UploadNewLog?apikey=" + apikey + "&userId=" + userId + "&trackId=" + trackId + "&logCatId=" + logCatId + "&comments=" + comments + "&startTime=" + startTime + "&endTime=" + endTime;
+            return "Buyer/USER/UploadNewLog?apikey=" + Escape(apikey) + "&userId=" + Escape(userId) + "&trackId=" + Escape(trackId) + "&logCatId=" + Escape(logCatId) + "&comments=" + Escape(comments) + "&startTime=" + Escape(startTime) + "&endTime=" + Escape(endTime);
         }
 
 
@@ -243,9 +243,9 @@ namespace Fendelor.Helper
             return Uri.EscapeDataString(value ?? string.Empty);
         }
 
-        public string ValidationUrl(string email, string password)
+        public string ValidationUrl()
         {
-            return ApiUrl("ValidationUrl") + "?email=" + Escape(email) + "&password=" + Escape(password);
+            return ApiUrl("ValidationUrl");
         }
 
         public string fcmIDStored(string apikey, string userId, string fcmToken)
@@ -418,14 +418,14 @@ namespace Fendelor.Helper
             return ApiUrl("emailPassword") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId);
         }
 
-        public string emailSentNew(string apikey, string userId, string customerId, string password, string to, string subject, string message)
+        public string emailSentNew(string apikey, string userId, string customerId, string to, string subject, string message)
         {
-            return ApiUrl("emailSentNew") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId) + "&customerId=" + Escape(customerId) + "&password=" + Escape(password) + "&to=" + Escape(to) + "&subject=" + Escape(subject) + "&message=" + Escape(message);
+            return ApiUrl("emailSentNew") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId) + "&customerId=" + Escape(customerId) + "&to=" + Escape(to) + "&subject=" + Escape(subject) + "&message=" + Escape(message);
         }
 
-        public string emailUnknownCustomerNew(string apikey, string userId, string password, string to, string subject, string message)
+        public string emailUnknownCustomerNew(string apikey, string userId, string to, string subject, string message)
         {
-            return ApiUrl("emailUnknownCustomerNew") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId) + "&password=" + Escape(password) + "&to=" + Escape(to) + "&subject=" + Escape(subject) + "&message=" + Escape(message);
+            return ApiUrl("emailUnknownCustomerNew") + "?apikey=" + Escape(apikey) + "&userId=" + Escape(userId) + "&to=" + Escape(to) + "&subject=" + Escape(subject) + "&message=" + Escape(message);
         }
 
         public string composeMail(string apikey, string userId, string to, string subject, string message)

@@ -53,19 +53,26 @@ namespace Fendelor.ViewModels
 
         #region web services
         /// <summary>
-        /// async void, so exceptions from the request or parsing escape to the synchronization
-        /// context.
+        /// async void, so a failed request or reply cannot be observed by the constructor; it
+        /// shows a toast.
         /// </summary>
         private async void findUrlinboxDetails(string finalUrl)
         {
             using (UserDialogs.Instance.Loading("Please wait ...", null, null, true, null))
             {
-                string jsonString = await _clientHttp.GetStringAsync(finalUrl);
-                Inbox_View_list_details inbox_View_list_Details = new Inbox_View_list_details();
-                inbox_View_list_Details = JsonConvert.DeserializeObject<Inbox_View_list_details>(jsonString);
-                msgListdetails = new ObservableCollection<ResultInbox>();
-                // Adds result_inbox even if it is null, giving a collection with one null item.
-                msgListdetails.Add(inbox_View_list_Details.result_inbox);
+                try
+                {
+                    string jsonString = await _clientHttp.GetStringAsync(finalUrl);
+                    Inbox_View_list_details inbox_View_list_Details = new Inbox_View_list_details();
+                    inbox_View_list_Details = JsonConvert.DeserializeObject<Inbox_View_list_details>(jsonString);
+                    msgListdetails = new ObservableCollection<ResultInbox>();
+                    // Adds result_inbox even if it is null, giving a collection with one null item.
+                    msgListdetails.Add(inbox_View_list_Details.result_inbox);
+                }
+                catch (Exception)
+                {
+                    UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
+                }
             }
         }
 

@@ -52,17 +52,24 @@ namespace Fendelor.ViewModels
 
         #region web services
         /// <summary>
-        /// async void, so a failed request cannot be observed by the constructor.
+        /// async void, so a failed request cannot be observed by the constructor; it shows a toast.
         /// </summary>
         private async void getInboxList(string url)
         {
             using (UserDialogs.Instance.Loading("Please wait ...", null, null, true, null))
             {
-                string jsonString = await _clientHttp.GetStringAsync(url);
-                InboxListDetails inboxListDetails = new InboxListDetails();
-                inboxListDetails = JsonConvert.DeserializeObject<InboxListDetails>(jsonString);
-                // Throws if messages or messages.result is missing from the response.
-                msgList = new ObservableCollection<Result>(inboxListDetails.messages.result);
+                try
+                {
+                    string jsonString = await _clientHttp.GetStringAsync(url);
+                    InboxListDetails inboxListDetails = new InboxListDetails();
+                    inboxListDetails = JsonConvert.DeserializeObject<InboxListDetails>(jsonString);
+                    // Throws if messages or messages.result is missing from the response.
+                    msgList = new ObservableCollection<Result>(inboxListDetails.messages.result);
+                }
+                catch (Exception)
+                {
+                    UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
+                }
             }
         }
 

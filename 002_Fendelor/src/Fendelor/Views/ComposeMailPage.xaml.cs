@@ -1,3 +1,4 @@
+using Acr.UserDialogs;
 using Fendelor.Helper;
 using Fendelor.Model;
 using Newtonsoft.Json;
@@ -5,6 +6,7 @@ using Plugin.Media;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -37,10 +39,17 @@ namespace Fendelor.Views
         }
         private async void viewEmailPassword(String finalUrl)
         {
-            var result = await _clientHttp.GetStringAsync(finalUrl);
-            EmailPassWordresponse datagetemailPassword = new EmailPassWordresponse();
-            datagetemailPassword = JsonConvert.DeserializeObject<EmailPassWordresponse>(result);
-            passwordEmail = datagetemailPassword.pid;
+            try
+            {
+                var result = await _clientHttp.GetStringAsync(finalUrl);
+                EmailPassWordresponse datagetemailPassword = new EmailPassWordresponse();
+                datagetemailPassword = JsonConvert.DeserializeObject<EmailPassWordresponse>(result);
+                passwordEmail = datagetemailPassword.pid;
+            }
+            catch (Exception)
+            {
+                UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
+            }
         }
         private async void TapBackDashboard_Tapped(object sender, EventArgs e)
         {
@@ -130,23 +139,31 @@ namespace Fendelor.Views
                 return;
             }
             UrlRepository urlRepository = new UrlRepository();
-            var finalUrl = urlRepository.emailUnknownCustomerNew(SaveSettings.API_KEY, SaveSettings.USER_ID, passwordEmail?.Trim(), toMailAddress, subjectMail, descriptionMail);
+            var finalUrl = urlRepository.emailUnknownCustomerNew(SaveSettings.API_KEY, SaveSettings.USER_ID, toMailAddress, subjectMail, descriptionMail);
             ComposeMailID(finalUrl);
         }
         private async void ComposeMailID(String finalUrl)
         {
-            var result = await _clientHttp.GetStringAsync(finalUrl);
-            ComposeMailStatus datacomposemail = new ComposeMailStatus();
-            datacomposemail = JsonConvert.DeserializeObject<ComposeMailStatus>(result);
-            if (datacomposemail.mail_status == 1)
+            try
             {
-                await DisplayAlert("Sucesss", "Your mail has been sent sucessfully", "Ok");
-                await Navigation.PushAsync(new Inbox());
+                var password = new FormUrlEncodedContent(new[] { new KeyValuePair<string, string>("password", passwordEmail?.Trim()) });
+                var result = await (await _clientHttp.PostAsync(finalUrl, password)).EnsureSuccessStatusCode().Content.ReadAsStringAsync();
+                ComposeMailStatus datacomposemail = new ComposeMailStatus();
+                datacomposemail = JsonConvert.DeserializeObject<ComposeMailStatus>(result);
+                if (datacomposemail.mail_status == 1)
+                {
+                    await DisplayAlert("Sucesss", "Your mail has been sent sucessfully", "Ok");
+                    await Navigation.PushAsync(new Inbox());
+                }
+                else
+                {
+                    await DisplayAlert("Failed", "Your mail has been sent not sucessfully", "Ok");
+                    await Navigation.PushAsync(new Inbox());
+                }
             }
-            else
+            catch (Exception)
             {
                 await DisplayAlert("Failed", "Your mail has been sent not sucessfully", "Ok");
-                await Navigation.PushAsync(new Inbox());
             }
         }
         public bool IsValidEmailAddress(string toMailAddress)

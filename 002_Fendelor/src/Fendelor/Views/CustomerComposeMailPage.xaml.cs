@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -9,6 +10,8 @@ using Fendelor.Model;
 using Fendelor.Views.NavBar;
 
 using Newtonsoft.Json;
+
+using Acr.UserDialogs;
 
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;
@@ -57,11 +60,18 @@ namespace Fendelor.Views
         }
         private async void viewEmailPassword(string finalUrl)
         {
-            var content = await this._clientHttp.GetStringAsync(finalUrl);
-            EmailPassWordresponse recipeList = new EmailPassWordresponse();
-            recipeList = JsonConvert.DeserializeObject<EmailPassWordresponse>(content);
+            try
+            {
+                var content = await this._clientHttp.GetStringAsync(finalUrl);
+                EmailPassWordresponse recipeList = new EmailPassWordresponse();
+                recipeList = JsonConvert.DeserializeObject<EmailPassWordresponse>(content);
 
-            passwordEmail = recipeList.pid;
+                passwordEmail = recipeList.pid;
+            }
+            catch (Exception)
+            {
+                UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
+            }
         }
 
         private async void TapBackDashboard_Tapped(object sender, EventArgs e)
@@ -161,24 +171,32 @@ namespace Fendelor.Views
             else
             {
                 UrlRepository repo = new UrlRepository();
-                string uriComposeMail = repo.emailSentNew(SaveSettings.API_KEY, SaveSettings.USER_ID, customerIds, passwordEmail?.Trim(), toEmail, tosubject, description);
+                string uriComposeMail = repo.emailSentNew(SaveSettings.API_KEY, SaveSettings.USER_ID, customerIds, toEmail, tosubject, description);
                 ComposeMailID(uriComposeMail);
             }
         }
         private async void ComposeMailID(string finalUrl)
         {
-            var content = await this._clientHttp.GetStringAsync(finalUrl);
-            ComposeMailStatus recipeList = new ComposeMailStatus();
-            recipeList = JsonConvert.DeserializeObject<ComposeMailStatus>(content);
-            if(recipeList.mail_status==1)
+            try
             {
-                await DisplayAlert("Sucesss", "Your mail has been sent sucessfully", "Ok");
-                await this.Navigation.PushAsync(new CusromerDetailPage(customerIds));
+                var password = new FormUrlEncodedContent(new[] { new KeyValuePair<string, string>("password", passwordEmail?.Trim()) });
+                var content = await (await this._clientHttp.PostAsync(finalUrl, password)).EnsureSuccessStatusCode().Content.ReadAsStringAsync();
+                ComposeMailStatus recipeList = new ComposeMailStatus();
+                recipeList = JsonConvert.DeserializeObject<ComposeMailStatus>(content);
+                if(recipeList.mail_status==1)
+                {
+                    await DisplayAlert("Sucesss", "Your mail has been sent sucessfully", "Ok");
+                    await this.Navigation.PushAsync(new CusromerDetailPage(customerIds));
+                }
+                else
+                {
+                    await DisplayAlert("Failed", "Your mail has been sent not sucessfully", "Ok");
+                    await this.Navigation.PushAsync(new CusromerDetailPage(customerIds));
+                }
             }
-            else
+            catch (Exception)
             {
                 await DisplayAlert("Failed", "Your mail has been sent not sucessfully", "Ok");
-                await this.Navigation.PushAsync(new CusromerDetailPage(customerIds));
             }
         }
         public bool IsValidEmailAddress(string toMailAddress)

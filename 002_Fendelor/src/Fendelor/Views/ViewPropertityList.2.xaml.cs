@@ -254,26 +254,29 @@ namespace Fendelor.Views
                 Task.Run(async () =>
             {
                 List<PropertyModel> properties = await PropertyService.Instance.GetEntries_();
+                Device.BeginInvokeOnMainThread(() =>
+                {
                     propertyViewList.ItemsSource = properties;
-                BindData();
-                try
-                {
-                    // TabIndex 3 scrolls the last history property to the top of the list; any
-                    // other value only makes it visible. If the id is not in the list, FindIndex
-                    // gives -1, the indexer throws and the empty catch skips the reset of
-                    // TabIndex.
-                    if (App.Details.TabIndex == 3)
-                        propertyViewList.ScrollTo(properties[properties.FindIndex(p => p.property_Id == App.Details.HistoryproprtyData.property_Id)], ScrollToPosition.Start, animated: true);
-                    else
-                        propertyViewList.ScrollTo(properties[properties.FindIndex(p => p.property_Id == App.Details.HistoryproprtyData.property_Id)], ScrollToPosition.MakeVisible, animated: true);
-                    // Reset so the top-aligned scroll applies only to the first appearance after
-                    // the tab was set.
-                    App.Details.TabIndex = 0;
-                }
+                    BindData();
+                    try
+                    {
+                        // TabIndex 3 scrolls the last history property to the top of the list; any
+                        // other value only makes it visible. If the id is not in the list, FindIndex
+                        // gives -1, the indexer throws and the empty catch skips the reset of
+                        // TabIndex.
+                        if (App.Details.TabIndex == 3)
+                            propertyViewList.ScrollTo(properties[properties.FindIndex(p => p.property_Id == App.Details.HistoryproprtyData.property_Id)], ScrollToPosition.Start, animated: true);
+                        else
+                            propertyViewList.ScrollTo(properties[properties.FindIndex(p => p.property_Id == App.Details.HistoryproprtyData.property_Id)], ScrollToPosition.MakeVisible, animated: true);
+                        // Reset so the top-aligned scroll applies only to the first appearance after
+                        // the tab was set.
+                        App.Details.TabIndex = 0;
+                    }
                     catch
-                {
+                    {
 
                     }
+                });
                 });
                 AnalyticsService.SendEvent("page_views", new Dictionary<string, string>()
             {

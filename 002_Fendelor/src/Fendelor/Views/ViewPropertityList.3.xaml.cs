@@ -227,9 +227,7 @@ namespace Fendelor.Views
                     // handler simply never fires.
                     if (NetworkOperations.IsNetworkAvailable())
                     {
-                        // The email is added to the URL unescaped, unlike the city and search name
-                        // elsewhere on this page.
-                        webClient.DownloadStringAsync(new Uri(AppConstant.ServerAPIName + "ViewSavedSearch.php?email_id=" + email));
+                        webClient.DownloadStringAsync(new Uri(AppConstant.ServerAPIName + "ViewSavedSearch.php?email_id=" + Uri.EscapeDataString(email)));
                     }
                    
                 }
@@ -329,9 +327,8 @@ namespace Fendelor.Views
 
                             if (NetworkOperations.IsNetworkAvailable())
                             {
-                                // Unlike the full list, this request adds SearchName as a filter,
-                                // and only the search name is escaped.
-                                var finalUrl = AppConstant.ServerAPIName + "ViewSavedSearch.php?email_id=" + email + "&SearchName=" + Uri.EscapeDataString(searchBar.Text);
+                                // Unlike the full list, this request adds SearchName as a filter.
+                                var finalUrl = AppConstant.ServerAPIName + "ViewSavedSearch.php?email_id=" + Uri.EscapeDataString(email) + "&SearchName=" + Uri.EscapeDataString(searchBar.Text);
                                 webClient.DownloadStringAsync(new Uri(finalUrl));
                             }
                                
@@ -424,7 +421,7 @@ namespace Fendelor.Views
                         }
                         };
 
-                    var finalUrl = AppConstant.ServerAPIName + "ViewSavedSearch.php?email_id=" + email;
+                    var finalUrl = AppConstant.ServerAPIName + "ViewSavedSearch.php?email_id=" + Uri.EscapeDataString(email);
                     if (NetworkOperations.IsNetworkAvailable())
                     {
                         webClient.DownloadStringAsync(new Uri(finalUrl));

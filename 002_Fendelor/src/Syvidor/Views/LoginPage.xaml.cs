@@ -4,6 +4,7 @@ using Syvidor.Model;
 using Fendelor.Model;
 using Newtonsoft.Json;
 using System;
+using System.Collections.Generic;
 using System.Net.Http;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -54,7 +55,7 @@ namespace Syvidor.Views
         private void userLogin()
         {
             UrlRepository repository = new UrlRepository();
-            string url = repository.ValidationUrl(EmailID.Text, Password.Text);
+            string url = repository.ValidationUrl();
             
             GetValidation(url);
             
@@ -64,27 +65,34 @@ namespace Syvidor.Views
         {
             using (UserDialogs.Instance.Loading("Please wait ..."))
             {
-                var response = await _client.GetStringAsync(url);
-                UserDetailsModel _UserDetailsModel = new UserDetailsModel();
-                _UserDetailsModel = JsonConvert.DeserializeObject<UserDetailsModel>(response);
-                if (_UserDetailsModel != null)
+                try
                 {
-                    if (_UserDetailsModel.status == "1")
+                    var login = new FormUrlEncodedContent(new[] { new KeyValuePair<string, string>("email", EmailID.Text), new KeyValuePair<string, string>("password", Password.Text) });
+                    var response = await (await _client.PostAsync(url, login)).EnsureSuccessStatusCode().Content.ReadAsStringAsync();
+                    UserDetailsModel _UserDetailsModel = new UserDetailsModel();
+                    _UserDetailsModel = JsonConvert.DeserializeObject<UserDetailsModel>(response);
+                    if (_UserDetailsModel != null)
                     {
-                        SaveSettings.FirstName = _UserDetailsModel.firstName;
-                        SaveSettings.LastName = _UserDetailsModel.lastName;
-                        SaveSettings.API_KEY = _UserDetailsModel.api_key;
-                        SaveSettings.USER_ID = _UserDetailsModel.userId;
-                        SaveSettings.COMPANY_ID = _UserDetailsModel.companyId;
-                        UserDialogs.Instance.Toast("Login successful.");
+                        if (_UserDetailsModel.status == "1")
+                        {
+                            SaveSettings.FirstName = _UserDetailsModel.firstName;
+                            SaveSettings.LastName = _UserDetailsModel.lastName;
+                            SaveSettings.API_KEY = _UserDetailsModel.api_key;
+                            SaveSettings.USER_ID = _UserDetailsModel.userId;
+                            SaveSettings.COMPANY_ID = _UserDetailsModel.companyId;
+                            UserDialogs.Instance.Toast("Login successful.");
 
-                        await Navigation.PushAsync(new StartUp());
+                            await Navigation.PushAsync(new StartUp());
+                        }
+                        else
+                        {
+                            UserDialogs.Instance.Toast("Invalid Username OR Password, Please try again.");
+                        }
                     }
-                    else
-                    {
-                        UserDialogs.Instance.Toast("Invalid Username OR Password, Please try again.");
-                        await Navigation.PushAsync(new LoginPage());
-                    }
+                }
+                catch (Exception)
+                {
+                    UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
                 }
             }
         }

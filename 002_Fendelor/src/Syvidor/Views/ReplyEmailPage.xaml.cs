@@ -71,22 +71,27 @@ namespace Syvidor.Views
         } 
         async void ComposeMailID(string finalUrl)
         {
-            // Any exception from the request or from the JSON parsing surfaces through the async
-            // void method, not to the caller.
-            var jsonResult = await _clientHttp.GetStringAsync(finalUrl);
-            var results = new Fendelor.Model.ComposeMailStatus();
-            results = Newtonsoft.Json.JsonConvert.DeserializeObject<Fendelor.Model.ComposeMailStatus>(jsonResult);
-            // Only a mail_status of 1 counts as sent. Every other value shows the failure alert,
-            // and both outcomes then open the Inbox.
-            if (results.mail_status == 1)
+            try
             {
-                await DisplayAlert("Sucesss", "Your mail has been sent sucessfully", "Ok");
-                await Navigation.PushAsync(new Fendelor.Views.Inbox());
+                var jsonResult = await _clientHttp.GetStringAsync(finalUrl);
+                var results = new Fendelor.Model.ComposeMailStatus();
+                results = Newtonsoft.Json.JsonConvert.DeserializeObject<Fendelor.Model.ComposeMailStatus>(jsonResult);
+                // Only a mail_status of 1 counts as sent. Every other value shows the failure alert,
+                // and both outcomes then open the Inbox.
+                if (results.mail_status == 1)
+                {
+                    await DisplayAlert("Sucesss", "Your mail has been sent sucessfully", "Ok");
+                    await Navigation.PushAsync(new Fendelor.Views.Inbox());
+                }
+                else
+                {
+                    await DisplayAlert("Failed", "Your mail has been sent not sucessfully", "Ok");
+                    await Navigation.PushAsync(new Fendelor.Views.Inbox());
+                }
             }
-            else
+            catch (Exception)
             {
                 await DisplayAlert("Failed", "Your mail has been sent not sucessfully", "Ok");
-                await Navigation.PushAsync(new Fendelor.Views.Inbox());
             }
         }
         public bool IsValidEmailAddress(string toMailAddress)
