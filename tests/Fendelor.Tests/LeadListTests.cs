@@ -68,5 +68,19 @@ namespace Fendelor.Tests
                 Assert.Contains("txtCustomer \"Tom Kowalski\"", session.Do("row lstleads 1"));
             }
         }
+
+        [Fact]
+        public void FollowUpAndLeadsTellOfAFailedLoadAndStillTakeASearch()
+        {
+            using (var session = new AppSession())
+            {
+                session.LogIn();
+                session.StopApi();
+                Assert.Contains("-- toast: " + Fendelor.Helper.CommonConstants.SomethingWentWrong, session.Do("tap FollowUp"));
+                Assert.Contains("list lstleads (0 rows)", session.Do("type serachLeads to"));
+                Assert.Contains("-- toast: " + Fendelor.Helper.CommonConstants.SomethingWentWrong, session.Do("tap TapLeads"));
+                Assert.Contains("list lstleads (0 rows)", session.Do("type Find gr"));
+            }
+        }
     }
 }

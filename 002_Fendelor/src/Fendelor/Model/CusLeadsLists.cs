@@ -134,13 +134,15 @@ namespace Fendelor.Model
     public class LeadType
     {
         /// <summary>
-        /// There is no JsonProperty, so these bind only to JSON keys spelled like the property
-        /// names, ignoring case.
+        /// The lead type names under the JSON keys "1", "2" and "3".
         /// </summary>
+        [JsonProperty("1")]
         public string __invalid_name__1 { get; set; }
 
+        [JsonProperty("2")]
         public string __invalid_name__2 { get; set; }
 
+        [JsonProperty("3")]
         public string __invalid_name__3 { get; set; }
     }
 }

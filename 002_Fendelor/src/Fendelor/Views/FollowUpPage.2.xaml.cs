@@ -347,7 +347,7 @@ namespace Fendelor.Views
             }
             else
             {
-                Task.Run(async () =>
+                Device.BeginInvokeOnMainThread(async () =>
                 {
                     await Navigation.PopAsync();
                 });
@@ -795,10 +795,10 @@ namespace Fendelor.Views
 
                         var result1 = (from x in DataList where x.LABELS == (long)Labelss.Others select x).ToList();
                         VM.FilteredLeads = result1;
-                        // For "Others" and any unknown name, the tapped row position is used as an
-                        // index into the filtered result. A position past the end throws and shows
-                        // the general toast.
-                        ItemTapIndex = e.ItemIndex.ToString();
+                        // For "Others" and any unknown name, the stored tap position becomes the
+                        // stored record's position in the filtered result. A record outside it
+                        // throws and shows the general toast.
+                        ItemTapIndex = result1.IndexOf(ItemTapRecordModel).ToString();
                         ItemTapRecordModel = result1[Convert.ToInt32(ItemTapIndex)];
 
                     }
@@ -807,7 +807,7 @@ namespace Fendelor.Views
                         // A name matching none of the labels falls back to the "Others" filter.
                         var result1 = (from x in DataList where x.LABELS == (long)Labelss.Others select x).ToList();
                         VM.FilteredLeads = result1;
-                        ItemTapIndex = e.ItemIndex.ToString();
+                        ItemTapIndex = result1.IndexOf(ItemTapRecordModel).ToString();
                         ItemTapRecordModel = result1[Convert.ToInt32(ItemTapIndex)];
 
                     }
@@ -968,9 +968,9 @@ namespace Fendelor.Views
 
                         var result1 = (from x in DataList where x.LABELS == (long)Labelss.Others select x).ToList();
                         VM.FilteredLeads = result1;
-                        // Only "Others" in the pipeline branch updates the stored tap position and
-                        // record here.
-                        ItemTapIndex = e.ItemIndex.ToString();
+                        // Only "Others" in the pipeline branch updates the stored tap position here,
+                        // to the stored record's position in the filtered result.
+                        ItemTapIndex = result1.IndexOf(ItemTapRecordModel).ToString();
                         ItemTapRecordModel = result1[Convert.ToInt32(ItemTapIndex)];
 
                     }
@@ -1012,8 +1012,8 @@ namespace Fendelor.Views
                         var lstCarsCopy = (from x in DataList where x.CREATE_DATE >= System.DateTime.Now.Date select x).ToList(); ;
                         // The match ignores case by lowering both sides, and it matches anywhere
                         // in the name. For example, "ann" matches "Joanna". A record with no
-                        // contact name throws here.
-                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
+                        // contact name does not match.
+                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME != null && x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
                         VM.FilteredLeads = filtercars;
                         if (VM.FilteredLeads.Count > 0)
                         {
@@ -1028,7 +1028,7 @@ namespace Fendelor.Views
                     {
 
                         var lstCarsCopy = (from x in DataList where x.LABELS == (long)Labelss.Highly_Interested select x).ToList();
-                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
+                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME != null && x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
                         VM.FilteredLeads = filtercars;
                         if (VM.FilteredLeads.Count > 0)
                         {
@@ -1041,7 +1041,7 @@ namespace Fendelor.Views
                     {
 
                         var lstCarsCopy = (from x in DataList where x.LABELS == (long)Labelss.Wrong_Number select x).ToList();
-                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
+                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME != null && x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
                         VM.FilteredLeads = filtercars;
                         if (VM.FilteredLeads.Count > 0)
                         {
@@ -1054,7 +1054,7 @@ namespace Fendelor.Views
                     {
 
                         var lstCarsCopy = (from x in DataList where x.LABELS == (long)Labelss.Not_Reachable select x).ToList();
-                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
+                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME != null && x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
                         VM.FilteredLeads = filtercars;
                         if (VM.FilteredLeads.Count > 0)
                         {
@@ -1067,7 +1067,7 @@ namespace Fendelor.Views
                     {
 
                         var lstCarsCopy = (from x in DataList where x.LABELS == (long)Labelss.Call_Back select x).ToList();
-                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
+                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME != null && x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
                         VM.FilteredLeads = filtercars;
                         if (VM.FilteredLeads.Count > 0)
                         {
@@ -1080,7 +1080,7 @@ namespace Fendelor.Views
                     {
 
                         var lstCarsCopy = (from x in DataList where x.LABELS == (long)Labelss.Not_Interested select x).ToList();
-                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
+                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME != null && x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
                         VM.FilteredLeads = filtercars;
                         if (VM.FilteredLeads.Count > 0)
                         {
@@ -1093,7 +1093,7 @@ namespace Fendelor.Views
                     {
 
                         var lstCarsCopy = (from x in DataList where x.LABELS == (long)Labelss.Others select x).ToList();
-                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
+                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME != null && x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
                         VM.FilteredLeads = filtercars;
                         if (VM.FilteredLeads.Count > 0)
                         {
@@ -1112,12 +1112,12 @@ namespace Fendelor.Views
                 }
                 else if (Pipeline_Selected)
                 {
-                    string item = VM.LabelsModel.LabelName;
+                    string item = VM.LabelsModel?.LabelName;
                     if (item == "To Do")
                     {
 
                         var lstCarsCopy = (from x in DataList where x.CREATE_DATE >= System.DateTime.Now.Date select x).ToList(); ;
-                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
+                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME != null && x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
                         VM.FilteredLeads = filtercars;
                         if (VM.FilteredLeads.Count > 0)
                         {
@@ -1131,7 +1131,7 @@ namespace Fendelor.Views
                     {
 
                         var lstCarsCopy = (from x in DataList where x.LABELS == (long)Labelss.Highly_Interested select x).ToList();
-                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
+                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME != null && x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
                         VM.FilteredLeads = filtercars;
                         if (VM.FilteredLeads.Count > 0)
                         {
@@ -1144,7 +1144,7 @@ namespace Fendelor.Views
                     {
 
                         var lstCarsCopy = (from x in DataList where x.LABELS == (long)Labelss.Wrong_Number select x).ToList();
-                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
+                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME != null && x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
                         VM.FilteredLeads = filtercars;
                         if (VM.FilteredLeads.Count > 0)
                         {
@@ -1157,7 +1157,7 @@ namespace Fendelor.Views
                     {
 
                         var lstCarsCopy = (from x in DataList where x.LABELS == (long)Labelss.Not_Reachable select x).ToList();
-                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
+                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME != null && x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
                         VM.FilteredLeads = filtercars;
                         if (VM.FilteredLeads.Count > 0)
                         {
@@ -1170,7 +1170,7 @@ namespace Fendelor.Views
                     {
 
                         var lstCarsCopy = (from x in DataList where x.LABELS == (long)Labelss.Call_Back select x).ToList();
-                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
+                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME != null && x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
                         VM.FilteredLeads = filtercars;
                         if (VM.FilteredLeads.Count > 0)
                         {
@@ -1183,7 +1183,7 @@ namespace Fendelor.Views
                     {
 
                         var lstCarsCopy = (from x in DataList where x.LABELS == (long)Labelss.Not_Interested select x).ToList();
-                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
+                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME != null && x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
                         VM.FilteredLeads = filtercars;
                         if (VM.FilteredLeads.Count > 0)
                         {
@@ -1196,7 +1196,7 @@ namespace Fendelor.Views
                     {
 
                         var lstCarsCopy = (from x in DataList where x.LABELS == (long)Labelss.Others select x).ToList();
-                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
+                        var filtercars = (from x in lstCarsCopy where x.CITIZENAME != null && x.CITIZENAME.ToLower().Contains(keyword.ToLower()) select x).ToList();
                         VM.FilteredLeads = filtercars;
                         if (VM.FilteredLeads.Count > 0)
                         {
@@ -1214,7 +1214,7 @@ namespace Fendelor.Views
             }
             else
             {
-                string item = VM.LabelsModel.LabelName;
+                string item = VM.LabelsModel?.LabelName;
                 if (item == "To Do")
                 {
 
@@ -1222,10 +1222,10 @@ namespace Fendelor.Views
                     // carry the Others label. This is narrower than the "To Do" filter used
                     // elsewhere.
                     var listdata = (from x in DataList where x.CREATE_DATE >= System.DateTime.Now.Date && x.LABELS == (long)Labelss.Others select x).ToList(); ;
-                    // The list is bound to FilteredLeads, and ItemsSource is cleared so the rows
-                    // are rebuilt from the new subset.
+                    // The list is bound to FilteredLeads, and ItemsSource then takes the new
+                    // subset itself, which the binding would not pass on.
                     lstleads.SetBinding(ListView.ItemsSourceProperty, new Binding("FilteredLeads"));
-                    lstleads.ItemsSource = null;
+                    lstleads.ItemsSource = listdata;
                     VM.FilteredLeads = listdata;
                     progressbar.IsVisible = false;
                     SeeAllData();
@@ -1237,7 +1237,7 @@ namespace Fendelor.Views
 
                     var listdata = (from x in DataList where x.LABELS == (long)Labelss.Highly_Interested select x).ToList();
                     lstleads.SetBinding(ListView.ItemsSourceProperty, new Binding("FilteredLeads"));
-                    lstleads.ItemsSource = null;
+                    lstleads.ItemsSource = listdata;
                     VM.FilteredLeads = listdata;
                     progressbar.IsVisible = false;
                 }
@@ -1247,7 +1247,7 @@ namespace Fendelor.Views
 
                     var listdata = (from x in DataList where x.LABELS == (long)Labelss.Wrong_Number select x).ToList();
                     lstleads.SetBinding(ListView.ItemsSourceProperty, new Binding("FilteredLeads"));
-                    lstleads.ItemsSource = null;
+                    lstleads.ItemsSource = listdata;
                     VM.FilteredLeads = listdata;
                     progressbar.IsVisible = false;
                 }
@@ -1257,7 +1257,7 @@ namespace Fendelor.Views
 
                     var listdata = (from x in DataList where x.LABELS == (long)Labelss.Not_Reachable select x).ToList();
                     lstleads.SetBinding(ListView.ItemsSourceProperty, new Binding("FilteredLeads"));
-                    lstleads.ItemsSource = null;
+                    lstleads.ItemsSource = listdata;
                     VM.FilteredLeads = listdata;
                     progressbar.IsVisible = false;
                 }
@@ -1267,7 +1267,7 @@ namespace Fendelor.Views
 
                     var listdata = (from x in DataList where x.LABELS == (long)Labelss.Call_Back select x).ToList();
                     lstleads.SetBinding(ListView.ItemsSourceProperty, new Binding("FilteredLeads"));
-                    lstleads.ItemsSource = null;
+                    lstleads.ItemsSource = listdata;
                     VM.FilteredLeads = listdata;
                     progressbar.IsVisible = false;
                 }
@@ -1277,7 +1277,7 @@ namespace Fendelor.Views
 
                     var listdata = (from x in DataList where x.LABELS == (long)Labelss.Not_Interested select x).ToList();
                     lstleads.SetBinding(ListView.ItemsSourceProperty, new Binding("FilteredLeads"));
-                    lstleads.ItemsSource = null;
+                    lstleads.ItemsSource = listdata;
                     VM.FilteredLeads = listdata;
                     progressbar.IsVisible = false;
                 }
@@ -1287,13 +1287,13 @@ namespace Fendelor.Views
 
                     var listdata = (from x in DataList where x.LABELS == (long)Labelss.Others select x).ToList();
                     lstleads.SetBinding(ListView.ItemsSourceProperty, new Binding("FilteredLeads"));
-                    lstleads.ItemsSource = null;
+                    lstleads.ItemsSource = listdata;
                     VM.FilteredLeads = listdata;
                     progressbar.IsVisible = false;
                 }
                 else
                 {
-                    // An unknown label name leaves the current list unchanged.
+                    // An unknown label name, or none chosen, leaves the current list unchanged.
                     UserDialogs.Instance.Toast("No Record");
                     progressbar.IsVisible = false;
                     return;

@@ -26,8 +26,7 @@ namespace Fendelor.Views
             var url = Helpers.Constants.GetLeadUrl + Preferences.useridPref + Functions.GetCreduserLead() + "&agent_id=" + Preferences.useridPref;
             try
             {
-                // With no connection nothing is requested and the dialog shown above is never
-                // hidden.
+                // With no connection nothing is requested and the dialog shown above is hidden.
                 if (CrossConnectivity.Current.IsConnected)
                 {
                     var convertRespnse = await Functions.GetResponse(url);
@@ -125,19 +124,19 @@ namespace Fendelor.Views
                         // still bind an empty list while ZeroRecord stays hidden.
                         lstleads.ItemsSource = new List<LeadsDetailss>(convertedToModel.Where(x=>x.LeadStatusId=="2"));
                         ZeroRecord.IsVisible = false;
+                        lstleads.IsVisible = true;
 
                         progressDialog.Hide();
                     }
                     else
                     {
                         progressDialog.Hide();
-                        // The list is hidden here but never shown again in the branch above, so
-                        // once an empty response has been seen, a later non-empty one stays
-                        // hidden.
+                        // The list is hidden here and shown again by the branch above.
                         lstleads.IsVisible = false;
                         ZeroRecord.IsVisible = true;
                     }
                 }
+                else progressDialog.Hide();
 
             }
             catch (Exception e)

@@ -75,11 +75,18 @@ namespace Fendelor.Views
         }
         private async  void GetLeadList(string url)
         {
-            var result = JObject.Parse(await _clientHttp.GetStringAsync(url));
-            // Only the leads in status "2" (Attemped Contact) are follow-ups.
-            lstLeads = (bool)result["status"] ? Leads.LeadRows(result["leadsDetailss"], toDay).Where(x => x.LeadStatusId == "2").ToList() : new List<LeadsDetailss>();
-            lstleads.ItemsSource = lstLeads;
-            ZeroRecord.IsVisible = lstLeads.Count == 0;
+            try
+            {
+                var result = JObject.Parse(await _clientHttp.GetStringAsync(url));
+                // Only the leads in status "2" (Attemped Contact) are follow-ups.
+                lstLeads = (bool)result["status"] ? Leads.LeadRows(result["leadsDetailss"], toDay).Where(x => x.LeadStatusId == "2").ToList() : new List<LeadsDetailss>();
+                lstleads.ItemsSource = lstLeads;
+                ZeroRecord.IsVisible = lstLeads.Count == 0;
+            }
+            catch (Exception)
+            {
+                UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
+            }
         }
 
 
@@ -94,11 +101,12 @@ namespace Fendelor.Views
         private void serachLeads_TextChanged(object sender, TextChangedEventArgs e)
         {
             // An empty or cleared search box restores the full lead list. Otherwise both sides are
-            // lowercased, so "ann" matches a first name of "Anna" anywhere in the name.
+            // lowercased, so "ann" matches a first name of "Anna" anywhere in the name. Before the
+            // leads have loaded, lstLeads is null and the list stays empty.
             if (string.IsNullOrEmpty(e.NewTextValue))
                 lstleads.ItemsSource = lstLeads;
             else
-                lstleads.ItemsSource = lstLeads.Where(x => x.FirstName.ToLower().Contains(e.NewTextValue.ToLower()));
+                lstleads.ItemsSource = lstLeads?.Where(x => x.FirstName.ToLower().Contains(e.NewTextValue.ToLower()));
 
         }
 

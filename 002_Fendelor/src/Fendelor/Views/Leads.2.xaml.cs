@@ -322,6 +322,8 @@ namespace Fendelor.Views
             try
             {
                 lstleads.ItemsSource = null;
+                // Only the Domain view shows its leads in groups.
+                lstleads.IsGroupingEnabled = Fillter.Text == "Domain";
                 // App.Leads survives this page, so it is kept only when the page is returning to
                 // the same category it left. Otherwise it is cleared so the branch below reloads
                 // it.
@@ -340,6 +342,9 @@ namespace Fendelor.Views
                         // Hides deleted and inactive leads and those whose progress is Sell, Take
                         // to court or Relisted. The Labels branch applies no such filter.
                         LeadsList.RemoveAll(x => x.deleted == true || x.status == false || x.leadProgress == "Sell" || x.leadProgress == "Take to court" || x.leadProgress == "Relisted");
+                        // Cleared again after the await: a load started meanwhile may have filled
+                        // App.Leads, and its leads must not be added twice.
+                        App.Leads.Clear();
                         foreach (var item in LeadsList)
                         {
                             App.Leads.Add(item);
@@ -357,6 +362,7 @@ namespace Fendelor.Views
                         akavache = new AkavacheHelper();
                         var LeadsList = await akavache.GetSc_Leads();
                         LeadsList.RemoveAll(x => x.deleted == true || x.status == false || x.leadProgress == "Sell" || x.leadProgress == "Take to court" || x.leadProgress == "Relisted");
+                        App.Leads.Clear();
                         foreach (var item in LeadsList)
                         {
                             App.Leads.Add(item);
@@ -377,6 +383,7 @@ namespace Fendelor.Views
                         {
                             LeadsList.RemoveAll(x => x.source != source);
                         }
+                        App.Leads.Clear();
                         foreach (var item in LeadsList)
                         {
                             App.Leads.Add(item);
@@ -391,6 +398,7 @@ namespace Fendelor.Views
                     {
                         akavache = new AkavacheHelper();
                         var LeadsList = await akavache.Get_PipelineLeadsWithLabels();
+                        App.Leads.Clear();
                         foreach (var item in LeadsList)
                         {
                             App.Leads.Add(item);
@@ -405,6 +413,7 @@ namespace Fendelor.Views
                         akavache = new AkavacheHelper();
                         var LeadsList = await akavache.Get_PipelineLeadsForDomain();
                         LeadsList.RemoveAll(x => x.deleted == true || x.status == false || x.leadProgress == "Sell" || x.leadProgress == "Take to court" || x.leadProgress == "Relisted");
+                        App.Leads.Clear();
                         foreach (var item in LeadsList)
                         {
                             App.Leads.Add(item);
@@ -429,11 +438,14 @@ namespace Fendelor.Views
                         {
                             var dashboarditem = new LeadsGroupList("Rejected");
                             LeadsList2.Add(dashboarditem);
-                            // Starts the rejected chain from the last lead, whatever its progress.
-                            // For example, if the last lead L3 was made from L2 and L2 from L1,
-                            // and both of those are Rejected, the groups are Rejected[L3], ""[L2],
-                            // ""[L1].
-                            GetDomainReject(App.Leads[i], 1);
+                            // Starts the rejected chain from the last Rejected lead. For example,
+                            // if it is L3, made from L2 and L2 from L1, and both of those are
+                            // Rejected too, the groups are Rejected[L3], ""[L2], ""[L1].
+                            var lastRejected = App.Leads.LastOrDefault(m => m.leadProgress == "Rejected");
+                            if (lastRejected != null)
+                            {
+                                GetDomainReject(lastRejected, 1);
+                            }
                         }
                     }
                     lstleads.ItemsSource = LeadsList2;
@@ -443,6 +455,10 @@ namespace Fendelor.Views
             catch (Exception)
             {
                 return;
+            }
+            finally
+            {
+                lstleads.IsRefreshing = false;
             }
         }
 
@@ -474,8 +490,9 @@ namespace Fendelor.Views
         {
             try
             {
-                // previousPageName takes the button text here and is later compared with the
-                // Filter button's text in GetLeadsAsync.
+                // The Filter button takes this button's text, which picks the branch in
+                // GetLeadsAsync; previousPageName takes it too and is compared with it there.
+                Fillter.Text = domain.Text;
                 previousPageName = domain.Text;
                 RefreshItems();
 
@@ -492,6 +509,7 @@ namespace Fendelor.Views
             try
             {
                 source = null;
+                Fillter.Text = pipline.Text;
                 previousPageName = pipline.Text;
                 RefreshItems();
             }
@@ -506,6 +524,7 @@ namespace Fendelor.Views
         {
             try
             {
+                Fillter.Text = Labels.Text;
                 previousPageName = Labels.Text;
                 RefreshItems();
             }

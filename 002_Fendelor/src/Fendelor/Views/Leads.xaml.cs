@@ -53,10 +53,17 @@ namespace Fendelor.Views
 		/// </summary>
 		private async void GetLeadList(string url)
 		{
-			var result = JObject.Parse(await _clientHttp.GetStringAsync(url));
-			lstLeads = (bool)result["status"] ? LeadRows(result["leadsDetailss"], toDay) : new List<LeadsDetailss>();
-			lstleads.ItemsSource = lstLeads;
-			ZeroRecord.IsVisible = lstLeads.Count == 0;
+			try
+			{
+				var result = JObject.Parse(await _clientHttp.GetStringAsync(url));
+				lstLeads = (bool)result["status"] ? LeadRows(result["leadsDetailss"], toDay) : new List<LeadsDetailss>();
+				lstleads.ItemsSource = lstLeads;
+				ZeroRecord.IsVisible = lstLeads.Count == 0;
+			}
+			catch (Exception)
+			{
+				Acr.UserDialogs.UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
+			}
 		}
 
 		/// <summary>
@@ -115,8 +122,9 @@ namespace Fendelor.Views
 			else
 			{
 				// A null FirstName on any lead throws here; the filter is lazy and runs when the
-				// list view enumerates it, against whatever lstLeads holds at that moment.
-				lstleads.ItemsSource = lstLeads.Where(x => x.FirstName.ToLower().Contains(e.NewTextValue.ToLower()));
+				// list view enumerates it, against whatever lstLeads holds at that moment. Before
+				// the leads have loaded, lstLeads is null and the list stays empty.
+				lstleads.ItemsSource = lstLeads?.Where(x => x.FirstName.ToLower().Contains(e.NewTextValue.ToLower()));
 			}
 		}
 
