@@ -48,6 +48,11 @@ namespace Fendelor.Tests
                 string showing = session.Do("row pipelineListsDetails 4");
                 Assert.Contains("ZeroRecord \"No Leads Found\"", showing);
                 Assert.Contains("list lstleads (0 rows)", showing);
+
+                session.Do("tap pipline");
+                session.StopApi();
+                Assert.Contains("-- toast: Something went wrong", session.Do("row pipelineListsDetails 2"));
+                Assert.Contains("list lstleads (0 rows)", session.Do("type Find a"));
             }
         }
 
@@ -69,6 +74,12 @@ namespace Fendelor.Tests
 
                 Assert.Contains("list lstLabelleads (1 row)", session.Do("type Find le"));
                 Assert.Contains("txtCustomer \"Lena Fischer\"", session.Do("row lstLabelleads 0"));
+                session.Do("back");
+
+                session.Do("tap Labels");
+                session.StopApi();
+                Assert.Contains("ZeroRecord \"There is no Records\"", session.Do("row labelListsDetails 3"));
+                Assert.Contains("-- toast: Something went wrong", session.Do("tap Labels"));
             }
         }
 
@@ -105,6 +116,13 @@ namespace Fendelor.Tests
 
                 Assert.Contains("list lstdomainleads (1 row)", session.Do("type Find to"));
                 Assert.Contains("txtCustomer \"Tom Kowalski\"", session.Do("row lstdomainleads 0"));
+                session.Do("back");
+
+                session.Do("tap domain");
+                Assert.Contains("ZeroRecord \"No Leads Found\"", session.WithStaleKey("row domainListsDetails 1"));
+                Assert.Contains("ZeroRecord \"No Leads Found\"", session.Do("type Find to"));
+                session.StopApi();
+                Assert.Contains("-- toast: Something went wrong", session.Do("tap domain"));
             }
         }
     }

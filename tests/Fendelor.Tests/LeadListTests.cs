@@ -47,6 +47,10 @@ namespace Fendelor.Tests
                 Assert.Contains("txtCustomer \"Marcus Reid\"", session.Do("row lstleads 0"));
                 session.Do("back");
                 Assert.Contains("list lstleads (2 rows)", session.Do("type Find "));
+                session.Do("back");
+
+                session.StopApi();
+                Assert.Contains("-- alert \"\": \"Something went wrong", session.Do("tap NewLead"));
             }
         }
 

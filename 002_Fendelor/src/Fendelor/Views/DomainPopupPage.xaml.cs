@@ -37,19 +37,25 @@ namespace Fendelor.Views
             if (CrossConnectivity.Current.IsConnected)
             {
                 // Disposing the Loading handle hides the spinner, so it stays up until the list is
-                // bound or an exception leaves the block.
+                // bound or the failure toast is shown.
                 using (UserDialogs.Instance.Loading("Please wait ..."))
                 {
                     var uri1 = uri;
 
-                    // GetStringAsync throws on a non-success status or network failure; this
-                    // method is async void, so the exception is not observed by any caller.
-                    var response = await _clientHttp.GetStringAsync(uri1);
+                    try
+                    {
+                        // GetStringAsync throws on a non-success status or network failure.
+                        var response = await _clientHttp.GetStringAsync(uri1);
 
-                    DomainResponseModel Result = new DomainResponseModel();
-                    Result = JsonConvert.DeserializeObject<DomainResponseModel>(response);
-                    domainLists.AddRange(Result.domain_list);
-                    domainListsDetails.ItemsSource = domainLists;
+                        DomainResponseModel Result = new DomainResponseModel();
+                        Result = JsonConvert.DeserializeObject<DomainResponseModel>(response);
+                        domainLists.AddRange(Result.domain_list);
+                        domainListsDetails.ItemsSource = domainLists;
+                    }
+                    catch (Exception)
+                    {
+                        UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
+                    }
                 }
             }
         }

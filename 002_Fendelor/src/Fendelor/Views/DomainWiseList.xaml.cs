@@ -84,7 +84,7 @@ namespace Fendelor.Views
 			{
 				
 				HtmlWeb web = new HtmlWeb();
-				var htmlDoc = web.Load(finalUrl);
+				var htmlDoc = await web.LoadFromWebAsync(finalUrl);
 
                 HtmlAgilityPack.HtmlNode node = htmlDoc.DocumentNode;
 				var iD = node.InnerText;
@@ -149,8 +149,8 @@ namespace Fendelor.Views
 		}
 
 		/// <summary>
-		/// Until a fetch succeeds, lstLeadsd is null, so clearing the search only resets the list
-		/// to no items.
+		/// Until a fetch succeeds, lstLeadsd is null, so clearing or typing in the search leaves
+		/// the list with no items.
 		/// </summary>
 		void Find_TextChanged(object sender, TextChangedEventArgs e)
 		{
@@ -164,7 +164,7 @@ namespace Fendelor.Views
 
 				// The filter is a case-insensitive substring match on FirstName, applied to the
 				// full list each time, so deleting characters widens the results again.
-				lstdomainleads.ItemsSource = lstLeadsd.Where(x => x.FirstName.ToLower().Contains(e.NewTextValue.ToLower()));
+				lstdomainleads.ItemsSource = lstLeadsd?.Where(x => x.FirstName.ToLower().Contains(e.NewTextValue.ToLower()));
 
 			}
 		}

@@ -284,14 +284,14 @@ namespace Fendelor.Views
                 // The highlight colour is the only on/off state for this button. BusyFillter runs
                 // before the toggle, so the filter values it sets reflect the colour from before
                 // this click.
-                if (pipline.BackgroundColor == Color.FromHex("#37424A"))
+                if (pipline.BackgroundColor == Color.FromHex("#374248"))
                 {
                     pipline.BackgroundColor = Color.FromHex("#ABE966");
 
                 }
                 else
                 {
-                    pipline.BackgroundColor = Color.FromHex("#37424A");
+                    pipline.BackgroundColor = Color.FromHex("#374248");
                 }
             }
             else
@@ -308,14 +308,14 @@ namespace Fendelor.Views
 
             if (UserType == "1")
             {
-                if (Labels.BackgroundColor == Color.FromHex("#37424A"))
+                if (Labels.BackgroundColor == Color.FromHex("#374248"))
                 {
                     Labels.BackgroundColor = Color.FromHex("#ABE966");
 
                 }
                 else
                 {
-                    Labels.BackgroundColor = Color.FromHex("#37424A");
+                    Labels.BackgroundColor = Color.FromHex("#374248");
                 }
             }
             else
@@ -331,14 +331,14 @@ namespace Fendelor.Views
 
             if (UserType == "1")
             {
-                if (domain.BackgroundColor == Color.FromHex("#37424A"))
+                if (domain.BackgroundColor == Color.FromHex("#374248"))
                 {
                     domain.BackgroundColor = Color.FromHex("#ABE966");
 
                 }
                 else
                 {
-                    domain.BackgroundColor = Color.FromHex("#37424A");
+                    domain.BackgroundColor = Color.FromHex("#374248");
                 }
             }
             else

@@ -83,16 +83,23 @@ namespace Fendelor.Views
         private async void GetLeadList(string finalUrl)
         {
             var client = new HttpClient();
-            var httpResponse = await client.GetAsync(finalUrl);
-            var jsonContent = await httpResponse.Content.ReadAsStringAsync();
-            this.lstLeads = JObject.Parse(jsonContent)["leadsDetailss"].Select(ToLeadRow).Select(ToLeadsDetails).ToList();
-            // Keeps leads whose LeadStatusId equals the stage ID given to the constructor. This is
-            // exact string equality, so "3" and "03" do not match.
-            lstLeads1 = lstLeads.Where(HasSelectedStatus).Select(x => x).ToList();
+            try
+            {
+                var httpResponse = await client.GetAsync(finalUrl);
+                var jsonContent = await httpResponse.Content.ReadAsStringAsync();
+                this.lstLeads = JObject.Parse(jsonContent)["leadsDetailss"].Select(ToLeadRow).Select(ToLeadsDetails).ToList();
+                // Keeps leads whose LeadStatusId equals the stage ID given to the constructor. This is
+                // exact string equality, so "3" and "03" do not match.
+                lstLeads1 = lstLeads.Where(HasSelectedStatus).Select(x => x).ToList();
 
-            lstleads.ItemsSource = lstLeads1;
-            IsEmpty = (lstLeads == null || lstLeads.Count == 0);
-            ZeroRecord.IsVisible = lstLeads1.Count == 0;
+                lstleads.ItemsSource = lstLeads1;
+                IsEmpty = (lstLeads == null || lstLeads.Count == 0);
+                ZeroRecord.IsVisible = lstLeads1.Count == 0;
+            }
+            catch (Exception)
+            {
+                Acr.UserDialogs.UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
+            }
 
         }
 
@@ -108,7 +115,7 @@ namespace Fendelor.Views
             }
             else
             {
-                lstleads.ItemsSource = lstLeads1.Where(x => x.FirstName.ToLower().Contains(e.NewTextValue.ToLower()));
+                lstleads.ItemsSource = lstLeads1?.Where(x => x.FirstName.ToLower().Contains(e.NewTextValue.ToLower()));
             }
         }
         public async void TapBackDashboard_Tapped(object sender, EventArgs e)

@@ -55,43 +55,51 @@ namespace Syvidor.Views
         {
             IProgressDialog progressDialog = null;
             progressDialog = UserDialogs.Instance.Loading("Loading");
-            string contentString = await _clientHttp.GetStringAsync(finalUrl);
-            JObject response = JObject.Parse(contentString); //JSON Object        
+            try
+            {
+                string contentString = await _clientHttp.GetStringAsync(finalUrl);
+                JObject response = JObject.Parse(contentString); //JSON Object        
 
-            // Each entry under "labelList" is expected to carry labelId, labelName, colorCode and
-            // userId, all read as strings.
-            var targets = response["labelList"];
+                // Each entry under "labelList" is expected to carry labelId, labelName, colorCode and
+                // userId, all read as strings.
+                var targets = response["labelList"];
 
-            var items = targets
-                .Select(m => new
-                {
-                    labelId = m["labelId"].ToString(),
-                    labelName = m["labelName"].ToString(),
-                    colorCode = m["colorCode"].ToString(),
-                    userId = m["userId"].ToString()
-                }).
-                Select(m =>
-                    new LabelList()
+                var items = targets
+                    .Select(m => new
                     {
-                        labelId = m.labelId,
-                        labelName = m.labelName,
-                        colorCode = m.colorCode,
-                        userId = m.userId
-                    }).ToList();
+                        labelId = m["labelId"].ToString(),
+                        labelName = m["labelName"].ToString(),
+                        colorCode = m["colorCode"].ToString(),
+                        userId = m["userId"].ToString()
+                    }).
+                    Select(m =>
+                        new LabelList()
+                        {
+                            labelId = m.labelId,
+                            labelName = m.labelName,
+                            colorCode = m.colorCode,
+                            userId = m.userId
+                        }).ToList();
 
 
-            // An empty "labelList" array gives a zero count and shows the no-data notice instead
-            // of the list.
-            if (items != null && items.Count > 0)
-            {
-                noDataLayout.IsVisible = false;
-                labelListsDetails.ItemsSource = items;
+                // An empty "labelList" array gives a zero count and shows the no-data notice instead
+                // of the list.
+                if (items != null && items.Count > 0)
+                {
+                    noDataLayout.IsVisible = false;
+                    labelListsDetails.ItemsSource = items;
+                }
+                else
+                {
+                    noDataLayout.IsVisible = true;
+                }
             }
-            else
+            catch (Exception)
             {
-                noDataLayout.IsVisible = true;
+                UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
             }
-            // The loading dialog is hidden only after the list or the notice is shown.
+            // The loading dialog is hidden only after the list, the notice or the failure toast is
+            // shown.
             progressDialog.Hide();
 
         }

@@ -76,12 +76,12 @@ namespace Syvidor.Views
         {
             var uri = new Uri(finalUrl);
             _clientHttp.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-            HttpResponseMessage httpResponse = await _clientHttp.GetAsync(uri);
-            
-            var content = await httpResponse.Content.ReadAsStringAsync();
-
             try
             {
+                HttpResponseMessage httpResponse = await _clientHttp.GetAsync(uri);
+
+                var content = await httpResponse.Content.ReadAsStringAsync();
+
                 labelleadcCount leadsCount = JsonConvert.DeserializeObject<labelleadcCount>(content);
                 // The total arrives as a string, so only the exact text "0" counts as empty.
                 if (leadsCount.totalRecord == "0")

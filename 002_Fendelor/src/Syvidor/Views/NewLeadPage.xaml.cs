@@ -82,43 +82,47 @@ namespace Syvidor.Views
 
         async void GetLeadList(string url)
         {
-            // No try/catch around the request or the parse, and this is async void, so a failed
-            // request or unreadable response surfaces as an unhandled exception, not as an alert.
-            var responseString = await _clientHttp.GetStringAsync(url);
-
-            var jsonObject = JsonConvert.DeserializeObject<LeadsDetails>(responseString);
-
-            if (jsonObject != null)
+            try
             {
-                if (jsonObject.status)
-                {
-                    lstLeads = JObject.Parse(responseString)["leadsDetailss"].Select(ToLeadRow).Select(ToLeadsDetails).Where(IsNewLead).ToList();
-                    labelLists = jsonObject.labelLists;
-                    // Only an empty list gets the defaults. A null labelLists would throw here
-                    // before any defaults are added.
-                    if(labelLists.Count() == 0)
-                    {
-                        labelLists.Add(new LabelList { labelId = "3", labelName = "Red Hand Raiser" });
-                        labelLists.Add(new LabelList { labelId = "2", labelName = "In Conversation" });
-                        labelLists.Add(new LabelList { labelId = "4", labelName = "Cold Lead"});
+                var responseString = await _clientHttp.GetStringAsync(url);
 
-                    }
-                    lstleads.ItemsSource = lstLeads;
-                    ZeroRecord.IsVisible = lstLeads.Count == 0;
+                var jsonObject = JsonConvert.DeserializeObject<LeadsDetails>(responseString);
+
+                if (jsonObject != null)
+                {
+                    if (jsonObject.status)
+                    {
+                        lstLeads = JObject.Parse(responseString)["leadsDetailss"].Select(ToLeadRow).Select(ToLeadsDetails).Where(IsNewLead).ToList();
+                        labelLists = jsonObject.labelLists;
+                        // Only an empty list gets the defaults. A null labelLists would throw here
+                        // before any defaults are added.
+                        if(labelLists.Count() == 0)
+                        {
+                            labelLists.Add(new LabelList { labelId = "3", labelName = "Red Hand Raiser" });
+                            labelLists.Add(new LabelList { labelId = "2", labelName = "In Conversation" });
+                            labelLists.Add(new LabelList { labelId = "4", labelName = "Cold Lead"});
+
+                        }
+                        lstleads.ItemsSource = lstLeads;
+                        ZeroRecord.IsVisible = lstLeads.Count == 0;
                     
+                    }
+                    else
+                    {
+                        lstleads.ItemsSource = lstLeads;
+                        UserDialogs.Instance.Alert(jsonObject.message.ToString());
+                    }
                 }
                 else
                 {
+                    // An empty or null reply gives no message to show.
                     lstleads.ItemsSource = lstLeads;
-                    UserDialogs.Instance.Alert(jsonObject.message.ToString());
+                    UserDialogs.Instance.Alert(CommonConstants.SomethingWentWrong);
                 }
             }
-            else
+            catch (Exception)
             {
-                // This branch runs only when jsonObject is null, so reading jsonObject.message
-                // here throws NullReferenceException.
-                lstleads.ItemsSource = lstLeads;
-                UserDialogs.Instance.Alert(jsonObject.message.ToString());
+                UserDialogs.Instance.Alert(CommonConstants.SomethingWentWrong);
             }
         }
 
