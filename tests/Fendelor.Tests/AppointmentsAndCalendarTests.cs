@@ -1,4 +1,5 @@
 using System;
+using Fendelor.Helper;
 using Xunit;
 
 namespace Fendelor.Tests
@@ -63,6 +64,38 @@ namespace Fendelor.Tests
                 string refused = session.Do("tap saveAppointment");
                 Assert.Contains("\"Plaese enter valid date time\"", refused);
                 Assert.StartsWith("== AppCreateEventPage", refused);
+            }
+        }
+
+        [Fact]
+        public void AnAppointmentSavedOfflineTellsOfTheFailedUpload()
+        {
+            using (var session = new AppSession())
+            {
+                session.OpenLead("Lena Fischer");
+                session.Do("tap Appointment");
+                session.Do("type eventName Second viewing");
+                session.Do("type eventLocation 12 Birch Lane");
+                session.Do("type decription Bring the floor plans.");
+                session.StopApi();
+                Assert.Contains("toast: " + CommonConstants.SomethingWentWrong, session.Do("tap saveAppointment"));
+            }
+        }
+
+        [Fact]
+        public void TheCalendarAndDueRemindersTellOfAFailedNetwork()
+        {
+            using (var session = new AppSession())
+            {
+                session.LogIn();
+                session.Do("tap TapCalender");
+                session.StopApi();
+                string day = session.Do("date calendar1 2026-12-18");
+                Assert.Contains("toast: " + CommonConstants.SomethingWentWrong, day);
+                Assert.DoesNotContain("\"No data found\"", day);
+                session.Do("back");
+                session.Do("back");
+                Assert.Contains("toast: " + CommonConstants.SomethingWentWrong, session.Do("tap Due Reminders"));
             }
         }
 

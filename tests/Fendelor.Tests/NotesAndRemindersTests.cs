@@ -1,4 +1,8 @@
 using System;
+using System.Linq;
+using Fendelor.Helper;
+using Fendelor.Model;
+using Xamarin.Forms;
 using Xunit;
 
 namespace Fendelor.Tests
@@ -91,12 +95,16 @@ namespace Fendelor.Tests
                 session.Do("time timePickerAlaram 11:30");
                 session.Do("pick listAgentPicker Anna");
                 session.Do("pick listtimeIntervalPicker 15 minutes early");
+                session.Do("check anyTimecheckBox");
+                session.Do("check anyTimecheckBox");
                 string list = session.Do("tap remainderAlaramSaved");
 
                 Assert.StartsWith("== RemainderListDetailsPage", list);
                 Assert.Contains("toast: Reminder has been added sucessfully", list);
                 Assert.Contains("lstRemainders (2 rows)", list);
                 Assert.Contains("] " + day + " 11:30:00 | Ask whether she wants to bid on Birch Lane.", list);
+                var rows = ((ListView)session.Device.Items.First(i => i.Name == "lstRemainders").Element).ItemsSource.Cast<ListRemainderDetails>();
+                Assert.Equal("15", rows.Single(r => r.RemDetails.StartsWith("Ask whether")).RemTimeInterval);
                 string calendar = session.DeviceCalendar();
                 Assert.Contains("\"Name\": \"Syvidor Reminder Call_Lena about the offer\"", calendar);
                 Assert.Contains("\"Start\": \"" + day + "T11:30:00\"", calendar);
@@ -119,6 +127,66 @@ namespace Fendelor.Tests
                 string noAgent = session.Do("tap remainderAlaramSaved");
                 Assert.Contains("\"Please select agent name\"", noAgent);
                 Assert.StartsWith("== AddRemainderPopupPage (popup)", noAgent);
+            }
+        }
+
+        [Fact]
+        public void NoteStepsTellOfAFailedNetwork()
+        {
+            using (var session = new AppSession())
+            {
+                session.OpenLead("Lena Fischer");
+                session.Do("tap Notes");
+                session.Do("tap addNotes");
+                session.Do("check onCall");
+                session.Do("pick listAgentPicker Anna");
+                session.Do("type notesDetails Booked a second viewing for Friday.");
+                session.StopApi();
+                Assert.Contains("toast: " + CommonConstants.SomethingWentWrong, session.Do("tap saveNotes"));
+                session.Do("back");
+                Assert.Contains("toast: " + CommonConstants.SomethingWentWrong, session.Do("row lstNotes 0"));
+                session.Do("back");
+                Assert.Contains("toast: " + CommonConstants.SomethingWentWrong, session.Do("tap addNotes"));
+                session.Do("back");
+                session.Do("back");
+                Assert.Contains("toast: " + CommonConstants.SomethingWentWrong, session.Do("tap Notes"));
+            }
+        }
+
+        [Fact]
+        public void EditingANoteTellsOfAFailedNetwork()
+        {
+            using (var session = new AppSession())
+            {
+                session.OpenLead("Lena Fischer");
+                session.Do("tap Notes");
+                session.Do("row lstNotes 0");
+                session.StopApi();
+                string failed = session.Do("tap saveNotes");
+                Assert.Contains("toast: " + CommonConstants.SomethingWentWrong, failed);
+                Assert.StartsWith("== NotesEditPopupPage (popup)", failed);
+            }
+        }
+
+        [Fact]
+        public void ReminderStepsTellOfAFailedNetwork()
+        {
+            using (var session = new AppSession())
+            {
+                session.OpenLead("Lena Fischer");
+                session.Do("tap Reminders");
+                session.Do("tap addNotes");
+                session.Do("check OnCall");
+                session.Do("type notesDetails Ask about the offer.");
+                session.Do("pick listAgentPicker Anna");
+                session.StopApi();
+                string list = session.Do("tap remainderAlaramSaved");
+                Assert.Contains("toast: " + CommonConstants.SomethingWentWrong, list);
+                Assert.StartsWith("== RemainderListDetailsPage", list);
+
+                session.Do("tap deleteRemider");
+                Assert.Contains("toast: Please check internet connection", session.Do("answer Yes"));
+                Assert.Contains("toast: " + CommonConstants.SomethingWentWrong, session.Do("tap addNotes"));
             }
         }
 

@@ -76,9 +76,7 @@ namespace Fendelor.ViewModels
             set
             {
                 selectedAlaramDate = value;
-                // Raises the event directly rather than through OnPropertyChanged, so it throws if
-                // nothing has subscribed.
-                PropertyChanged(this, new PropertyChangedEventArgs("SelectedDate"));
+                OnPropertyChanged("SelectedDate");
                 dateAlaram = SelectedDate.ToString();
                 Console.WriteLine("ALARAM Date :  " + dateAlaram);
             }
@@ -91,10 +89,7 @@ namespace Fendelor.ViewModels
             set
             {
                 selectedTime = value;
-                // Raises SelectedTime twice: once here with a null check, once on the next line
-                // without one.
                 OnPropertyChanged("SelectedTime");
-                PropertyChanged(this, new PropertyChangedEventArgs("SelectedTime"));
                 timeAlaram = selectedTime.ToString();
                 Console.WriteLine("ALARAM Time :  " + timeAlaram);
                 Console.WriteLine(" hi  ", SelectedTime.ToString());
@@ -125,19 +120,27 @@ namespace Fendelor.ViewModels
 
         #region Agent List
         /// <summary>
-        /// async void: an HTTP or JSON failure here cannot be awaited or caught by the caller.
+        /// async void: an HTTP or JSON failure here cannot be awaited by the caller, so it is
+        /// caught and told here.
         /// </summary>
         private async void GetAgentList(string finalUrl)
         {
             using (UserDialogs.Instance.Loading("Please wait ...", null, null, true, null))
             {
-                string jsonString = await _clientHttp.GetStringAsync(finalUrl);
-                AlaramManagerDetails data_aD = new AlaramManagerDetails();
-                data_aD = JsonConvert.DeserializeObject<AlaramManagerDetails>(jsonString);
-                // Replaces the collection with a new one holding the single response object, so
-                // bindings see one item per fetch.
-                Alaramsdetails = new ObservableCollection<AlaramManagerDetails>();
-                Alaramsdetails.Add(data_aD);
+                try
+                {
+                    string jsonString = await _clientHttp.GetStringAsync(finalUrl);
+                    AlaramManagerDetails data_aD = new AlaramManagerDetails();
+                    data_aD = JsonConvert.DeserializeObject<AlaramManagerDetails>(jsonString);
+                    // Replaces the collection with a new one holding the single response object, so
+                    // bindings see one item per fetch.
+                    Alaramsdetails = new ObservableCollection<AlaramManagerDetails>();
+                    Alaramsdetails.Add(data_aD);
+                }
+                catch (Exception)
+                {
+                    UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
+                }
             }
         }
 

@@ -151,23 +151,30 @@ namespace Fendelor.Views
 
             using (var dialog = UserDialogs.Instance.Loading("Please Wait...", null, null, true))
             {
-                var contentAgentDetails = await _clientHttp.GetStringAsync(finalUrl);
-
-                var agentList = JArray.Parse(contentAgentDetails);
-                var TDAgenttList = agentList.Select(x => new AgentLists
+                try
                 {
-                    brokerId = x["brokerId"].ToString(),
-                    firstName = x["firstName"].ToString(),
-                    userId = x["userId"].ToString()
-                }).ToList();
+                    var contentAgentDetails = await _clientHttp.GetStringAsync(finalUrl);
 
-                foreach (var getAgentDetails in TDAgenttList)
-                {
-                    lstAgent.Add(getAgentDetails);
+                    var agentList = JArray.Parse(contentAgentDetails);
+                    var TDAgenttList = agentList.Select(x => new AgentLists
+                    {
+                        brokerId = x["brokerId"].ToString(),
+                        firstName = x["firstName"].ToString(),
+                        userId = x["userId"].ToString()
+                    }).ToList();
+
+                    foreach (var getAgentDetails in TDAgenttList)
+                    {
+                        lstAgent.Add(getAgentDetails);
+                    }
+                    // lstAgent is appended to and never cleared, so the picker shows everything added
+                    // on this page.
+                    listAgentPicker.ItemsSource = lstAgent;
                 }
-                // lstAgent is appended to and never cleared, so the picker shows everything added
-                // on this page.
-                listAgentPicker.ItemsSource = lstAgent;
+                catch (Exception)
+                {
+                    UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
+                }
             }
         }
 
@@ -229,9 +236,7 @@ namespace Fendelor.Views
         void anyTimecheckBox_CheckChanged(object sender, EventArgs e)
         {
             
-                // The flag is set on every change and never cleared, so "1" is sent once the box
-                // has been toggled at all.
-                anyTimeChecked = true;
+                anyTimeChecked = anyTimecheckBox.IsChecked;
             
         }
         
@@ -392,9 +397,7 @@ namespace Fendelor.Views
                     // shows. Otherwise the picker's value is sent as it is.
                     if (setAnytime.Equals("1"))
                     {
-                        intervalstatus = "0";
-
-                        string reminderAddURL = helperURL_add.addRemainderData(SaveSettings.API_KEY, customerID, userID, remType, reminderTypeName, remDetails, remdateTime, agentID, setAnytime, intervalstatus);
+                        string reminderAddURL = helperURL_add.addRemainderData(SaveSettings.API_KEY, customerID, userID, remType, reminderTypeName, remDetails, remdateTime, agentID, setAnytime, "0");
                         // The URL is built before the connectivity check, so nothing is sent while
                         // offline; a toast is shown instead.
                         if (CrossConnectivity.Current.IsConnected)
@@ -455,9 +458,8 @@ namespace Fendelor.Views
                     else
                     {
                         var calendars = await CrossCalendars.Current.GetCalendarsAsync();
-                        // The event always goes into the first calendar the device returns. An
-                        // empty list throws, and the catch block below handles it.
-                        var calendar = calendars[0];
+                        // The event goes into the first calendar the device returns, if it has one.
+                        var calendar = calendars.FirstOrDefault();
 
                         // Start and End are the same instant. The single default
                         // CalendarEventReminder does not use intervalstatus.
@@ -472,7 +474,10 @@ namespace Fendelor.Views
                             new CalendarEventReminder()
                         }
                         };
-                        await CrossCalendars.Current.AddOrUpdateEventAsync(calendar, newEvent);
+                        if (calendar != null)
+                        {
+                            await CrossCalendars.Current.AddOrUpdateEventAsync(calendar, newEvent);
+                        }
 
                         UserDialogs.Instance.Toast("Reminder has been added sucessfully", TimeSpan.FromSeconds(3));
                         // The reminder list page is pushed before the popups are closed, so it is
@@ -487,8 +492,8 @@ namespace Fendelor.Views
             }
             catch (Exception exp)
             {
-                // A network, parse or calendar failure closes the popup without showing an error
-                // message.
+                // A network, parse or calendar failure is told, and the popup closes.
+                UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
                 await PopupNavigation.Instance.PopAllAsync(true);
             }
 

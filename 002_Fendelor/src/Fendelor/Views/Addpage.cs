@@ -68,17 +68,24 @@ namespace Fendelor.Views
             // The loader stays up until the agent list has been fetched and bound.
             using (UserDialogs.Instance.Loading("Please Wait...", null, null, true))
             {
-                string response = await _clientHttp.GetStringAsync(finalUrl);
-                agentLists = JsonConvert.DeserializeObject<List<AgentLists>>(response);
-                // This projection requires each array element to carry brokerId, firstName and
-                // userId keys. A missing key makes the indexer return null, and ToString then
-                // throws.
-                this.ListNews = JArray.Parse(response).Select(x => new AgentLists { brokerId = x["brokerId"].ToString(), firstName = x["firstName"].ToString(), userId = x["userId"].ToString() }).ToList();
-                Console.WriteLine(" News UserList" + ListNews);
-                Console.WriteLine(" Normal listing" + agentLists);
-                // The picker binds to agentLists, not ListNews, so the selected item keeps every
-                // deserialized field.
-                listAgentPicker.ItemsSource = agentLists;
+                try
+                {
+                    string response = await _clientHttp.GetStringAsync(finalUrl);
+                    agentLists = JsonConvert.DeserializeObject<List<AgentLists>>(response);
+                    // This projection requires each array element to carry brokerId, firstName and
+                    // userId keys. A missing key makes the indexer return null, and ToString then
+                    // throws.
+                    this.ListNews = JArray.Parse(response).Select(x => new AgentLists { brokerId = x["brokerId"].ToString(), firstName = x["firstName"].ToString(), userId = x["userId"].ToString() }).ToList();
+                    Console.WriteLine(" News UserList" + ListNews);
+                    Console.WriteLine(" Normal listing" + agentLists);
+                    // The picker binds to agentLists, not ListNews, so the selected item keeps every
+                    // deserialized field.
+                    listAgentPicker.ItemsSource = agentLists;
+                }
+                catch (Exception)
+                {
+                    UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
+                }
             }
         }
 
@@ -154,18 +161,25 @@ namespace Fendelor.Views
 
         private async void GetResponseDetails(string addNoteUrl)
         {
-            string response = await _clientHttp.GetStringAsync(addNoteUrl);
-            AddresponsePostData addresponsePostData = new AddresponsePostData();
-            addresponsePostData = JsonConvert.DeserializeObject<AddresponsePostData>(response);
-            int addNoteStatus = addresponsePostData.status;
-            // Any status other than 1 leaves the popup open with no message.
-            if (addNoteStatus == 1)
+            try
             {
-                UserDialogs.Instance.Toast("Notes added sucesssfully..", TimeSpan.FromSeconds(3));
-                // The note list is pushed first and all popups are popped afterwards, so the list
-                // is already beneath when this popup disappears.
-                await Navigation.PushAsync(new NotestDetailListPage(customerID));
-                await PopupNavigation.Instance.PopAllAsync();
+                string response = await _clientHttp.GetStringAsync(addNoteUrl);
+                AddresponsePostData addresponsePostData = new AddresponsePostData();
+                addresponsePostData = JsonConvert.DeserializeObject<AddresponsePostData>(response);
+                int addNoteStatus = addresponsePostData.status;
+                // Any status other than 1 leaves the popup open with no message.
+                if (addNoteStatus == 1)
+                {
+                    UserDialogs.Instance.Toast("Notes added sucesssfully..", TimeSpan.FromSeconds(3));
+                    // The note list is pushed first and all popups are popped afterwards, so the list
+                    // is already beneath when this popup disappears.
+                    await Navigation.PushAsync(new NotestDetailListPage(customerID));
+                    await PopupNavigation.Instance.PopAllAsync();
+                }
+            }
+            catch (Exception)
+            {
+                UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
             }
         }
 

@@ -41,8 +41,8 @@ namespace Fendelor.Views {
         }
 
         /// <summary>
-        /// Async void so it can run from the constructor; nothing awaits it, so an exception thrown
-        /// here is not caught by the caller.
+        /// Async void so it can run from the constructor; nothing awaits it, so a failed request
+        /// or reply is caught and told here.
         /// </summary>
         private async void reminderLisrData(string finalUrl)
         {
@@ -51,10 +51,18 @@ namespace Fendelor.Views {
             // parsing throws.
             using (UserDialogs.Instance.Loading("Please wait ...", null, null, true))
             {
-                var content = await (_clientHttp.GetStringAsync(finalUrl));
-                RemindListAgentDetailModel resultList = new RemindListAgentDetailModel();
-                resultList = JsonConvert.DeserializeObject<RemindListAgentDetailModel>(content);
-                detailsReminder.AddRange(resultList.rem_details);
+                try
+                {
+                    var content = await (_clientHttp.GetStringAsync(finalUrl));
+                    RemindListAgentDetailModel resultList = new RemindListAgentDetailModel();
+                    resultList = JsonConvert.DeserializeObject<RemindListAgentDetailModel>(content);
+                    detailsReminder.AddRange(resultList.rem_details);
+                }
+                catch (Exception)
+                {
+                    UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
+                    return;
+                }
                 // An empty rem_details shows the "No data found" layout and leaves ItemsSource
                 // unset.
                 if (detailsReminder.Count <= 0)

@@ -85,47 +85,54 @@ namespace Fendelor.Views
             var progress = UserDialogs.Instance.Progress("Please Wait..");
             // The await returns on the caller's context, so the ItemsSource assignments below run
             // on the UI thread.
-            var json = await _clientHttp.GetStringAsync(finalUrl);
-            JObject joResponse = JObject.Parse(json);
-            // The progress dialog is hidden only when the download and parse succeed.
-            progress.Hide();
-
-            // Each item in section "1" becomes a LeadDetailsNotes; HTML "<br>" breaks are
-            // flattened to spaces for the list label, and reg_datetime is already a formatted
-            // string, e.g. "05-Mar-2021 02:30 PM".
-            var lstNotes_leadlist = joResponse["1"]["Result"].Values().Select(k => new
+            try
             {
-                Notes = k["Notes"].ToString(),
-                reg_datetime = Convert.ToDateTime(k["reg_datetime"]).ToString("dd-MMM-yyyy hh:mm tt")
-            }).Select(h => new Syvidor.Model.LeadDetailsNotes
+                var json = await _clientHttp.GetStringAsync(finalUrl);
+                JObject joResponse = JObject.Parse(json);
+                progress.Hide();
+
+                // Each item in section "1" becomes a LeadDetailsNotes; HTML "<br>" breaks are
+                // flattened to spaces for the list label, and reg_datetime is already a formatted
+                // string, e.g. "05-Mar-2021 02:30 PM".
+                var lstNotes_leadlist = joResponse["1"]["Result"].Values().Select(k => new
+                {
+                    Notes = k["Notes"].ToString(),
+                    reg_datetime = Convert.ToDateTime(k["reg_datetime"]).ToString("dd-MMM-yyyy hh:mm tt")
+                }).Select(h => new Syvidor.Model.LeadDetailsNotes
+                {
+                    Notes = h.Notes.Replace("<br>", " "),
+                    reg_datetime = h.reg_datetime
+                }).ToList();
+
+                lstNotes_lead.ItemsSource = lstNotes_leadlist;
+
+                // Section "2" holds the follow-up notes; CustLeadNoteId is kept because tapping a row
+                // passes it to the edit popup.
+                var lstNoteslist = joResponse["2"]["Result"].Values().Select(y => new
+                {
+                    Notes = y["Notes"].ToString(),
+                    CustLeadNoteId = y["CustLeadNoteId"].ToString(),
+                    NoteCategory = y["NoteCategory"].ToString(),
+                    NoteDate = Convert.ToDateTime(y["NoteDate"]).ToString("dd-MMM-yyyy"),
+                    NoteTime = Convert.ToDateTime(y["NoteTime"]).ToString("hh:mm tt"),
+
+
+                }).Select(x => new NotestListDetails
+                {
+                    Notes = x.Notes,
+                    CustLeadNoteId = x.CustLeadNoteId,
+                    NoteDate = x.NoteDate,
+                    NoteTime = x.NoteTime,
+                    NoteCategory =x.NoteCategory
+                }).ToList();
+
+                lstNotes.ItemsSource = lstNoteslist;
+            }
+            catch (Exception)
             {
-                Notes = h.Notes.Replace("<br>", " "),
-                reg_datetime = h.reg_datetime
-            }).ToList();
-
-            lstNotes_lead.ItemsSource = lstNotes_leadlist;
-
-            // Section "2" holds the follow-up notes; CustLeadNoteId is kept because tapping a row
-            // passes it to the edit popup.
-            var lstNoteslist = joResponse["2"]["Result"].Values().Select(y => new
-            {
-                Notes = y["Notes"].ToString(),
-                CustLeadNoteId = y["CustLeadNoteId"].ToString(),
-                NoteCategory = y["NoteCategory"].ToString(),
-                NoteDate = Convert.ToDateTime(y["NoteDate"]).ToString("dd-MMM-yyyy"),
-                NoteTime = Convert.ToDateTime(y["NoteTime"]).ToString("hh:mm tt"),
-
-
-            }).Select(x => new NotestListDetails
-            {
-                Notes = x.Notes,
-                CustLeadNoteId = x.CustLeadNoteId,
-                NoteDate = x.NoteDate,
-                NoteTime = x.NoteTime,
-                NoteCategory =x.NoteCategory
-            }).ToList();
-
-            lstNotes.ItemsSource = lstNoteslist;
+                progress.Hide();
+                UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
+            }
         }
 
 

@@ -99,9 +99,7 @@ namespace Fendelor.Views
                                  LeadRemId = x.LeadRemId,
                                  RemDateTime = x.RemDateTime,
                                  RemTimeInterval = x.RemTimeInterval
-                             });
-                    // The query is deferred, so the JSON is mapped only when the ListView
-                    // enumerates it.
+                             }).ToList();
                     lstRemainders.ItemsSource = reminders;
                 }
                 else
@@ -148,16 +146,23 @@ namespace Fendelor.Views
                     Console.WriteLine(" iD", remainderId);
                     UrlRepository urlRepo = new UrlRepository();
                     string finalUrl = urlRepo.deleteRemiderDetails(SaveSettings.API_KEY, remainderId);
-                    var result = await _clientHttp.GetStringAsync(finalUrl);
-                    var deleteRemainder = new DeleteReminderResponse();
-                    // Success is judged only by this exact message text; any other reply does
-                    // nothing and shows nothing.
-                    if (JsonConvert.DeserializeObject<DeleteReminderResponse>(result).Message.Equals("Reminder details deleted"))
+                    try
                     {
-                        UserDialogs.Instance.Toast("Reminder has been deleted successfully", TimeSpan.FromSeconds(3));
-                        // Reloads by pushing a fresh copy of this page, which also restarts the
-                        // fetch and the "Last Updated" time.
-                        await Navigation.PushAsync(new RemainderListDetailsPage(CusId));
+                        var result = await _clientHttp.GetStringAsync(finalUrl);
+                        var deleteRemainder = new DeleteReminderResponse();
+                        // Success is judged only by this exact message text; any other reply does
+                        // nothing and shows nothing.
+                        if (JsonConvert.DeserializeObject<DeleteReminderResponse>(result).Message.Equals("Reminder details deleted"))
+                        {
+                            UserDialogs.Instance.Toast("Reminder has been deleted successfully", TimeSpan.FromSeconds(3));
+                            // Reloads by pushing a fresh copy of this page, which also restarts the
+                            // fetch and the "Last Updated" time.
+                            await Navigation.PushAsync(new RemainderListDetailsPage(CusId));
+                        }
+                    }
+                    catch (Exception)
+                    {
+                        UserDialogs.Instance.Toast("Please check internet connection");
                     }
                 }
             }

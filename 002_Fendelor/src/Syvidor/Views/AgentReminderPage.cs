@@ -84,45 +84,53 @@ namespace Syvidor.Views
 
             progressDialog.Show();
 
-            string jsondata = await _clientHttp.GetStringAsync(finalUrl);
-            progressDialog.Hide();
+            try
+            {
+                string jsondata = await _clientHttp.GetStringAsync(finalUrl);
+                progressDialog.Hide();
 
-            // Strips HTML tags and a few entities from the reminder text. The laquo and raquo
-            // entries include a trailing space, so they are removed only when a space follows
-            // them. Example: "<p>Call&nbsp;owner</p>" becomes "Callowner".
-            Regex rx = new Regex("<[^>]+>|&nbsp;|&#8220;|&#8221;|&laquo; |&raquo; ");
+                // Strips HTML tags and a few entities from the reminder text. The laquo and raquo
+                // entries include a trailing space, so they are removed only when a space follows
+                // them. Example: "<p>Call&nbsp;owner</p>" becomes "Callowner".
+                Regex rx = new Regex("<[^>]+>|&nbsp;|&#8220;|&#8221;|&laquo; |&raquo; ");
 
-            JArray jarray = JArray.Parse(jsondata);
-            // Every reminder must carry all six keys. A missing key yields null, and calling
-            // ToString on it throws.
-            var Items = jarray.Select(y => new
-                {
-                    RemType=y["RemType"].ToString(),
-                    RemTypeName=y["RemTypeName"].ToString(),
-                    RemDetails= rx.Replace(((y["RemDetails"]).ToString()), ""),
-                    LeadRemId=y["LeadRemId"].ToString(),
-                    RemDateTime=y["RemDateTime"].ToString(),
-                    RemTime=y["RemTime"].ToString(),
+                JArray jarray = JArray.Parse(jsondata);
+                // Every reminder must carry all six keys. A missing key yields null, and calling
+                // ToString on it throws.
+                var Items = jarray.Select(y => new
+                    {
+                        RemType=y["RemType"].ToString(),
+                        RemTypeName=y["RemTypeName"].ToString(),
+                        RemDetails= rx.Replace(((y["RemDetails"]).ToString()), ""),
+                        LeadRemId=y["LeadRemId"].ToString(),
+                        RemDateTime=y["RemDateTime"].ToString(),
+                        RemTime=y["RemTime"].ToString(),
                     
                 
+                    }).ToList();
+
+                var itemsConvertedList = Items.Select(x => new { converted = new { RemTypeName = x.RemTypeName, RemType = x.RemType, RemDetails = x.RemDetails, LeadRemId = x.LeadRemId, RemDateTime = x.RemDateTime, RemTimeInterval = x.RemTime } });
+
+                // RemDateTime stays a string, so the XAML StringFormat date pattern has no effect and
+                // the server text is shown as is.
+                listRemainders = itemsConvertedList.Select(x => x.converted).Select(x => new ListRemainderDetails()
+                {
+                    RemTypeName = x.RemTypeName,
+                     RemType=x.RemType,
+                    RemDetails = x.RemDetails,
+                    LeadRemId=x.LeadRemId,
+                    RemDateTime=x.RemDateTime,
+                    RemTimeInterval=x.RemTimeInterval,
+
                 }).ToList();
 
-            var itemsConvertedList = Items.Select(x => new { converted = new { RemTypeName = x.RemTypeName, RemType = x.RemType, RemDetails = x.RemDetails, LeadRemId = x.LeadRemId, RemDateTime = x.RemDateTime, RemTimeInterval = x.RemTime } });
-
-            // RemDateTime stays a string, so the XAML StringFormat date pattern has no effect and
-            // the server text is shown as is.
-            listRemainders = itemsConvertedList.Select(x => x.converted).Select(x => new ListRemainderDetails()
+                lstRemainders.ItemsSource = listRemainders;
+            }
+            catch (Exception)
             {
-                RemTypeName = x.RemTypeName,
-                 RemType=x.RemType,
-                RemDetails = x.RemDetails,
-                LeadRemId=x.LeadRemId,
-                RemDateTime=x.RemDateTime,
-                RemTimeInterval=x.RemTimeInterval,
-
-            }).ToList();
-
-            lstRemainders.ItemsSource = listRemainders;
+                progressDialog.Hide();
+                UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
+            }
 
 
         }

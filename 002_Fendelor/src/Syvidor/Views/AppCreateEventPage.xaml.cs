@@ -144,6 +144,10 @@ namespace Syvidor.Views
                     string LastUpdate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     UrlRepository url = new UrlRepository();
                     var finalURLss = url.StatusUpdated(Fendelor.Helper.SaveSettings.API_KEY, CusId, statusID, LastUpdate);
+                    // These fields must be set before GetstatusUpdate starts, as it reads them for
+                    // the event upload.
+                    eventStartDate = dateTime_start_new1.ToString("yyyy-MM-dd HH:mm:ss");
+                    eventEndDate = dateTime_end_new1.ToString("yyyy-MM-dd HH:mm:ss");
                     // GetstatusUpdate is async void and is not awaited. The server status update
                     // and event upload run alongside the calendar and SQLite steps below, and
                     // their failures do not stop them. When offline, only a toast is shown and the
@@ -178,11 +182,6 @@ namespace Syvidor.Views
                     // "yyyy-MM-dd HH:mm:ss" form.
                     var vs_1 = dateTime_start_new1.ToString();
                     var vs_2 = dateTime_end_new1.ToString();
-                    // These fields must be set before GetstatusUpdate reads them for the event
-                    // upload. Because that call is not awaited and returns at its first await,
-                    // assigning them here still comes before the read.
-                    eventStartDate = dateTime_start_new1.ToString("yyyy-MM-dd HH:mm:ss");
-                    eventEndDate = dateTime_end_new1.ToString("yyyy-MM-dd HH:mm:ss");
 
 
 
@@ -199,10 +198,12 @@ namespace Syvidor.Views
                     // save reports success.
                     if(DependencyService.Get<ISQLite>().SaveDashBoard(dashboard))
                     {
-                        // Uses the first calendar GetCalendarsAsync returns, so the device must
-                        // expose at least one calendar. No calendar permission is requested on
-                        // this page.
-                        await Plugin.Calendars.CrossCalendars.Current.AddOrUpdateEventAsync(calendars[0], newCalendarEvent);
+                        // Uses the first calendar GetCalendarsAsync returns, if the device has one.
+                        // No calendar permission is requested on this page.
+                        if (calendars.Count > 0)
+                        {
+                            await Plugin.Calendars.CrossCalendars.Current.AddOrUpdateEventAsync(calendars[0], newCalendarEvent);
+                        }
 
                         await Navigation.PushAsync(new Views.CusromerDetailPage(CusId));
                     }
@@ -256,32 +257,45 @@ namespace Syvidor.Views
         {
             using (UserDialogs.Instance.Loading("Please wait ...", null, null, true))
             {
-                var content = await _clientHttp.GetStringAsync(finalURLs);
-                var resultJObj = JObject.Parse(content);
-                var dd = (bool)resultJObj["status_data"];
-                if (dd == true)
+                try
                 {
-                    UrlRepository url = new UrlRepository();
-                    // Sends the field values read in saveAppointment_Clicked: eventname,
-                    // eventlocation, Decription, eventStartDate and eventEndDate.
-                    var finalURLss = url.eventStored(SaveSettings.API_KEY, CusId, Fendelor.Helper.SaveSettings.USER_ID, eventname, eventlocation, Decription,eventStartDate, eventEndDate);
-                    ComposeMailID(finalURLss);
+                    var content = await _clientHttp.GetStringAsync(finalURLs);
+                    var resultJObj = JObject.Parse(content);
+                    var dd = (bool)resultJObj["status_data"];
+                    if (dd == true)
+                    {
+                        UrlRepository url = new UrlRepository();
+                        // Sends the field values read in saveAppointment_Clicked: eventname,
+                        // eventlocation, Decription, eventStartDate and eventEndDate.
+                        var finalURLss = url.eventStored(SaveSettings.API_KEY, CusId, Fendelor.Helper.SaveSettings.USER_ID, eventname, eventlocation, Decription,eventStartDate, eventEndDate);
+                        ComposeMailID(finalURLss);
+                    }
+                }
+                catch (Exception)
+                {
+                    UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
                 }
             }
         }
         private async void ComposeMailID(string finalUrl)
         {
-
-            string content = await _clientHttp.GetStringAsync(finalUrl);
-            EventSavedResponseModel Resendmail = new EventSavedResponseModel();
-            Resendmail = JsonConvert.DeserializeObject<EventSavedResponseModel>(content);
-            // The success toast appears only when the server returns status 1. Any other status
-            // produces no message.
-            if (Resendmail.status == 1)
+            try
             {
-                Acr.UserDialogs.UserDialogs.Instance.Toast("Appointment has been added successfully", new TimeSpan(0, 0, 3));
+                string content = await _clientHttp.GetStringAsync(finalUrl);
+                EventSavedResponseModel Resendmail = new EventSavedResponseModel();
+                Resendmail = JsonConvert.DeserializeObject<EventSavedResponseModel>(content);
+                // The success toast appears only when the server returns status 1. Any other status
+                // produces no message.
+                if (Resendmail.status == 1)
+                {
+                    Acr.UserDialogs.UserDialogs.Instance.Toast("Appointment has been added successfully", new TimeSpan(0, 0, 3));
 
 
+                }
+            }
+            catch (Exception)
+            {
+                UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
             }
 
         }

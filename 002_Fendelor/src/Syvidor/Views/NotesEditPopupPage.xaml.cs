@@ -83,28 +83,35 @@ namespace Syvidor.Views
         {
             using (UserDialogs.Instance.Loading("Please wait ..."))
             {
-                var content = await _clientHttp.GetStringAsync(httpUrl);
-                NotesIndividualModel notesGetModel = new NotesIndividualModel();
-                notesGetModel = JsonConvert.DeserializeObject<NotesIndividualModel>(content);
-                // First and last name are joined with no separator between them.
-                String namePeople = notesGetModel.firstName + notesGetModel.lastName;
-
-                // The note text and category come from the first entry of the detail list; an
-                // empty list throws here.
-                String notesDetails = notesGetModel.individual_customer_lead_note_details[0].Notes;
-                // The category is kept so it can be sent back unchanged with the update.
-                selectedStatus = notesGetModel.individual_customer_lead_note_details[0].NoteCategory;
-
-                CustomerName.Text = namePeople;
-                notesDetails_update.Text = notesDetails;
-
-                // Each pass overwrites brokerIDs, so after the loop it holds the NotifyPeople
-                // value of the last note detail; with an empty list it stays unset.
-                foreach (IndividualCustomerLeadNoteDetail get in notesGetModel.individual_customer_lead_note_details)
+                try
                 {
-                    var id = get.NotifyPeople;
-                    brokerIDs = id;
-                    Console.WriteLine(" id ",id);
+                    var content = await _clientHttp.GetStringAsync(httpUrl);
+                    NotesIndividualModel notesGetModel = new NotesIndividualModel();
+                    notesGetModel = JsonConvert.DeserializeObject<NotesIndividualModel>(content);
+                    // First and last name are joined with no separator between them.
+                    String namePeople = notesGetModel.firstName + notesGetModel.lastName;
+
+                    // The note text and category come from the first entry of the detail list; an
+                    // empty list throws here.
+                    String notesDetails = notesGetModel.individual_customer_lead_note_details[0].Notes;
+                    // The category is kept so it can be sent back unchanged with the update.
+                    selectedStatus = notesGetModel.individual_customer_lead_note_details[0].NoteCategory;
+
+                    CustomerName.Text = namePeople;
+                    notesDetails_update.Text = notesDetails;
+
+                    // Each pass overwrites brokerIDs, so after the loop it holds the NotifyPeople
+                    // value of the last note detail; with an empty list it stays unset.
+                    foreach (IndividualCustomerLeadNoteDetail get in notesGetModel.individual_customer_lead_note_details)
+                    {
+                        var id = get.NotifyPeople;
+                        brokerIDs = id;
+                        Console.WriteLine(" id ",id);
+                    }
+                }
+                catch (Exception)
+                {
+                    UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
                 }
 
 
@@ -160,20 +167,27 @@ namespace Syvidor.Views
         /// <param name="addNoteUrl">Add note URL.</param>
         async void GetUpdateResponseDetails(String addNoteUrl)
         {
-            var content = await _clientHttp.GetStringAsync(addNoteUrl);
-
-            NotesUpdatedResponse notesPostEntity = new NotesUpdatedResponse();
-            notesPostEntity = JsonConvert.DeserializeObject<NotesUpdatedResponse>(content);
-            // Success is recognised only by this exact message text; any other reply leaves the
-            // popup open with no toast.
-            if (notesPostEntity.message.Equals("Lead Customer Note Updated"))
+            try
             {
-                UserDialogs.Instance.Toast("Notes updated sucesssfully..", TimeSpan.FromSeconds(3));
-                // The list page is pushed before the popups are removed, so it is already in place
-                // when the popup closes.
-                await Navigation.PushAsync(new NotestDetailListPage(customerID));
-                await PopupNavigation.Instance.PopAllAsync(true);
+                var content = await _clientHttp.GetStringAsync(addNoteUrl);
 
+                NotesUpdatedResponse notesPostEntity = new NotesUpdatedResponse();
+                notesPostEntity = JsonConvert.DeserializeObject<NotesUpdatedResponse>(content);
+                // Success is recognised only by this exact message text; any other reply leaves the
+                // popup open with no toast.
+                if (notesPostEntity.message.Equals("Lead Customer Note Updated"))
+                {
+                    UserDialogs.Instance.Toast("Notes updated sucesssfully..", TimeSpan.FromSeconds(3));
+                    // The list page is pushed before the popups are removed, so it is already in place
+                    // when the popup closes.
+                    await Navigation.PushAsync(new NotestDetailListPage(customerID));
+                    await PopupNavigation.Instance.PopAllAsync(true);
+
+                }
+            }
+            catch (Exception)
+            {
+                UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
             }
 
         }
