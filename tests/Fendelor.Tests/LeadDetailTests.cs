@@ -44,13 +44,13 @@ namespace Fendelor.Tests
         }
 
         [Fact]
-        public void SmsGoesToTheShownNumberAndAnEmptyMessageIsRefused()
+        public void SmsGoesToTheMobileNumberAndAnEmptyMessageIsRefused()
         {
             using (var session = new AppSession())
             {
-                session.OpenLead("Marcus Reid");
+                session.OpenLead("Lena Fischer");
                 string popup = session.Do("tap SMS");
-                Assert.Contains("smsPhoneNo \"+1 555 0173\"", popup);
+                Assert.Contains("smsPhoneNo \"+1 555 0199\"", popup);
 
                 Assert.Contains("-- alert \" Syvidor\": \"Please enter message \"", session.Do("tap saveNotes"));
                 session.Do("answer Ok");
@@ -59,6 +59,37 @@ namespace Fendelor.Tests
                 string page = session.Do("tap saveNotes");
                 Assert.StartsWith("== CusromerDetailPage", page);
                 Assert.Contains("-- toast: SMS has been sent sucessfully", page);
+            }
+        }
+
+        [Fact]
+        public void PageAndActionsTellOfANetworkFailureWithoutACrash()
+        {
+            using (var session = new AppSession())
+            {
+                session.LogIn();
+                string leads = session.Do("tap TapLeads");
+                session.StopApi();
+                const string failed = "-- toast: Something went wrong, please try again.";
+                Assert.Contains(failed, session.Do("row lstleads " + AppSession.RowOf(leads, "Lena Fischer")));
+                Assert.Contains(failed, session.Do("tap Call"));
+
+                session.Do("tap SMS");
+                session.Do("type smsDetails Valuation on Friday?");
+                Assert.Contains("-- toast: SMS has been sent not sucessfully", session.Do("tap saveNotes"));
+                session.Do("back");
+                session.Do("tap Edit");
+                Assert.Contains(failed, session.Do("tap updatesData"));
+                session.Do("back");
+                session.Do("tap Pipeline");
+                Assert.Contains(failed, session.Do("row pipelineListsDetails 2"));
+                session.Do("back");
+                Assert.Contains(failed, session.Do("tap Labels"));
+                Assert.Contains(failed, session.Do("tap AddLabels"));
+                session.Do("back");
+                Assert.Contains(failed, session.Do("tap Reassign"));
+                Assert.StartsWith("== AssignAgentPopup", session.Do("tap reAssignAgents"));
+                Assert.Contains(failed, session.Screen);
             }
         }
 

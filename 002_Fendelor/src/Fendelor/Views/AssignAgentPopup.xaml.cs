@@ -80,13 +80,11 @@ namespace Fendelor.Views
         {
             using (var progress = UserDialogs.Instance.Loading("Loading..."))
             {
-                // Runs before the try block, so a network or HTTP error here escapes the catch
-                // below; the using block still closes the loading dialog.
-                var jsonString = await _clientHttp.GetStringAsync(finalUrl);
-
-                Console.WriteLine("AGENT RESPONSE :" + jsonString);
                 try
                 {
+                    var jsonString = await _clientHttp.GetStringAsync(finalUrl);
+
+                    Console.WriteLine("AGENT RESPONSE :" + jsonString);
                     // Expects a top-level "lstAgents" array whose items all carry brokerId,
                     // firstName and userId; a missing array or key throws and is reported by the
                     // toast below.
@@ -124,13 +122,13 @@ namespace Fendelor.Views
         {
          using (var progress = UserDialogs.Instance.Loading("Please wait ..."))
             {
-                var jsonString = await _clientHttp.GetStringAsync(finalUrl);
                 try
                 {
+                    var jsonString = await _clientHttp.GetStringAsync(finalUrl);
                     var assignResp = new AssignResposneDetails();
                     var pI = JsonConvert.DeserializeObject<AssignResposneDetails>(jsonString);
-                    // Only Status 1 closes the popup; any other status or a parse failure leaves
-                    // it open with no message.
+                    // Only Status 1 closes the popup; any other status leaves it open with no
+                    // message, and a failed request or parse shows a toast.
                     if (pI.Status == 1)
                     {
                         UserDialogs.Instance.Toast("Agent reassign sucesssfully..", TimeSpan.FromSeconds(3));
@@ -139,6 +137,7 @@ namespace Fendelor.Views
                 }
                 catch (Exception)
                 {
+                    UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong, null);
                 }
             }
         }

@@ -54,103 +54,108 @@ namespace Fendelor.Views
 
         /// <summary>
         /// async void: an exception from the request, parsing or a cast is not observed by the
-        /// constructor and ends the load with the fields already set left as they are.
+        /// constructor; it ends the load with a toast and the fields already set left as they are.
         /// </summary>
         private async void GetLeadListDetails(string finalUrl)
         {
             using (UserDialogs.Instance.Loading("Please wait..."))
             {
-                var lpropertyList = JObject.Parse(await _clientHttp.GetStringAsync(finalUrl));
-                var status = (string)lpropertyList["status_data"]["status"]["status"];
-                // A missing or empty status from the server shows as "New Lead" instead of blank
-                // text.
-                if (status == null || status == "")
+                try
                 {
-                    statusLead.Text = "New Lead";
-                }
-                else
-                {
-                    statusLead.Text = status;
-                }
-                
-                // The two names are joined with no separator, so "Ann" and "Lee" show as "AnnLee".
-                txtCustomer.Text = (string)lpropertyList["status_data"]["info"]["first_name"] + (string)lpropertyList["status_data"]["info"]["last_name"];
-                customerAddress.Text = (string)lpropertyList["status_data"]["info"]["user_city"];
-                // The date counts as absent when the key is missing, holds JSON null, or holds the
-                // text "null" or an empty string; any other value must convert to DateTime or the
-                // cast below throws.
-                if (lpropertyList["status_data"]["info"]["user_created_date"] == null || (string)lpropertyList["status_data"]["info"]["user_created_date"] == "null" || (string)lpropertyList["status_data"]["info"]["user_created_date"] == "")
-                {
-                    reg_date.Text = "";
-                }
-                else
-                {
-                    DateTime regDate = (DateTime)lpropertyList["status_data"]["info"]["user_created_date"];
-                    reg_date.Text = regDate.ToShortDateString();
-                }
-                customerEmail.Text = (string)lpropertyList["status_data"]["info"]["user_email"];
-                customerPhoneNo.Text = (string)lpropertyList["status_data"]["info"]["user_mobile"];
-
-                if (lpropertyList["status_data"]["info"]["user_active_date"] == null || (string)lpropertyList["status_data"]["info"]["user_active_date"] == "null" || (string)lpropertyList["status_data"]["info"]["user_active_date"] == "")
-                {
-                    lastTouchDateTime.Text = "";
-                }
-                else
-                {
-                    DateTime lastTouchDate = (DateTime)lpropertyList["status_data"]["info"]["user_active_date"];
-                    // Example: an activity at 14:05 on 3 March shows as "Mar 03 2:05 PM" under an
-                    // English culture.
-                    lastTouchDateTime.Text = lastTouchDate.ToString("MMM dd h:mm tt");
-                }
-                websiteAddress.Text = (string)lpropertyList["status_data"]["user_website"];
-
-                var statusdata = (JArray)lpropertyList["status_data"]["pipeline"];
-                statusValus = new Dictionary<string, string>();
-                foreach (var items in statusdata)
-                {
-                    var colval = new Pair();
-                    colval.name = (string)items["name"];
-                    colval.value = (string)items["stateid"];
-                    // Dictionary.Add throws on a repeated stateid, so the pipeline array must not
-                    // contain the same stateid twice.
-                    statusValus.Add((string)items["stateid"], (string)items["name"]);
-
-                    // The first pipeline entry whose stateid matches the lead's current state
-                    // supplies the image and ends the loop, so statusValus then holds only the
-                    // stages up to and including that one; later stages are never offered in the
-                    // status sheet.
-                    if (colval.value == (string)lpropertyList["status_data"]["status"]["state"])
+                    var lpropertyList = JObject.Parse(await _clientHttp.GetStringAsync(finalUrl));
+                    var status = (string)lpropertyList["status_data"]["status"]["status"];
+                    // A missing or empty status from the server shows as "New Lead" instead of blank
+                    // text.
+                    if (status == null || status == "")
                     {
-                        pipelineData.Source = (string)items["image_url"];
-                        break;
+                        statusLead.Text = "New Lead";
                     }
                     else
                     {
-                        // Every non-matching entry resets the image to the local fallback, so if
-                        // no stateid matches, the image stays at that fallback after the loop.
-                        pipelineData.Source = Device.RuntimePlatform == Device.Android ? $"new.png" : $"new.png";
+                        statusLead.Text = status;
                     }
+                
+                    // The two names are joined with no separator, so "Ann" and "Lee" show as "AnnLee".
+                    txtCustomer.Text = (string)lpropertyList["status_data"]["info"]["first_name"] + (string)lpropertyList["status_data"]["info"]["last_name"];
+                    customerAddress.Text = (string)lpropertyList["status_data"]["info"]["user_city"];
+                    // The date counts as absent when the key is missing, holds JSON null, or holds the
+                    // text "null" or an empty string; any other value must convert to DateTime or the
+                    // cast below throws.
+                    if (lpropertyList["status_data"]["info"]["user_created_date"] == null || (string)lpropertyList["status_data"]["info"]["user_created_date"] == "null" || (string)lpropertyList["status_data"]["info"]["user_created_date"] == "")
+                    {
+                        reg_date.Text = "";
+                    }
+                    else
+                    {
+                        DateTime regDate = (DateTime)lpropertyList["status_data"]["info"]["user_created_date"];
+                        reg_date.Text = regDate.ToShortDateString();
+                    }
+                    customerEmail.Text = (string)lpropertyList["status_data"]["info"]["user_email"];
+                    customerPhoneNo.Text = (string)lpropertyList["status_data"]["info"]["user_mobile"];
+
+                    if (lpropertyList["status_data"]["info"]["user_active_date"] == null || (string)lpropertyList["status_data"]["info"]["user_active_date"] == "null" || (string)lpropertyList["status_data"]["info"]["user_active_date"] == "")
+                    {
+                        lastTouchDateTime.Text = "";
+                    }
+                    else
+                    {
+                        DateTime lastTouchDate = (DateTime)lpropertyList["status_data"]["info"]["user_active_date"];
+                        // Example: an activity at 14:05 on 3 March shows as "Mar 03 2:05 PM" under an
+                        // English culture.
+                        lastTouchDateTime.Text = lastTouchDate.ToString("MMM dd h:mm tt");
+                    }
+                    websiteAddress.Text = (string)lpropertyList["status_data"]["user_website"];
+
+                    var statusdata = (JArray)lpropertyList["status_data"]["pipeline"];
+                    statusValus = new Dictionary<string, string>();
+                    foreach (var items in statusdata)
+                    {
+                        var colval = new Pair();
+                        colval.name = (string)items["name"];
+                        colval.value = (string)items["stateid"];
+                        // Dictionary.Add throws on a repeated stateid, so the pipeline array must not
+                        // contain the same stateid twice.
+                        statusValus.Add((string)items["stateid"], (string)items["name"]);
+
+                        // The pipeline entry whose stateid matches the lead's current state supplies
+                        // the image; every stage goes into statusValus, so later stages are offered in
+                        // the status sheet too.
+                        if (colval.value == (string)lpropertyList["status_data"]["status"]["state"])
+                        {
+                            pipelineData.Source = (string)items["image_url"];
+                        }
+                        else if (!statusValus.ContainsKey((string)lpropertyList["status_data"]["status"]["state"]))
+                        {
+                            // Each entry before the current stage resets the image to the local
+                            // fallback, so if no stateid matches, the image stays at that fallback.
+                            pipelineData.Source = Device.RuntimePlatform == Device.Android ? $"new.png" : $"new.png";
+                        }
+                    }
+
+                    // Each of these four arrays must be present; a missing key makes the cast yield
+                    // null and Count throws.
+                    var noteslistcount = (JArray)lpropertyList["status_data"]["notes"];
+                    listcounts = noteslistcount.Count;
+                    notesCounts.Text = listcounts.ToString();
+
+                    var remainderListCount = (JArray)lpropertyList["status_data"]["reminder"];
+                    listRmaindCount = remainderListCount.Count;
+                    remainderCount.Text = listRmaindCount.ToString();
+
+                    var savedpropertityCount = (JArray)lpropertyList["status_data"]["saved_properties"];
+                    savedCounts = savedpropertityCount.Count;
+                    savedPropertityCount.Text = savedCounts.ToString();
+
+                    var viewpropertitycount = (JArray)lpropertyList["status_data"]["viewed_properties"];
+                    viewCounts = viewpropertitycount.Count;
+                    propertiesCount.Text = viewCounts.ToString();
+
+
                 }
-
-                // Each of these four arrays must be present; a missing key makes the cast yield
-                // null and Count throws.
-                var noteslistcount = (JArray)lpropertyList["status_data"]["notes"];
-                listcounts = noteslistcount.Count;
-                notesCounts.Text = listcounts.ToString();
-
-                var remainderListCount = (JArray)lpropertyList["status_data"]["reminder"];
-                listRmaindCount = remainderListCount.Count;
-                remainderCount.Text = listRmaindCount.ToString();
-
-                var savedpropertityCount = (JArray)lpropertyList["status_data"]["saved_properties"];
-                savedCounts = savedpropertityCount.Count;
-                savedPropertityCount.Text = savedCounts.ToString();
-
-                var viewpropertitycount = (JArray)lpropertyList["status_data"]["viewed_properties"];
-                viewCounts = viewpropertitycount.Count;
-                propertiesCount.Text = viewCounts.ToString();
-
-
+                catch (Exception)
+                {
+                    UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
+                }
             }
         }
 
@@ -282,13 +287,20 @@ namespace Fendelor.Views
         {
             using (UserDialogs.Instance.Loading("Please wait ..."))
             {
-                var lpropertyList = JObject.Parse(await _clientHttp.GetStringAsync(finalURLs));
-                // The cast throws if status_data is not a boolean; a false result shows nothing,
-                // so only success gives feedback.
-                var status = (bool)lpropertyList["status_data"];
-                if (status == true)
+                try
                 {
-                    await DisplayAlert("Fendelor", "Status has been saved successfully", "Ok");
+                    var lpropertyList = JObject.Parse(await _clientHttp.GetStringAsync(finalURLs));
+                    // The cast throws if status_data is not a boolean; a false result shows nothing,
+                    // so only success gives feedback.
+                    var status = (bool)lpropertyList["status_data"];
+                    if (status == true)
+                    {
+                        await DisplayAlert("Fendelor", "Status has been saved successfully", "Ok");
+                    }
+                }
+                catch (Exception)
+                {
+                    UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
                 }
             }
         }

@@ -61,14 +61,21 @@ namespace Syvidor.Views
             // The loading dialog is dismissed when the using block ends, after the list is bound.
             using ((Acr.UserDialogs.UserDialogs.Instance.Loading("Please wait ...", null, null, true, null)))
             {
-                var content = await _clientHttp.GetStringAsync(finalUrl);
-                LabelListModel CallList = new LabelListModel();
-                CallList = JsonConvert.DeserializeObject<LabelListModel>(content);
+                try
+                {
+                    var content = await _clientHttp.GetStringAsync(finalUrl);
+                    LabelListModel CallList = new LabelListModel();
+                    CallList = JsonConvert.DeserializeObject<LabelListModel>(content);
 
-                // Each row's checkbox is bound to selectedstatus, so labels the server marks as
-                // selected raise CheckedChanged as they load and go into labels.
-                listsLabel.AddRange(CallList.lead_customer_label_list_checked);
-                labelListsDetails.ItemsSource = listsLabel;
+                    // Each row's checkbox is bound to selectedstatus, so labels the server marks as
+                    // selected raise CheckedChanged as they load and go into labels.
+                    listsLabel.AddRange(CallList.lead_customer_label_list_checked);
+                    labelListsDetails.ItemsSource = listsLabel;
+                }
+                catch (Exception)
+                {
+                    Acr.UserDialogs.UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong, null);
+                }
             }
         }
 
@@ -100,18 +107,25 @@ namespace Syvidor.Views
         {
             using ((Acr.UserDialogs.UserDialogs.Instance.Loading("Please wait ...", null, null, true, null)))
             {
-                var content = await _clientHttp.GetStringAsync(finalUrlUpdate);
-                LabelListUpdateResponse label = new LabelListUpdateResponse();
-                var customerData = JsonConvert.DeserializeObject<LabelListUpdateResponse>(content);
-                // Only this exact server message counts as success; any other reply leaves the
-                // popup open with no message.
-                if (customerData.message.Equals("Lead Customer Label Updated"))
+                try
                 {
-                    // The details page is pushed before the popups are closed, and the alert is
-                    // shown last.
-                    await Navigation.PushAsync(new CusromerDetailPage(CusId));
-                    await PopupNavigation.Instance.PopAllAsync();
-                    await DisplayAlert("Fendelor", "Labels has been updated successfully", "Ok");
+                    var content = await _clientHttp.GetStringAsync(finalUrlUpdate);
+                    LabelListUpdateResponse label = new LabelListUpdateResponse();
+                    var customerData = JsonConvert.DeserializeObject<LabelListUpdateResponse>(content);
+                    // Only this exact server message counts as success; any other reply leaves the
+                    // popup open with no message.
+                    if (customerData.message.Equals("Lead Customer Label Updated"))
+                    {
+                        // The details page is pushed before the popups are closed, and the alert is
+                        // shown last.
+                        await Navigation.PushAsync(new CusromerDetailPage(CusId));
+                        await PopupNavigation.Instance.PopAllAsync();
+                        await DisplayAlert("Fendelor", "Labels has been updated successfully", "Ok");
+                    }
+                }
+                catch (Exception)
+                {
+                    Acr.UserDialogs.UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong, null);
                 }
             }
         }

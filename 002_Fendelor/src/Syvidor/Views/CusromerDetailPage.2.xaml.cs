@@ -1,4 +1,5 @@
 using Acr.UserDialogs;
+using Fendelor.Helper;
 using Fendelor.Helpers;
 using Fendelor.Model;
 using Fendelor.ViewModels;
@@ -61,15 +62,15 @@ namespace Syvidor.Views
 
         /// <summary>
         /// async void means callers cannot await this or observe its failures; every error ends in
-        /// the empty catch.
+        /// the catch, which hides the dialog and tells the user.
         /// </summary>
         protected async void OnAppearing2()
         {
+            // The dialog is created before the request so it covers the whole fetch and
+            // rebind.
+            IProgressDialog progressDialog = Helper.CCProgress();
             try
             {
-                // The dialog is created before the request so it covers the whole fetch and
-                // rebind.
-                IProgressDialog progressDialog = Helper.CCProgress();
                 AccessHausAPIs api = new AccessHausAPIs();
                 string finalUrl = string.Empty;
                 // The cast requires the page to have been given a CusromerDetailViewModel before
@@ -84,7 +85,7 @@ namespace Syvidor.Views
                 var convertedResponse = JObject.Parse(cusDetailResponse);
 
                 // TryGetValue leaves the token null when a key is absent; every later Select on
-                // these tokens then throws, and the empty catch below swallows it.
+                // these tokens then throws, and the catch below reports it.
                 convertedResponse.TryGetValue("customerRemainderList", out JToken remaindercount);
                 convertedResponse.TryGetValue("CustomerLeadList", out JToken listCountList);
                 convertedResponse.TryGetValue("customerStatus", out JToken customerstatusList);
@@ -269,16 +270,16 @@ namespace Syvidor.Views
                 // This is the only awaited loader; the customer name and the dialog wait for it to
                 // finish.
                 await LoadTypeDetails();
-                // Index 0 assumes the lead list is non-empty; an empty list throws before the
-                // dialog is hidden.
+                // Index 0 assumes the lead list is non-empty; an empty list throws into the catch
+                // below.
                 txtCustomer.Text = listCount[0].FirstName + " " + listCount[0].LastName;
 
-                // Hide is reached only on the success path; any exception above jumps to the catch
-                // and the progress dialog stays on screen.
                 progressDialog.Hide();
             }
             catch (Exception ex)
             {
+                progressDialog.Hide();
+                UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
             }
         }
 

@@ -67,8 +67,7 @@ namespace Syvidor.Views
 
         /// <summary>
         /// Async void, so the caller cannot await it; any exception inside, including a missing
-        /// JSON key or a failed cast, is swallowed by the empty catch and leaves the page partly
-        /// filled.
+        /// JSON key or a failed cast, ends the fill with a toast and leaves the page partly filled.
         /// </summary>
         private async void GetLeadListDetails(string finalUrl)
         {
@@ -88,7 +87,7 @@ namespace Syvidor.Views
                         var constatus = jsonLeadsContent["status_data"];
                         var condata = jsonLeadsContent["data"];
                         // The cast throws if "status_data" is missing or is not a boolean, and the
-                        // catch below hides that, so the page stays blank.
+                        // catch below tells the user, so the page stays blank.
                         if ((bool) constatus)
                         {
                             var aboutjson = jsonLeadsContent["data"].ToString();
@@ -120,6 +119,7 @@ namespace Syvidor.Views
                             // The number kept for editing is the one actually displayed, so the
                             // edit popup receives the mobile when the phone was empty.
                             phoneNoS = customerPhoneNo.Text;
+                            customerMobileNo = myaboutobjresponse.Mobile;
                             emailID = myaboutobjresponse.Email;
 
                             // first Address Name,City
@@ -245,6 +245,7 @@ namespace Syvidor.Views
             }
             catch (Exception)
             {
+                UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
             }
         }
 
@@ -276,9 +277,8 @@ namespace Syvidor.Views
 
         private async void TapGestureRecognizer_Tapped_SMS_sent(object sender, EventArgs e)
         {
-            // The popup receives the number shown on this page (the landline, else the
-            // mobile).
-            await PopupNavigation.Instance.PushAsync(new SMSPopup(customerID, phoneNoS));
+            // The popup receives the lead's mobile number.
+            await PopupNavigation.Instance.PushAsync(new SMSPopup(customerID, customerMobileNo));
         }
 
         private async void TapGestureRecognizer_Tapped_Pipe_line(object sender, EventArgs e)
@@ -304,21 +304,27 @@ namespace Syvidor.Views
 
         /// <summary>
         /// Step one of a call: the status update must succeed before the call attempt is logged. A
-        /// network or parse error here is not caught, and because the method is async void it
-        /// escapes to the synchronization context.
+        /// network or parse error here ends the call with a toast.
         /// </summary>
         private async void GetstatusUpdateUpdateCall(string finalURLs)
         {
-            var statusCall = await _clientHttp.GetStringAsync(finalURLs);
-            JObject jsonStatusContent = JObject.Parse(statusCall);
-            var constatus = jsonStatusContent["status_data"];
-            if ((bool) constatus)
+            try
             {
-                var repository = new UrlRepository();
-                var attemptCall = repository.attemptCallDetailsupdated(SaveSettings.API_KEY, SaveSettings.USER_ID,
-                    customerID);
+                var statusCall = await _clientHttp.GetStringAsync(finalURLs);
+                JObject jsonStatusContent = JObject.Parse(statusCall);
+                var constatus = jsonStatusContent["status_data"];
+                if ((bool) constatus)
+                {
+                    var repository = new UrlRepository();
+                    var attemptCall = repository.attemptCallDetailsupdated(SaveSettings.API_KEY, SaveSettings.USER_ID,
+                        customerID);
 
-                GetResponseDetails(attemptCall);
+                    GetResponseDetails(attemptCall);
+                }
+            }
+            catch (Exception)
+            {
+                UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
             }
         }
 
@@ -346,6 +352,7 @@ namespace Syvidor.Views
             }
             catch (Exception ex)
             {
+                UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
             }
         }
 

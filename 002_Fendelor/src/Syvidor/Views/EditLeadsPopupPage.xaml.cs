@@ -57,27 +57,34 @@ namespace Syvidor.Views
             }
         }
         /// <summary>
-        /// async void: an exception from the request or from parsing the JSON is not caught here,
-        /// and nothing awaits this method.
+        /// async void, and nothing awaits this method: an exception from the request or from
+        /// parsing the JSON ends in a toast and leaves the popup open.
         /// </summary>
         async void updatedLeadDetails(string finalUrl)
         {
             using (UserDialogs.Instance.Loading("Please wait ..."))
             {
-                // The update goes out as a GET. The edited values are carried in the URL that
-                // leadsDetailsUpdate built.
-                var json = await _clientHttp.GetStringAsync(finalUrl);
-                UpdateUserDetails Lost = new UpdateUserDetails();
-                Lost = JsonConvert.DeserializeObject<UpdateUserDetails>(json);
-                // Only status 1 counts as success. Any other status closes the loading dialog,
-                // shows no message, and leaves the popup open.
-                if (Lost.status == 1)
+                try
                 {
-                    await DisplayAlert("Fendelor", "Leads details updated sucessfully", "Ok");
-                    // The detail page is pushed before the popups are removed, so it ends up
-                    // underneath the popup while the popup animates closed.
-                    await Navigation.PushAsync(new CusromerDetailPage(CusId));
-                    await PopupNavigation.Instance.PopAllAsync(true);
+                    // The update goes out as a GET. The edited values are carried in the URL that
+                    // leadsDetailsUpdate built.
+                    var json = await _clientHttp.GetStringAsync(finalUrl);
+                    UpdateUserDetails Lost = new UpdateUserDetails();
+                    Lost = JsonConvert.DeserializeObject<UpdateUserDetails>(json);
+                    // Only status 1 counts as success. Any other status closes the loading dialog,
+                    // shows no message, and leaves the popup open.
+                    if (Lost.status == 1)
+                    {
+                        await DisplayAlert("Fendelor", "Leads details updated sucessfully", "Ok");
+                        // The detail page is pushed before the popups are removed, so it ends up
+                        // underneath the popup while the popup animates closed.
+                        await Navigation.PushAsync(new CusromerDetailPage(CusId));
+                        await PopupNavigation.Instance.PopAllAsync(true);
+                    }
+                }
+                catch (Exception)
+                {
+                    UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
                 }
             }
         }

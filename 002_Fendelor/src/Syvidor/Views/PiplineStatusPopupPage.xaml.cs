@@ -84,21 +84,28 @@ namespace Syvidor.Views
         {
             using (UserDialogs.Instance.Loading("Please wait ...", null, null, true))
             {
-                // GetStringAsync throws on a non-success HTTP status, so only a successful
-                // response reaches the JSON parsing below.
-                string htppResponse = await _clientHttp.GetStringAsync(finalURLs);
-
-                var html = JObject.Parse(htppResponse);
-                bool status = (bool)html["status_data"];
-                if (status == true)
+                try
                 {
-                    // The details page is pushed first, then every popup is closed so that page is
-                    // shown.
-                    await Navigation.PushAsync(new CusromerDetailPage(CusId));
-                    await PopupNavigation.Instance.PopAllAsync();
-                    // This alert is awaited inside the using block, so the loading dialog stays
-                    // until it is dismissed.
-                    await DisplayAlert("Fendelor", "Status has been saved successfully", "Ok");
+                    // GetStringAsync throws on a non-success HTTP status, so only a successful
+                    // response reaches the JSON parsing below.
+                    string htppResponse = await _clientHttp.GetStringAsync(finalURLs);
+
+                    var html = JObject.Parse(htppResponse);
+                    bool status = (bool)html["status_data"];
+                    if (status == true)
+                    {
+                        // The details page is pushed first, then every popup is closed so that page is
+                        // shown.
+                        await Navigation.PushAsync(new CusromerDetailPage(CusId));
+                        await PopupNavigation.Instance.PopAllAsync();
+                        // This alert is awaited inside the using block, so the loading dialog stays
+                        // until it is dismissed.
+                        await DisplayAlert("Fendelor", "Status has been saved successfully", "Ok");
+                    }
+                }
+                catch (Exception)
+                {
+                    UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong);
                 }
             }
         }

@@ -57,9 +57,20 @@ namespace Syvidor.Views
 
         private async void smsSentOperation(string SMShttpURL)
         {
-            string responseMessage = await _clientHttp.GetStringAsync(SMShttpURL);
-            var acceptNotificationResponse = new SMSResponse();
-            string message = JsonConvert.DeserializeObject<SMSResponse>(responseMessage).message;
+            string message;
+            try
+            {
+                string responseMessage = await _clientHttp.GetStringAsync(SMShttpURL);
+                var acceptNotificationResponse = new SMSResponse();
+                message = JsonConvert.DeserializeObject<SMSResponse>(responseMessage).message;
+            }
+            catch (Exception)
+            {
+                // A failed request or an empty reply leaves the popup open, so the user can send
+                // again.
+                UserDialogs.Instance.Toast("SMS has been sent not sucessfully", new TimeSpan(0, 0, 3));
+                return;
+            }
             // A null message shows no toast and leaves the popup open.
             if (message != null)
             {
