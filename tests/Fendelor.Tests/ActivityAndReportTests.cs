@@ -27,6 +27,12 @@ namespace Fendelor.Tests
                 Assert.Contains("userName \"Marcus Reid\"", feed);
                 Assert.Contains("list lstActivityFeed (1 row)", feed);
                 Assert.Equal("0", AppSession.RowOf(feed, "Marcus Reid | New lead registered on lakeside-listings.example (Zillow)"));
+
+                session.Do("back");
+                session.StopApi();
+                feed = session.Do("tap Activity");
+                Assert.Contains("-- toast: Something went wrong, please try again.", feed);
+                Assert.DoesNotContain("-- loading", feed);
             }
         }
 
@@ -71,6 +77,32 @@ namespace Fendelor.Tests
                 session.Do("date To 2026-11-30");
                 Assert.Contains("New Lead: 0 | Attemped Contact: 1 | Contacted: 1 | App set: 0 | Showing: 0 | Sold: 0", session.Do("tap Filter"));
                 Assert.StartsWith("== Dashboard", session.Do("tap Arrow.png"));
+            }
+        }
+
+        [Fact]
+        public void TheDashboardAndItsReportsTellOfANetworkFailure()
+        {
+            using (var session = new AppSession())
+            {
+                const string failed = "-- toast: Something went wrong, please try again.";
+                session.Do("type EmailID " + AppSession.Email);
+                session.Do("type Password " + AppSession.Password);
+                session.Do("tap LoginTab");
+                session.StopApi();
+                string startUp = session.Do("tap DashaboardTab");
+                Assert.StartsWith("== StartUp", startUp);
+                Assert.Contains(failed, startUp);
+                Assert.Contains(failed, session.Start());
+                string feed = session.Do("tap ActivityFeed");
+                Assert.Contains("-- toast: server error", feed);
+                Assert.DoesNotContain("-- loading", feed);
+                session.Do("back");
+                Assert.Contains(failed, session.Do("tap Online Users"));
+                session.Do("back");
+                Assert.Contains(failed, session.Do("tap statistics"));
+                session.Do("tap Status Report");
+                Assert.Contains(failed, session.Do("tap Filter"));
             }
         }
     }

@@ -46,5 +46,22 @@ namespace Fendelor.Tests
                 Assert.Contains("\"Please enter feedback\"", session.Do("tap feedbackSubmit"));
             }
         }
+
+        [Fact]
+        public void MoreAndFeedbackTellOfANetworkFailure()
+        {
+            using (var session = new AppSession())
+            {
+                session.LogIn();
+                session.StopApi();
+                Assert.Contains("-- toast: Something went wrong, please try again.", session.Do("tap TapMore"));
+                session.Do("tap emailFeedBack");
+                session.Do("type FeedBackAgent Anna");
+                session.Do("type detailFeedBack Please add a map view");
+                string screen = session.Do("tap feedbackSubmit");
+                Assert.StartsWith("== FeedbackSubmitPage (popup)", screen);
+                Assert.Contains("-- toast: Something went wrong, please try again.", screen);
+            }
+        }
     }
 }

@@ -42,5 +42,18 @@ namespace Fendelor.Tests
                 Assert.StartsWith("== ViewPropertityList", session.Do("tap Arrow.png"));
             }
         }
+
+        [Fact]
+        public void SavedListingsTellOfANetworkFailure()
+        {
+            using (var session = new AppSession())
+            {
+                session.OpenLead("Lena Fischer");
+                session.StopApi();
+                string saved = session.Do("tap Saved");
+                Assert.Contains("-- toast: Something went wrong, please try again.", saved);
+                Assert.DoesNotContain("-- loading", saved);
+            }
+        }
     }
 }

@@ -60,26 +60,34 @@ namespace Fendelor.ViewModels
         #region get List
 
         /// <summary>
-        /// async void, so request or parse errors are not observable by the caller.
+        /// async void, so request or parse errors are not observable by the caller; a toast tells
+        /// of them.
         /// </summary>
         private async void getOnlinerUserList(string url)
         {
             using (UserDialogs.Instance.Loading("Please wait ...", null, null, true, null))
             {
-                string jsonString = await _clientHttp.GetStringAsync(url);
-                OfflineonlineUsers data = new OfflineonlineUsers();
-                data = JsonConvert.DeserializeObject<OfflineonlineUsers>(jsonString);
-                // The comparison is ordinal and case-sensitive; "online" would be filtered out.
-                onlineusers = new ObservableCollection<CusLeadsList>(data.cus_leads_list.Where(P => P.On_Off_message == "Online"));
-                isVisible = false;
-                // isVisible is true only when no customer is online, for an empty-list view.
-                if (onlineusers.Count <= 0)
+                try
                 {
-                  isVisible = true;
-                }
-                else
-                {
+                    string jsonString = await _clientHttp.GetStringAsync(url);
+                    OfflineonlineUsers data = new OfflineonlineUsers();
+                    data = JsonConvert.DeserializeObject<OfflineonlineUsers>(jsonString);
+                    // The comparison is ordinal and case-sensitive; "online" would be filtered out.
+                    onlineusers = new ObservableCollection<CusLeadsList>(data.cus_leads_list.Where(P => P.On_Off_message == "Online"));
                     isVisible = false;
+                    // isVisible is true only when no customer is online, for an empty-list view.
+                    if (onlineusers.Count <= 0)
+                    {
+                      isVisible = true;
+                    }
+                    else
+                    {
+                        isVisible = false;
+                    }
+                }
+                catch (Exception)
+                {
+                    UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong, null);
                 }
             }
 

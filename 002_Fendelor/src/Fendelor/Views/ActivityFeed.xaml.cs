@@ -49,56 +49,64 @@ namespace Fendelor.Views
         {
             var progress = UserDialogs.Instance.Loading("Fetching Data");
             progress.Show();
-            string result = await _clientHttp.GetStringAsync(url);
-            // The service answers the literal text "false" on failure, so anything else is treated
-            // as JSON.
-            if (result != "false")
+            try
             {
-                var companyData = JsonConvert.DeserializeObject<JObject>(result);
-
-                actvityFeedLists = new List<ActvityFeedListModel>();
-
-                // The response is keyed by company id as a string, so a missing company key or
-                // Activities array yields null here instead of throwing.
-                JToken customerList = companyData[SaveSettings.COMPANY_ID.ToString()]?["Activities"];
-
-                if (customerList != null)
+                string result = await _clientHttp.GetStringAsync(url);
+                // The service answers the literal text "false" on failure, so anything else is treated
+                // as JSON.
+                if (result != "false")
                 {
-                    // Each activity's CreatedTo is parsed twice, once into a day string such as
-                    // "05-Mar-2024" and once into a 12-hour time such as "02:30 PM", since the
-                    // template binds Date and Time as separate labels.
-                    actvityFeedLists = customerList
-                        .Select(x => new
-                        {
-                            UserId = x["TrackId"].ToString(),
-                            FirstName = x["FirstName"].ToString(),
-                            LastName = x["LastName"].ToString(),
-                            Messages = x["Message"].ToString(),
-                            Date = Convert.ToDateTime(x["CreatedTo"]).ToString("dd-MMM-yyyy"),
-                            Time = Convert.ToDateTime(x["CreatedTo"]).ToString("hh:mm tt")
-                        })
-                        .Select(x => new ActvityFeedListModel()
-                        {
-                            CustomerId = x.UserId,
-                            FirstName = x.FirstName,
-                            LastName = x.LastName,
-                            Message = x.Messages,
-                            Date = x.Date,
-                            Time = x.Time
-                        })
-                        .ToList();
+                    var companyData = JsonConvert.DeserializeObject<JObject>(result);
+
+                    actvityFeedLists = new List<ActvityFeedListModel>();
+
+                    // The response is keyed by company id as a string, so a missing company key or
+                    // Activities array yields null here instead of throwing.
+                    JToken customerList = companyData[SaveSettings.COMPANY_ID.ToString()]?["Activities"];
+
+                    if (customerList != null)
+                    {
+                        // Each activity's CreatedTo is parsed twice, once into a day string such as
+                        // "05-Mar-2024" and once into a 12-hour time such as "02:30 PM", since the
+                        // template binds Date and Time as separate labels.
+                        actvityFeedLists = customerList
+                            .Select(x => new
+                            {
+                                UserId = x["TrackId"].ToString(),
+                                FirstName = x["FirstName"].ToString(),
+                                LastName = x["LastName"].ToString(),
+                                Messages = x["Message"].ToString(),
+                                Date = Convert.ToDateTime(x["CreatedTo"]).ToString("dd-MMM-yyyy"),
+                                Time = Convert.ToDateTime(x["CreatedTo"]).ToString("hh:mm tt")
+                            })
+                            .Select(x => new ActvityFeedListModel()
+                            {
+                                CustomerId = x.UserId,
+                                FirstName = x.FirstName,
+                                LastName = x.LastName,
+                                Message = x.Messages,
+                                Date = x.Date,
+                                Time = x.Time
+                            })
+                            .ToList();
+                    }
+                    else
+                    {
+                        UserDialogs.Instance.Toast("No contacts");
+                    }
+                    progress.Hide();
+
+                    // The list is always reassigned, so a missing Activities key still shows an empty
+                    // list after the "No contacts" toast.
+                    lstActivityFeed.ItemsSource = actvityFeedLists;
                 }
                 else
                 {
-                    UserDialogs.Instance.Toast("No contacts");
+                    progress.Hide();
+                    Toast.LongAlert("server error");
                 }
-                progress.Hide();
-
-                // The list is always reassigned, so a missing Activities key still shows an empty
-                // list after the "No contacts" toast.
-                lstActivityFeed.ItemsSource = actvityFeedLists;
             }
-            else
+            catch (Exception)
             {
                 progress.Hide();
                 Toast.LongAlert("server error");

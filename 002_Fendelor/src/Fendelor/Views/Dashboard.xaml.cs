@@ -140,20 +140,27 @@ namespace Fendelor.Views
         }
 
         /// <summary>
-        /// async void: an exception from the request or the parsing is not returned to the caller.
-        /// The awaited call resumes on the UI context, which is what allows the label writes after
-        /// it.
+        /// async void: a failure of the request or the parsing is told by a toast, not returned to
+        /// the caller. The awaited call resumes on the UI context, which is what allows the label
+        /// writes after it.
         /// </summary>
         async void GetDash(string url)
         {
-            var responseString = await _clientHttp.GetStringAsync(url);
-            JObject json = JObject.Parse(responseString);
-            agentName.Text = json["firstName"] + " " + json["lastName"];
-            LblAppointments.Text = appointmentCount.ToString();
-            // The server response overwrites BadgeLabel, replacing whatever Text had put there.
-            LblRemainderCount.Text = GetCount(json, "agent_remainder_count_details", "RemainderCount");
-            LblOnlineUsers.Text = GetCount(json, "agent_online_users_count_details", "OnlineCount");
-            BadgeLabel.Text = GetCount(json, "agent_new_lead_count_details", "newlead");
+            try
+            {
+                var responseString = await _clientHttp.GetStringAsync(url);
+                JObject json = JObject.Parse(responseString);
+                agentName.Text = json["firstName"] + " " + json["lastName"];
+                LblAppointments.Text = appointmentCount.ToString();
+                // The server response overwrites BadgeLabel, replacing whatever Text had put there.
+                LblRemainderCount.Text = GetCount(json, "agent_remainder_count_details", "RemainderCount");
+                LblOnlineUsers.Text = GetCount(json, "agent_online_users_count_details", "OnlineCount");
+                BadgeLabel.Text = GetCount(json, "agent_new_lead_count_details", "newlead");
+            }
+            catch (Exception)
+            {
+                UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong, null);
+            }
         }
         public async void TapActivityFeed_Tapped(object sender, EventArgs e)
         {

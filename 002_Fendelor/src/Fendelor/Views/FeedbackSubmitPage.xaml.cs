@@ -56,8 +56,6 @@ namespace Fendelor.Views
 
                     if (Plugin.Connectivity.CrossConnectivity.Current.IsConnected)
                     {
-                        // Not awaited: a failed request or bad response surfaces as an unhandled
-                        // exception instead of reaching this handler.
                         feedBacks(feedbackSubmitURL);
                     }
                     else
@@ -76,16 +74,23 @@ namespace Fendelor.Views
 
         async void feedBacks(string feedBackSubmitURL)
         {
-            string json = await _clientHttp.GetStringAsync(feedBackSubmitURL);
-
-            var feedrootObject = JsonConvert.DeserializeObject<FeedbackSubmitResponse>(json);
-
-            // Success is judged by exact message text; any other message leaves the pop-up open
-            // with no feedback to the user.
-            if (feedrootObject.message.Equals("Feedback Sent Successfully"))
+            try
             {
-                await PopupNavigation.Instance.PopAllAsync(true);
-                UserDialogs.Instance.Toast("Feedback has been added sucessfully", TimeSpan.FromSeconds(3));
+                string json = await _clientHttp.GetStringAsync(feedBackSubmitURL);
+
+                var feedrootObject = JsonConvert.DeserializeObject<FeedbackSubmitResponse>(json);
+
+                // Success is judged by exact message text; any other message leaves the pop-up open
+                // with no feedback to the user.
+                if (feedrootObject.message.Equals("Feedback Sent Successfully"))
+                {
+                    await PopupNavigation.Instance.PopAllAsync(true);
+                    UserDialogs.Instance.Toast("Feedback has been added sucessfully", TimeSpan.FromSeconds(3));
+                }
+            }
+            catch (Exception)
+            {
+                UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong, null);
             }
         }
 

@@ -63,29 +63,35 @@ namespace Fendelor.Views
 
         /// <summary>
         /// async void: the caller does not await this, so the constructor finishes and the page
-        /// shows before the data arrives, and an exception thrown here (network or parse) is not
-        /// caught by the caller's code.
+        /// shows before the data arrives; a network or parse failure is told by a toast.
         /// </summary>
         private async void getMoredetails(string finalUrl)
         {
             using (UserDialogs.Instance.Loading("Please wait..."))
             {
-                var response = await _clientHttp.GetStringAsync(finalUrl);
-                MoreInformationModel basicInformation = new MoreInformationModel();
-                basicInformation = JsonConvert.DeserializeObject<MoreInformationModel>(response);
-
-                // Items accumulate across calls because domainName is a field that is never
-                // cleared.
-                domainName.AddRange(basicInformation.agent_domain_information);
-
-                if(domainName.Count > 0)
+                try
                 {
-                    // Each pass overwrites the label, so the last entry in the list is the one
-                    // shown; with an empty list the XAML default text stays.
-                    foreach(AgentDomainInformation d in domainName)
+                    var response = await _clientHttp.GetStringAsync(finalUrl);
+                    MoreInformationModel basicInformation = new MoreInformationModel();
+                    basicInformation = JsonConvert.DeserializeObject<MoreInformationModel>(response);
+
+                    // Items accumulate across calls because domainName is a field that is never
+                    // cleared.
+                    domainName.AddRange(basicInformation.agent_domain_information);
+
+                    if(domainName.Count > 0)
                     {
-                        domainNameAgent.Text = d.domainName;
+                        // Each pass overwrites the label, so the last entry in the list is the one
+                        // shown; with an empty list the XAML default text stays.
+                        foreach(AgentDomainInformation d in domainName)
+                        {
+                            domainNameAgent.Text = d.domainName;
+                        }
                     }
+                }
+                catch (Exception)
+                {
+                    UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong, null);
                 }
             }
         }

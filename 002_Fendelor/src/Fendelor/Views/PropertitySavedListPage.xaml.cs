@@ -63,47 +63,53 @@ namespace Fendelor.Views
 
         async void GetRSavedListDetails(string finalUrl)
         {
-            // The dialog is disposed only after the list is bound; if the request or parsing
-            // throws, it stays up, since nothing here catches.
+            // The dialog is disposed after the list is bound or the failure toast is shown.
             var progressDialog = UserDialogs.Instance.Loading("Loading", null, null, true, MaskType.Gradient);
 
-            var reponse = await _clientHttp.GetStringAsync(finalUrl);
-
-
-            JObject jObject = JObject.Parse(reponse);
-
-            // The response must hold a "resultset" array; a missing key gives null and the Select
-            // below throws.
-            JArray jarray = (JArray)jObject["resultset"];
-
-
-            // A missing key makes y[...] null and ToString throws; every element must carry all
-            // six keys, spelled with the spaces shown.
-            var savelist = jarray.Select(y => new
+            try
             {
-                saveListid = y["ListingID"].ToString(),
-                savePropertityName = y["Name"].ToString(),
-                saveImage = y["Img"].ToString(),
-                savePropertityUrl = y["Url"].ToString(),
-                savePropertityCount = y["Property Count"].ToString(),
-                savePropertityCity = y["Property City"].ToString()
-
-            });
+                var reponse = await _clientHttp.GetStringAsync(finalUrl);
 
 
-            savedPropertities = savelist.Select(x =>
-            new SavedPropertityModel
+                JObject jObject = JObject.Parse(reponse);
+
+                // The response must hold a "resultset" array; a missing key gives null and the Select
+                // below throws.
+                JArray jarray = (JArray)jObject["resultset"];
+
+
+                // A missing key makes y[...] null and ToString throws; every element must carry all
+                // six keys, spelled with the spaces shown.
+                var savelist = jarray.Select(y => new
+                {
+                    saveListid = y["ListingID"].ToString(),
+                    savePropertityName = y["Name"].ToString(),
+                    saveImage = y["Img"].ToString(),
+                    savePropertityUrl = y["Url"].ToString(),
+                    savePropertityCount = y["Property Count"].ToString(),
+                    savePropertityCity = y["Property City"].ToString()
+
+                });
+
+
+                savedPropertities = savelist.Select(x =>
+                new SavedPropertityModel
+                {
+                    savedPropertityUrl = x.savePropertityUrl,
+                    savedListingID = x.saveListid,
+                    savedImage = x.saveImage,
+                    savedPropertityName = x.savePropertityName,
+                    savedPropertityCount = x.savePropertityCount,
+                    savedPropertityCityt = x.savePropertityCity,
+
+                }).ToList();
+
+                propertySavedList.ItemsSource = savedPropertities;
+            }
+            catch (Exception)
             {
-                savedPropertityUrl = x.savePropertityUrl,
-                savedListingID = x.saveListid,
-                savedImage = x.saveImage,
-                savedPropertityName = x.savePropertityName,
-                savedPropertityCount = x.savePropertityCount,
-                savedPropertityCityt = x.savePropertityCity,
-
-            }).ToList();
-
-            propertySavedList.ItemsSource = savedPropertities;
+                UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong, null);
+            }
             progressDialog.Dispose();
 
         }

@@ -74,21 +74,28 @@ namespace Fendelor.Views
 
         /// <summary>
         /// Called without await from the tap handler, so exceptions here bypass that handler's
-        /// catch; a network or parse failure ends in async void.
+        /// catch; a network or parse failure is told by a toast here.
         /// </summary>
         private async void addFCMKey(string finalUrl)
         {
             using (UserDialogs.Instance.Loading("Please wait ..."))
             {
-                var content = await httpClient.GetStringAsync(finalUrl);
-
-                var notificationObj = JsonConvert.DeserializeObject<FCMTokenIDModel>(content);
-
-                // Only status 1 opens the dashboard; any other status closes the loading dialog
-                // and leaves the user on this page with no message.
-                if (notificationObj.status == 1)
+                try
                 {
-                    await Navigation.PushAsync(new Dashboard());
+                    var content = await httpClient.GetStringAsync(finalUrl);
+
+                    var notificationObj = JsonConvert.DeserializeObject<FCMTokenIDModel>(content);
+
+                    // Only status 1 opens the dashboard; any other status closes the loading dialog
+                    // and leaves the user on this page with no message.
+                    if (notificationObj.status == 1)
+                    {
+                        await Navigation.PushAsync(new Dashboard());
+                    }
+                }
+                catch (Exception)
+                {
+                    UserDialogs.Instance.Toast(Helper.CommonConstants.SomethingWentWrong, null);
                 }
             }
         }

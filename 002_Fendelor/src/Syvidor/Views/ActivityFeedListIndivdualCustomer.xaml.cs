@@ -54,38 +54,46 @@ namespace Syvidor.Views
         private async void GetActivityFeedListsIndividual(string finalUrl)
         {
             var dialog = UserDialogs.Instance.Loading("Please wait...", null, null, true, MaskType.Black);
-            string postResponse = await _clientHttp.GetStringAsync(finalUrl);
-
-            JObject jsonResponse = JObject.Parse(postResponse);
-            bool success = (bool)jsonResponse["StatusResult"]["Success"];
-            string message = (string)jsonResponse["StatusResult"]["Message"];
-
-            if (success == true)
+            try
             {
-                //Reteriving JsonArray From JsonObject
-                JArray array = (JArray)jsonResponse["LogList"];
+                string postResponse = await _clientHttp.GetStringAsync(finalUrl);
 
-                //Creating List For Adding Values Of Json
-                actvityFeedLists = (from x in array
-                                    select
-                                    new
-                                    {
-                                        UserId = x["TrackId"].ToString(),
-                                        FirstName = x["FirstName"].ToString(),
-                                        LastName = x["LastName"].ToString(),
-                                        Messages = x["Message"].ToString(),
-                                        Date = Convert.ToDateTime(x["CreatedTo"]).ToString("dd-MMM-yyyy"),
-                                        Time = Convert.ToDateTime(x["CreatedTo"]).ToString("hh:mm tt")
-                                    }).ToList().Select(x => new ActvityFeedListModel { CustomerId = x.UserId, FirstName = x.FirstName, LastName = x.LastName, Message = x.Messages, Date = x.Date, Time = x.Time }).ToList();
+                JObject jsonResponse = JObject.Parse(postResponse);
+                bool success = (bool)jsonResponse["StatusResult"]["Success"];
+                string message = (string)jsonResponse["StatusResult"]["Message"];
 
-                lstActivityFeed.ItemsSource = actvityFeedLists;
-                userName.Text = actvityFeedLists.Select(x => x.FirstName + " " + x.LastName).FirstOrDefault();
+                if (success == true)
+                {
+                    //Reteriving JsonArray From JsonObject
+                    JArray array = (JArray)jsonResponse["LogList"];
 
-                dialog.Hide();
+                    //Creating List For Adding Values Of Json
+                    actvityFeedLists = (from x in array
+                                        select
+                                        new
+                                        {
+                                            UserId = x["TrackId"].ToString(),
+                                            FirstName = x["FirstName"].ToString(),
+                                            LastName = x["LastName"].ToString(),
+                                            Messages = x["Message"].ToString(),
+                                            Date = Convert.ToDateTime(x["CreatedTo"]).ToString("dd-MMM-yyyy"),
+                                            Time = Convert.ToDateTime(x["CreatedTo"]).ToString("hh:mm tt")
+                                        }).ToList().Select(x => new ActvityFeedListModel { CustomerId = x.UserId, FirstName = x.FirstName, LastName = x.LastName, Message = x.Messages, Date = x.Date, Time = x.Time }).ToList();
+
+                    lstActivityFeed.ItemsSource = actvityFeedLists;
+                    userName.Text = actvityFeedLists.Select(x => x.FirstName + " " + x.LastName).FirstOrDefault();
+
+                    dialog.Hide();
+                }
+                else
+                {
+                    dialog.Hide();
+                }
             }
-            else
+            catch (Exception)
             {
                 dialog.Hide();
+                UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong, null);
             }
 
 

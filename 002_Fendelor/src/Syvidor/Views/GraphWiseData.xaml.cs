@@ -38,9 +38,8 @@ namespace Syvidor.Views
 
 
         /// <summary>
-        /// async void so the constructor can start it without awaiting; an exception thrown after
-        /// the await cannot be caught by the caller. Offline, nothing loads and the chart keeps its
-        /// XAML size of 400.
+        /// async void so the constructor can start it without awaiting; a failed request or reply
+        /// is told by a toast. Offline, nothing loads and the chart keeps its XAML size of 400.
         /// </summary>
         private async void monthlyWiseGraphData()
         {
@@ -50,50 +49,57 @@ namespace Syvidor.Views
                 {
                     UrlRepository urlRepository = new UrlRepository();
                     string url1 = urlRepository.monthlywiseGraphData(SaveSettings.API_KEY, SaveSettings.USER_ID);
-                    var response = await _clientHttp.GetStringAsync(url1);
-                    GraphDataMothlyWise data = new GraphDataMothlyWise();
-                    data = JsonConvert.DeserializeObject<GraphDataMothlyWise>(response);
-
-                    var name = data.firstName;
-
-                    Console.WriteLine(" Hi ", name);
-
-                    graphs.Add(data);
-
-                    // graphs and leadCountMonthwiseGraphs are fields that are never cleared, so
-                    // calling this twice doubles every month's bar.
-                    foreach (var model in graphs)
+                    try
                     {
-                        leadCountMonthwiseGraphs.AddRange(model.agent_das_lead_count_monthwise_graph);
-                    }
-                    entries = new List<Entry>();
-                    foreach (var lead in leadCountMonthwiseGraphs)
-                    {
-                        // Throws if leadcount is null or not an integer; one bad month aborts the
-                        // whole chart, and the loading dialog closes as the using block unwinds.
-                        entries.Add(new Entry(int.Parse(lead.leadcount))
+                        var response = await _clientHttp.GetStringAsync(url1);
+                        GraphDataMothlyWise data = new GraphDataMothlyWise();
+                        data = JsonConvert.DeserializeObject<GraphDataMothlyWise>(response);
+
+                        var name = data.firstName;
+
+                        Console.WriteLine(" Hi ", name);
+
+                        graphs.Add(data);
+
+                        // graphs and leadCountMonthwiseGraphs are fields that are never cleared, so
+                        // calling this twice doubles every month's bar.
+                        foreach (var model in graphs)
                         {
-                            Color = SKColor.Parse("#00CED1"),
-                            Label = lead.month_name,
-                            ValueLabel = lead.leadcount,
-                            TextColor = SKColor.Parse("#000")
-                        });
-                    }
-                    // MaxValue is fixed at 100, so any month whose count is above 100 draws a bar
-                    // beyond the scale.
-                    Chart1.Chart = new BarChart
-                    {
-                        Entries = entries,
-                        Margin = 20,
-                        MaxValue = 100,
-                        MinValue = 0,
+                            leadCountMonthwiseGraphs.AddRange(model.agent_das_lead_count_monthwise_graph);
+                        }
+                        entries = new List<Entry>();
+                        foreach (var lead in leadCountMonthwiseGraphs)
+                        {
+                            // Throws if leadcount is null or not an integer; one bad month aborts the
+                            // whole chart, and the loading dialog closes as the using block unwinds.
+                            entries.Add(new Entry(int.Parse(lead.leadcount))
+                            {
+                                Color = SKColor.Parse("#00CED1"),
+                                Label = lead.month_name,
+                                ValueLabel = lead.leadcount,
+                                TextColor = SKColor.Parse("#000")
+                            });
+                        }
+                        // MaxValue is fixed at 100, so any month whose count is above 100 draws a bar
+                        // beyond the scale.
+                        Chart1.Chart = new BarChart
+                        {
+                            Entries = entries,
+                            Margin = 20,
+                            MaxValue = 100,
+                            MinValue = 0,
 
-                        LabelTextSize = 12
-                    };
-                    int widthPerGrid = 50;
-                    // Each month gets 50 units of width, so 12 months request 600 and the chart
-                    // scrolls horizontally; with no months the width becomes 0.
-                    Chart1.WidthRequest = entries.Count * widthPerGrid;
+                            LabelTextSize = 12
+                        };
+                        int widthPerGrid = 50;
+                        // Each month gets 50 units of width, so 12 months request 600 and the chart
+                        // scrolls horizontally; with no months the width becomes 0.
+                        Chart1.WidthRequest = entries.Count * widthPerGrid;
+                    }
+                    catch (Exception)
+                    {
+                        UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong, null);
+                    }
                 }
             }
         }

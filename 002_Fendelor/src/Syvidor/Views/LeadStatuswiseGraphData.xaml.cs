@@ -59,40 +59,47 @@ namespace Syvidor.Views
                 {
                     var url = new UrlRepository();
                     var _url = url.leadWiseGraphData(SaveSettings.API_KEY, SaveSettings.USER_ID, dateFrom, dateTo);
-                    var response = await _clientHttp.GetStringAsync(_url);
-                    LeadsWiseMonthlyGraphModel model = new LeadsWiseMonthlyGraphModel();
-                    model = JsonConvert.DeserializeObject<LeadsWiseMonthlyGraphModel>(response);
-                    // Clearing first makes each Filter tap replace the previous results instead of
-                    // adding to them.
-                    modelsGraphs.Clear();
-                    modelsGraphs.AddRange(model.agent_das_lead_status_count_graph);
+                    try
+                    {
+                        var response = await _clientHttp.GetStringAsync(_url);
+                        LeadsWiseMonthlyGraphModel model = new LeadsWiseMonthlyGraphModel();
+                        model = JsonConvert.DeserializeObject<LeadsWiseMonthlyGraphModel>(response);
+                        // Clearing first makes each Filter tap replace the previous results instead of
+                        // adding to them.
+                        modelsGraphs.Clear();
+                        modelsGraphs.AddRange(model.agent_das_lead_status_count_graph);
 
-                    entries = new List<Entry>();
-                    foreach (var data in modelsGraphs)
-                    {
-                        // Counts arrive as strings; the parsed number sets the bar height, while
-                        // the raw string is shown as its label.
-                        entries.Add(new Entry(Int32.Parse(data.leadstatuscount))
+                        entries = new List<Entry>();
+                        foreach (var data in modelsGraphs)
                         {
-                            Color = SKColor.Parse("#00CED1"),
-                            Label = data.leadStatusName,
-                            ValueLabel = data.leadstatuscount,
-                            TextColor = SKColor.Parse("#000")
-                        });
+                            // Counts arrive as strings; the parsed number sets the bar height, while
+                            // the raw string is shown as its label.
+                            entries.Add(new Entry(Int32.Parse(data.leadstatuscount))
+                            {
+                                Color = SKColor.Parse("#00CED1"),
+                                Label = data.leadStatusName,
+                                ValueLabel = data.leadstatuscount,
+                                TextColor = SKColor.Parse("#000")
+                            });
+                        }
+                        BarChart chart = new Microcharts.BarChart()
+                        {
+                            Entries = entries,
+                            Margin = 20,
+                            MaxValue = 100,
+                            MinValue = 0,
+                            LabelTextSize = 12
+                        };
+                        Chart2.Chart = chart;
+                        int variable = 50;
+                        // The chart is sized to its data at 50 units per bar, so six statuses give a
+                        // width of 300 and the scroll view can fit every bar.
+                        Chart2.WidthRequest = (entries.Count * variable);
                     }
-                    BarChart chart = new Microcharts.BarChart()
+                    catch (Exception)
                     {
-                        Entries = entries,
-                        Margin = 20,
-                        MaxValue = 100,
-                        MinValue = 0,
-                        LabelTextSize = 12
-                    };
-                    Chart2.Chart = chart;
-                    int variable = 50;
-                    // The chart is sized to its data at 50 units per bar, so six statuses give a
-                    // width of 300 and the scroll view can fit every bar.
-                    Chart2.WidthRequest = (entries.Count * variable);
+                        UserDialogs.Instance.Toast(CommonConstants.SomethingWentWrong, null);
+                    }
                 }
             }
         }
