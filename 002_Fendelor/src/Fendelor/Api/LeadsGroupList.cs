@@ -4,7 +4,8 @@ using Fendelor.Api.DataModels.DataObjects;
 namespace Fendelor.Api
 {
     /// <summary>
-    /// A group of cached leads; the list is not grouped, so the heading is not kept.
+    /// A group of cached leads in the Domain view; its list binds no group heading, so the heading
+    /// is not kept.
     /// </summary>
     public class LeadsGroupList : List<LeadModel>
     {
